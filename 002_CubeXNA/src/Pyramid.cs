@@ -1,0 +1,1856 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace CubeXNA
+{
+    [DataContract]
+    public class Pyramid : Puzzle
+    {
+        public Color[][][][] piecesSides;
+
+        protected Color[][][][] prevPiecesSides;
+
+        int[][][] firstVertexIndexes;
+
+        int[][][] firstBevelVertexIndexes;
+
+        Triangle[,][] bb;
+
+        float zCenter, zEdge;
+
+        float pieceHeight;
+
+        float xSpace, ySpace, zSpace;
+
+        public override PuzzleType GetPuzzleType()
+        {
+            return PuzzleType.Pyramid;
+        }
+
+        public override void ReportSolve()
+        {
+            if (size < 9)
+                pyramidSolved[size - 1] = true;
+        }
+
+        Vector3[] tetraOffsets, octaOffsets;
+
+        protected override void InitWithSize(int newSize)
+        {
+            base.InitWithSize(newSize);
+
+            zCenter = 1 / (2 * (float)Math.Sqrt(3));
+            zEdge = (float)Math.Sqrt(3) / 2;
+            pieceHeight = (float)Math.Sqrt(2f / 3f);
+
+            cameraStartPoints[0] = new Vector3(1, 1, -0.5f);
+            cameraStartPoints[1] = new Vector3(1, 1, -0.5f);
+            zoomLevel = IsBig() ? (3 + (float)size / 20) : 4.5f;
+            sidesCount = 4;
+            rotationAxisCount = 4;
+            rotationAngle = 2.0944f;
+
+            int verticesCount = 0, cornerBevelsCount = 0, bevelIndicesCount = 0;
+            piecesSides = new Color[size][][][];
+            prevPiecesSides = new Color[size][][][];
+            firstVertexIndexes = new int[size][][];
+            firstBevelVertexIndexes = new int[size][][];
+            for (int i = 0; i < size; i++)
+            {
+                piecesSides[i] = new Color[i + 1][][];
+                prevPiecesSides[i] = new Color[i + 1][][];
+                firstVertexIndexes[i] = new int[i + 1][];
+                firstBevelVertexIndexes[i] = new int[i + 1][];
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    piecesSides[i][j] = new Color[piecesInColumn][];
+                    prevPiecesSides[i][j] = new Color[piecesInColumn][];
+                    firstVertexIndexes[i][j] = new int[piecesInColumn];
+                    firstBevelVertexIndexes[i][j] = new int[piecesInColumn];
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        int polygonCount = GetPolygonCount(k);
+                        piecesSides[i][j][k] = new Color[polygonCount];
+                        prevPiecesSides[i][j][k] = new Color[polygonCount];
+                        int vertices = polygonCount * 3;
+                        verticesCount += vertices;
+                        cornerBevelsCount += GetCornerBevelsCount(polygonCount);
+                        bevelIndicesCount += GetBevelIndicesCount(polygonCount);
+                        firstVertexIndexes[i][j][k] = GetFirstVertexIndex(i, j, k);
+                        firstBevelVertexIndexes[i][j][k] = GetFirstBevelVertexIndex(i, j, k);
+                    }
+                }
+            }
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        firstBevelVertexIndexes[i][j][k] += verticesCount;
+                    }
+                }
+            }
+
+            xSpace = (-size) / 2f;
+            ySpace = (-pieceHeight) * size / 4;
+            zSpace = -(zEdge - zCenter) * size / 2;
+
+            initialVertexPos = new Vector3[verticesCount];
+            pointList = new VertexPositionColor[verticesCount + cornerBevelsCount + 3];
+            indices = new int[verticesCount + bevelIndicesCount + 3];
+            for (int i = 1; i < 4; i++)
+            {
+                indices[indices.Length - i] = pointList.Length - i;
+                pointList[pointList.Length - i].Color = Color.Black;
+            }
+            colorArray = Array.CreateInstance(typeof(byte), new int[] { sidesCount, size, GetPiecesInColumn(size - 1), 3 });
+        }
+
+        public Pyramid()
+        {
+        }
+
+        public Pyramid(int newSize, bool train, Puzzle oldPuzzle) : base(newSize, train, oldPuzzle)
+        {
+        }
+
+        protected override void CreatePieces()
+        {
+            base.CreatePieces();
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        int polygonCount = GetPolygonCount(k);
+                        for (int l = 0; l < polygonCount; l++)
+                        {
+                            piecesSides[i][j][k][l] = Color.Black;
+                            if (j == i && l == 0)
+                                piecesSides[i][j][k][l] = Color.Yellow;
+                            if (k < 2 && l == 2)
+                                piecesSides[i][j][k][l] = Color.Red;
+                            if (k >= piecesInColumn - 2 && l == 1)
+                                piecesSides[i][j][k][l] = Color.Blue;
+                            if (i == size - 1 && l == 3)
+                                piecesSides[i][j][k][l] = Color.Green;
+                            prevPiecesSides[i][j][k][l] = piecesSides[i][j][k][l];
+                        }
+                        CreatePiece(i, j, k);
+                    }
+                }
+            }
+        }
+
+        protected override void CreateBoundingBoxes()
+        {
+            base.CreateBoundingBoxes();
+            bb = new Triangle[sidesCount, size][];
+            for (int i = 0; i < size; i++)
+            {
+                int piecesInColumn = GetPiecesInColumn(i);
+                for (int j = 0; j < sidesCount; j++)
+                {
+                    bb[j, i] = new Triangle[piecesInColumn];
+                }
+                for (int k = 0; k < piecesInColumn; k++)
+                {
+                    int num = k / 2;
+                    if (num >= i + 1)
+                        break;
+                    int num2 = (GetPolygonCount(k) == 4) ? 0 : 1;
+                    int.TryParse(firstVertexIndexes[i][i][k].ToString(), out int v);
+                    int.TryParse(firstVertexIndexes[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2].ToString(), out int v2);
+                    int.TryParse(firstVertexIndexes[i][num + num2][num2].ToString(), out int v3);
+                    int.TryParse(firstVertexIndexes[size - 1][i][k].ToString(), out int v4);
+                    if (num2 == 0)
+                    {
+                        bb[0, i][k] = new Triangle(initialVertexPos[v] - tetraOffsets[0], initialVertexPos[v + 2] - tetraOffsets[2], initialVertexPos[v + 1] - tetraOffsets[1]);
+                        bb[1, i][k] = new Triangle(initialVertexPos[v2 + 1] - tetraOffsets[1], initialVertexPos[v2 + 2] - tetraOffsets[2], initialVertexPos[v2 + 4] - tetraOffsets[4]);
+                        bb[2, i][k] = new Triangle(initialVertexPos[v3] - tetraOffsets[0], initialVertexPos[v3 + 2] - tetraOffsets[2], initialVertexPos[v3 + 4] - tetraOffsets[4]);
+                        bb[3, i][k] = new Triangle(initialVertexPos[v4] - tetraOffsets[0], initialVertexPos[v4 + 1] - tetraOffsets[1], initialVertexPos[v4 + 4] - tetraOffsets[4]);
+                    }
+                    else
+                    {
+                        bb[0, i][k] = new Triangle(initialVertexPos[v] - octaOffsets[0], initialVertexPos[v + 1] - octaOffsets[1], initialVertexPos[v + 2] - octaOffsets[2]);
+                        bb[1, i][k] = new Triangle(initialVertexPos[v2 + 2] - octaOffsets[2], initialVertexPos[v2 + 7] - octaOffsets[7], initialVertexPos[v2 + 5] - octaOffsets[5]);
+                        bb[2, i][k] = new Triangle(initialVertexPos[v3 + 1] - octaOffsets[1], initialVertexPos[v3 + 7] - octaOffsets[7], initialVertexPos[v3 + 8] - octaOffsets[8]);
+                        bb[3, i][k] = new Triangle(initialVertexPos[v4] - octaOffsets[0], initialVertexPos[v4 + 5] - octaOffsets[5], initialVertexPos[v4 + 8] - octaOffsets[8]);
+                    }
+                }
+            }
+        }
+
+        protected override void CreateRotationAxis()
+        {
+            base.CreateRotationAxis();
+            rotationAxis[0] = Vector3.Up;
+            int.TryParse(firstVertexIndexes[size - 1][size - 1][GetPiecesInColumn(size - 1) - 1].ToString(), out int v);
+            Vector3 vector = initialVertexPos[v + 1] - tetraOffsets[1];
+            vector.Normalize();
+            rotationAxis[1] = -vector;
+            int.TryParse(firstVertexIndexes[size - 1][size - 1][0].ToString(), out int v2);
+            Vector3 vector2 = initialVertexPos[v2] - tetraOffsets[0];
+            vector2.Normalize();
+            rotationAxis[2] = vector2;
+            int.TryParse(firstVertexIndexes[size - 1][0][0].ToString(), out int v3);
+            Vector3 vector3 = initialVertexPos[v3 + 4] - tetraOffsets[4];
+            vector3.Normalize();
+            rotationAxis[3] = -vector3;
+            vectors = new Vector3[3];
+        }
+
+        int GetPolygonCount(int piece)
+        {
+            return (piece % 2 == 0) ? 4 : 8;
+        }
+
+        protected override int GetPiecesInColumn(int col)
+        {
+            return 2 * col + 1;
+        }
+
+        public override float ShuffleMultiplier()
+        {
+            return MathF.Max(2.0f * size / 20, 1);
+        }
+
+        int GetFirstVertexIndex(int row, int col, int piece)
+        {
+            int num = 0;
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        if (i == row && j == col && k == piece)
+                            return num;
+                        int polygonCount = GetPolygonCount(k);
+                        num += polygonCount * 3;
+                    }
+                }
+            }
+            return num;
+        }
+
+        int GetFirstBevelVertexIndex(int row, int col, int piece)
+        {
+            int num = 0;
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        if (i == row && j == col && k == piece)
+                            return num;
+                        int polygonCount = GetPolygonCount(k);
+                        num += GetCornerBevelsCount(polygonCount);
+                    }
+                }
+            }
+            return num;
+        }
+
+        int GetFirstBevelIndiceIndex(int row, int col, int piece)
+        {
+            int num = 0;
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        if (i == row && j == col && k == piece)
+                            return num;
+                        int polygonCount = GetPolygonCount(k);
+                        num += GetBevelIndicesCount(polygonCount);
+                    }
+                }
+            }
+            return num;
+        }
+
+        int GetBevelIndicesCount(int polygons)
+        {
+            switch (polygons)
+            {
+                default:
+                    return 108;
+                case 4:
+                    return 48;
+            }
+        }
+
+        int GetCornerBevelsCount(int polygons)
+        {
+            switch (polygons)
+            {
+                default:
+                    return 24;
+                case 4:
+                    return 12;
+            }
+        }
+
+        bool IsCenterPiece(int row, int col, int piece)
+        {
+            bool flag = (piece % 2 == 0) ? (piece > 0 && piece < GetPiecesInColumn(col) - 1) : (piece > 1 && piece < GetPiecesInColumn(col) - 2);
+            return row > 0 && row < size - 1 && col > 0 && col < row && flag;
+        }
+
+        void CreatePiece(int row, int col, int piece)
+        {
+            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
+            int.TryParse(firstBevelVertexIndexes[row][col][piece].ToString(), out int num);
+            int v2 = initialVertexPos.Length + GetFirstBevelIndiceIndex(row, col, piece);
+            int num2 = (int)Math.Floor(piece / 2f);
+            float num3 = xSpace + (size - (col + 1)) / 2f;
+            float num4 = zSpace + (size - (col + 1)) * zCenter + 0.5f * (zCenter + zEdge) * (row - col);
+            if (GetPolygonCount(piece) == 4)
+            {
+                Vector3 vector = new Vector3(num3 + num2, ySpace + pieceHeight * (size - (row + 1)), num4);
+                Vector3 vector2 = vector + Vector3.Right;
+                Vector3 vector3 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - row), num4 + zCenter);
+                Vector3 vector4 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - (row + 1)), num4 + zEdge);
+                if (IsBig())
+                {
+                    if (row > 1 && row < size - 1 && col > 0 && col < row && piece == GetPiecesInColumn(col) - 1)
+                    {
+                        vector.X += 0.5f;
+                        vector.Z += zCenter;
+                        vector2.X += 0.5f;
+                        vector2.Z += zCenter;
+                        vector3.X += 0.5f;
+                        vector3.Z += zCenter;
+                        vector4.X += 0.5f;
+                        vector4.Z += zCenter;
+                    }
+                    else if (row > 1 && row < size - 1 && col > 0 && col < row && piece == 0)
+                    {
+                        vector.X -= 0.5f;
+                        vector.Z += zCenter;
+                        vector2.X -= 0.5f;
+                        vector2.Z += zCenter;
+                        vector3.X -= 0.5f;
+                        vector3.Z += zCenter;
+                        vector4.X -= 0.5f;
+                        vector4.Z += zCenter;
+                    }
+                    else if (row > 1 && row < size - 1 && col == row && (piece > 0 && piece < GetPiecesInColumn(col) - 1))
+                    {
+                        vector.Z -= 2 * zCenter;
+                        vector2.Z -= 2 * zCenter;
+                        vector3.Z -= 2 * zCenter;
+                        vector4.Z -= 2 * zCenter;
+                    }
+                    else if (row == size - 1 && col > 0 && col < row && (piece > 0 && piece < GetPiecesInColumn(col) - 1))
+                    {
+                        vector.Y = ySpace + pieceHeight * (size - (row + 2));
+                        vector2.Y = ySpace + pieceHeight * (size - (row + 2));
+                        vector3.Y = ySpace + pieceHeight * (size - (row + 1));
+                        vector4.Y = ySpace + pieceHeight * (size - (row + 2));
+                    }
+                    else if ((row == 0 || row == size - 1) && (col == 0 || col == row) && (piece == 0 || piece == GetPiecesInColumn(col) - 1))
+                    {
+                        vector *= 2;
+                        vector2 *= 2;
+                        vector3 *= 2;
+                        vector4 *= 2;
+                        if (row == 0)
+                        {
+                            vector.Y = ySpace + pieceHeight * (size - row);
+                            vector2.Y = ySpace + pieceHeight * (size - row);
+                            vector3.Y = ySpace + pieceHeight * (size - (row - 2));
+                            vector4.Y = ySpace + pieceHeight * (size - row);
+                        }
+                        else
+                        {
+                            vector.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector2.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector3.Y = ySpace + pieceHeight * (size - row);
+                            vector4.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector.Z += (row - 2) * zCenter;
+                            vector2.Z += (row - 2) * zCenter;
+                            vector3.Z += (row - 2) * zCenter;
+                            vector4.Z += (row - 2) * zCenter;
+                            if (col == 0 && piece == 0)
+                            {
+                                vector.Z -= (row - 2) * zEdge;
+                                vector2.Z -= (row - 2) * zEdge;
+                                vector3.Z -= (row - 2) * zEdge;
+                                vector4.Z -= (row - 2) * zEdge;
+                            }
+                            else if (col == row && piece == GetPiecesInColumn(col) - 1)
+                            {
+                                vector.X -= (row - 2) * 0.5f;
+                                vector2.X -= (row - 2) * 0.5f;
+                                vector3.X -= (row - 2) * 0.5f;
+                                vector4.X -= (row - 2) * 0.5f;
+                            }
+                            else if (col == row && piece == 0)
+                            {
+                                vector.X += (row - 2) * 0.5f;
+                                vector2.X += (row - 2) * 0.5f;
+                                vector3.X += (row - 2) * 0.5f;
+                                vector4.X += (row - 2) * 0.5f;
+                            }
+                        }
+                    }
+                    else if (!IsCenterPiece(row, col, piece))
+                    {
+                        if (row < size - 1)
+                        {
+                            vector *= 2;
+                            vector2 *= 2;
+                            vector3 *= 2;
+                            vector4 *= 2;
+                            vector.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector2.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector3.Y = ySpace + pieceHeight * (size - (row - 1));
+                            vector4.Y = ySpace + pieceHeight * (size - (row + 1));
+                            if (row > 1)
+                            {
+                                vector3.Y -= 0.5f * pieceHeight;
+                                vector.Z += (row - 1) * zCenter;
+                                vector2.Z += (row - 1) * zCenter;
+                                vector3.Z += (row - 1.5f) * zCenter;
+                                vector4.Z += (row - 1) * zCenter;
+                                if (col == 0 && piece == 0)
+                                {
+                                    vector.Z -= (row - 1) * zEdge;
+                                    vector2.Z -= (row - 1) * zEdge;
+                                    vector3.Z -= (row - 1.5f) * zEdge;
+                                    vector4.Z -= (row - 1) * zEdge;
+                                }
+                                else if (col == row && piece == GetPiecesInColumn(col) - 1)
+                                {
+                                    vector.X -= (row - 1) * 0.5f;
+                                    vector2.X -= (row - 1) * 0.5f;
+                                    vector3.X -= (row - 1.5f) * 0.5f;
+                                    vector4.X -= (row - 1) * 0.5f;
+                                }
+                                else if (col == row && piece == 0)
+                                {
+                                    vector.X += (row - 1) * 0.5f;
+                                    vector2.X += (row - 1) * 0.5f;
+                                    vector3.X += (row - 1.5f) * 0.5f;
+                                    vector4.X += (row - 1) * 0.5f;
+                                }
+                            }
+                            if (row < size - 2)
+                            {
+                                if (col == 0 && piece == 0)
+                                {
+                                    vector4.Y += pieceHeight * 0.5f;
+                                    vector4.Z -= zCenter;
+                                }
+                                else if (col == row && piece == GetPiecesInColumn(col) - 1)
+                                {
+                                    vector2.X -= 0.25f;
+                                    vector2.Y += pieceHeight * 0.5f;
+                                    vector2.Z += zCenter * 0.5f;
+                                }
+                                else if (col == row && piece == 0)
+                                {
+                                    vector.X += 0.25f;
+                                    vector.Y += pieceHeight * 0.5f;
+                                    vector.Z += zCenter * 0.5f;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            vector.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector2.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector3.Y = ySpace + pieceHeight * (size - row);
+                            vector4.Y = ySpace + pieceHeight * (size - (row + 2));
+                            if (piece == GetPiecesInColumn(col) - 1)
+                            {
+                                vector3.X += 0.5f;
+                                vector3.Z += zCenter;
+                                if (col < row - 1)
+                                {
+                                    vector2.X += 0.75f;
+                                    vector2.Z += 1.5f * zCenter;
+                                }
+                                if (col > 1)
+                                {
+                                    vector4.X += 0.75f;
+                                    vector4.Z += 1.5f * zCenter;
+                                }
+                            }
+                            else if (piece == 0)
+                            {
+                                vector3.X -= 0.5f;
+                                vector3.Z += zCenter;
+                                if (col < row - 1)
+                                {
+                                    vector.X -= 0.75f;
+                                    vector.Z += 1.5f * zCenter;
+                                }
+                                if (col > 1)
+                                {
+                                    vector4.X -= 0.75f;
+                                    vector4.Z += 1.5f * zCenter;
+                                }
+                            }
+                            else if (col == row)
+                            {
+                                vector.Z -= 3 * zCenter;
+                                vector2.Z -= 3 * zCenter;
+                                vector3.Z -= 2 * zCenter;
+                                if (piece == 2)
+                                    vector.X -= 0.5f;
+                                else if (piece == GetPiecesInColumn(col) - 3)
+                                    vector2.X += 0.5f;
+                            }
+                            if (col == 1)
+                            {
+                                vector4.Z += 3 * zCenter;
+                                if (piece == GetPiecesInColumn(col) - 1)
+                                    vector4.X += 0.5f;
+                                else if (piece == 0)
+                                    vector4.X -= 0.5f;
+                            }
+                            else if (col == row - 1)
+                            {
+                                if (piece == GetPiecesInColumn(col) - 1)
+                                    vector2.X++;
+                                else if (col == row - 1 && piece == 0)
+                                    vector.X--;
+                            }
+                        }
+                    }
+                    vector.Y += pieceHeight / 4;
+                    vector2.Y += pieceHeight / 4;
+                    vector3.Y += pieceHeight / 4;
+                    vector4.Y += pieceHeight / 4;
+                }
+                initialVertexPos[v] = vector;
+                initialVertexPos[v + 1] = vector2;
+                initialVertexPos[v + 2] = vector3;
+                initialVertexPos[v + 3] = initialVertexPos[v + 1];
+                initialVertexPos[v + 4] = vector4;
+                initialVertexPos[v + 5] = initialVertexPos[v + 2];
+                initialVertexPos[v + 6] = initialVertexPos[v + 4];
+                initialVertexPos[v + 7] = initialVertexPos[v];
+                initialVertexPos[v + 8] = initialVertexPos[v + 2];
+                initialVertexPos[v + 9] = initialVertexPos[v];
+                initialVertexPos[v + 10] = initialVertexPos[v + 1];
+                initialVertexPos[v + 11] = initialVertexPos[v + 4];
+                if (tetraOffsets == null)
+                {
+                    tetraOffsets = new Vector3[12];
+                    for (int i = 0; i < 4; i++)
+                    {
+                        tetraOffsets[i * 3] = Helper.GetDeltaVector(initialVertexPos[v + i * 3], initialVertexPos[v + i * 3 + 1], initialVertexPos[v + i * 3 + 2], delta);
+                        tetraOffsets[i * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[v + i * 3 + 1], initialVertexPos[v + i * 3 + 2], initialVertexPos[v + i * 3], delta);
+                        tetraOffsets[i * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[v + i * 3 + 2], initialVertexPos[v + i * 3], initialVertexPos[v + i * 3 + 1], delta);
+                    }
+                }
+                for (int j = 0; j < 12; j++)
+                {
+                    initialVertexPos[v + j] += tetraOffsets[j];
+                    indices[v + j] = v + j;
+                    indices[v2 + j] = num + j;
+                    pointList[num + j].Color = Color.Black;
+                }
+                indices[v2 + 12] = num;
+                indices[v2 + 13] = num + 3;
+                indices[v2 + 14] = num + 2;
+                indices[v2 + 15] = num + 3;
+                indices[v2 + 16] = num + 2;
+                indices[v2 + 17] = num + 5;
+                indices[v2 + 18] = num + 3;
+                indices[v2 + 19] = num + 6;
+                indices[v2 + 20] = num + 7;
+                indices[v2 + 21] = num + 3;
+                indices[v2 + 22] = num + 7;
+                indices[v2 + 23] = num + 4;
+                indices[v2 + 24] = num;
+                indices[v2 + 25] = num + 6;
+                indices[v2 + 26] = num + 8;
+                indices[v2 + 27] = num;
+                indices[v2 + 28] = num + 8;
+                indices[v2 + 29] = num + 1;
+                indices[v2 + 30] = num + 1;
+                indices[v2 + 31] = num + 10;
+                indices[v2 + 32] = num + 11;
+                indices[v2 + 33] = num + 1;
+                indices[v2 + 34] = num + 11;
+                indices[v2 + 35] = num + 2;
+                indices[v2 + 36] = num + 8;
+                indices[v2 + 37] = num + 10;
+                indices[v2 + 38] = num + 9;
+                indices[v2 + 39] = num + 8;
+                indices[v2 + 40] = num + 9;
+                indices[v2 + 41] = num + 7;
+                indices[v2 + 42] = num + 4;
+                indices[v2 + 43] = num + 9;
+                indices[v2 + 44] = num + 11;
+                indices[v2 + 45] = num + 4;
+                indices[v2 + 46] = num + 11;
+                indices[v2 + 47] = num + 5;
+            }
+            else
+            {
+                Vector3 vector5 = new Vector3(num3 + num2 + 1, ySpace + pieceHeight * (size - (row + 1)), num4);
+                Vector3 vector6 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - row), num4 + zCenter);
+                Vector3 vector7 = vector6 + Vector3.Right;
+                Vector3 vector8 = new Vector3(num3 + num2 + 1, ySpace + pieceHeight * (size - row), num4 + zEdge + zCenter);
+                Vector3 vector9 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - (row + 1)), num4 + zEdge);
+                Vector3 vector10 = vector9 + Vector3.Right;
+                if (IsBig())
+                {
+                    if (row > 1 && row < size - 1 && col > 1 && col < row && piece == GetPiecesInColumn(col) - 2)
+                    {
+                        vector5.X += 0.5f;
+                        vector5.Z += zCenter;
+                        vector6.X += 0.5f;
+                        vector6.Z += zCenter;
+                        vector7.X += 0.5f;
+                        vector7.Z += zCenter;
+                        vector8.X += 0.5f;
+                        vector8.Z += zCenter;
+                        vector9.X += 0.5f;
+                        vector9.Z += zCenter;
+                        vector10.X += 0.5f;
+                        vector10.Z += zCenter;
+                    }
+                    else if (row > 1 && row < size - 1 && col > 1 && col < row && piece == 1)
+                    {
+                        vector5.X -= 0.5f;
+                        vector5.Z += zCenter;
+                        vector6.X -= 0.5f;
+                        vector6.Z += zCenter;
+                        vector7.X -= 0.5f;
+                        vector7.Z += zCenter;
+                        vector8.X -= 0.5f;
+                        vector8.Z += zCenter;
+                        vector9.X -= 0.5f;
+                        vector9.Z += zCenter;
+                        vector10.X -= 0.5f;
+                        vector10.Z += zCenter;
+                    }
+                    else if (row > 1 && row < size - 1 && col == row && (piece > 1 && piece < GetPiecesInColumn(col) - 2))
+                    {
+                        vector5.Z -= 2 * zCenter;
+                        vector6.Z -= 2 * zCenter;
+                        vector7.Z -= 2 * zCenter;
+                        vector8.Z -= 2 * zCenter;
+                        vector9.Z -= 2 * zCenter;
+                        vector10.Z -= 2 * zCenter;
+                    }
+                    else if (row == size - 1 && col > 1 && col < row && (piece > 1 && piece < GetPiecesInColumn(col) - 2))
+                    {
+                        vector5.Y = ySpace + pieceHeight * (size - (row + 2));
+                        vector6.Y = ySpace + pieceHeight * (size - (row + 1));
+                        vector7.Y = ySpace + pieceHeight * (size - (row + 1));
+                        vector8.Y = ySpace + pieceHeight * (size - (row + 1));
+                        vector9.Y = ySpace + pieceHeight * (size - (row + 2));
+                        vector10.Y = ySpace + pieceHeight * (size - (row + 2));
+                    }
+                    else if ((row == 1 || row == size - 1) && (col == 1 || col == row) && (piece == 1 || piece == GetPiecesInColumn(col) - 2))
+                    {
+                        vector5 *= 2;
+                        vector6 *= 2;
+                        vector7 *= 2;
+                        vector8 *= 2;
+                        vector9 *= 2;
+                        vector10 *= 2;
+                        if (row == 1)
+                        {
+                            vector5.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector6.Y = ySpace + pieceHeight * (size - (row - 1));
+                            vector7.Y = ySpace + pieceHeight * (size - (row - 1));
+                            vector8.Y = ySpace + pieceHeight * (size - (row - 1));
+                            vector9.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector10.Y = ySpace + pieceHeight * (size - (row + 1));
+                        }
+                        else
+                        {
+                            vector5.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector6.Y = ySpace + pieceHeight * (size - row);
+                            vector7.Y = ySpace + pieceHeight * (size - row);
+                            vector8.Y = ySpace + pieceHeight * (size - row);
+                            vector9.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector10.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector5.Z += (row - 2) * zCenter;
+                            vector6.Z += (row - 2) * zCenter;
+                            vector7.Z += (row - 2) * zCenter;
+                            vector8.Z += (row - 2) * zCenter;
+                            vector9.Z += (row - 2) * zCenter;
+                            vector10.Z += (row - 2) * zCenter;
+                            if (col == 1 && piece == 1)
+                            {
+                                vector5.Z -= (row - 2) * zEdge;
+                                vector6.Z -= (row - 2) * zEdge;
+                                vector7.Z -= (row - 2) * zEdge;
+                                vector8.Z -= (row - 2) * zEdge;
+                                vector9.Z -= (row - 2) * zEdge;
+                                vector10.Z -= (row - 2) * zEdge;
+                            }
+                            else if (col == row && piece == GetPiecesInColumn(col) - 2)
+                            {
+                                vector5.X -= (row - 2) * 0.5f;
+                                vector6.X -= (row - 2) * 0.5f;
+                                vector7.X -= (row - 2) * 0.5f;
+                                vector8.X -= (row - 2) * 0.5f;
+                                vector9.X -= (row - 2) * 0.5f;
+                                vector10.X -= (row - 2) * 0.5f;
+                            }
+                            else if (col == row && piece == 1)
+                            {
+                                vector5.X += (row - 2) * 0.5f;
+                                vector6.X += (row - 2) * 0.5f;
+                                vector7.X += (row - 2) * 0.5f;
+                                vector8.X += (row - 2) * 0.5f;
+                                vector9.X += (row - 2) * 0.5f;
+                                vector10.X += (row - 2) * 0.5f;
+                            }
+                        }
+                    }
+                    else if (!IsCenterPiece(row, col, piece))
+                    {
+                        if (row < size - 1)
+                        {
+                            vector5 *= 2;
+                            vector6 *= 2;
+                            vector7 *= 2;
+                            vector8 *= 2;
+                            vector9 *= 2;
+                            vector10 *= 2;
+                            vector5.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector6.Y = ySpace + pieceHeight * (size - row);
+                            vector7.Y = ySpace + pieceHeight * (size - row);
+                            vector8.Y = ySpace + pieceHeight * (size - row);
+                            vector9.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector10.Y = ySpace + pieceHeight * (size - (row + 1));
+                            vector6.Z += (row - 2) * zCenter;
+                            vector7.Z += (row - 2) * zCenter;
+                            vector8.Z += (row - 2) * zCenter;
+                            if (col == 1 && piece == 1)
+                            {
+                                vector5.Z -= (row - 2) * zEdge - (row - 2) * zCenter;
+                                vector6.Z -= (row - 2) * zEdge;
+                                vector7.Z -= (row - 2) * zEdge;
+                                vector8.Z -= (row - 2) * zEdge;
+                                vector9.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
+                                vector10.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
+                                vector8.Y += pieceHeight * 0.5f;
+                                vector8.Z -= zCenter;
+                            }
+                            else if (col == row && piece == GetPiecesInColumn(col) - 2)
+                            {
+                                vector5.X -= (row - 1) * 0.5f;
+                                vector6.X -= (row - 2) * 0.5f;
+                                vector7.X -= (row - 2) * 0.5f;
+                                vector8.X -= (row - 2) * 0.5f;
+                                vector9.X -= (row - 2) * 0.5f;
+                                vector10.X -= (row - 1) * 0.5f;
+                                vector5.Z += (row - 1) * zCenter;
+                                vector9.Z += (row - 2) * zCenter;
+                                vector10.Z += (row - 1) * zCenter;
+                                vector7.X -= 0.25f;
+                                vector7.Y += pieceHeight * 0.5f;
+                                vector7.Z += zCenter * 0.5f;
+                            }
+                            else if (col == row && piece == 1)
+                            {
+                                vector5.X += (row - 1) * 0.5f;
+                                vector6.X += (row - 2) * 0.5f;
+                                vector7.X += (row - 2) * 0.5f;
+                                vector8.X += (row - 2) * 0.5f;
+                                vector9.X += (row - 1) * 0.5f;
+                                vector10.X += (row - 2) * 0.5f;
+                                vector5.Z += (row - 1) * zCenter;
+                                vector9.Z += (row - 1) * zCenter;
+                                vector10.Z += (row - 2) * zCenter;
+                                vector6.X += 0.25f;
+                                vector6.Y += pieceHeight * 0.5f;
+                                vector6.Z += zCenter * 0.5f;
+                            }
+                        }
+                        else
+                        {
+                            vector5.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector6.Y = ySpace + pieceHeight * (size - row);
+                            vector7.Y = ySpace + pieceHeight * (size - row);
+                            vector8.Y = ySpace + pieceHeight * (size - row);
+                            vector9.Y = ySpace + pieceHeight * (size - (row + 2));
+                            vector10.Y = ySpace + pieceHeight * (size - (row + 2));
+                            if (col > 1 && col < row)
+                            {
+                                vector8.Z += zCenter;
+                                if (piece == GetPiecesInColumn(col) - 2)
+                                {
+                                    vector7.X += 0.5f;
+                                    vector7.Z += zCenter;
+                                    vector8.X += 0.5f;
+                                    vector10.X += 0.75f;
+                                    vector10.Z += 1.5f * zCenter;
+                                }
+                                else if (piece == 1)
+                                {
+                                    vector6.X -= 0.5f;
+                                    vector6.Z += zCenter;
+                                    vector8.X -= 0.5f;
+                                    vector9.X -= 0.75f;
+                                    vector9.Z += 1.5f * zCenter;
+                                }
+                            }
+                            else if (col == row && piece > 1 && piece < GetPiecesInColumn(col) - 2)
+                            {
+                                vector5.Z -= 3 * zCenter;
+                                vector6.Z -= 2 * zCenter;
+                                vector7.Z -= 2 * zCenter;
+                            }
+                        }
+                    }
+                    vector5.Y += pieceHeight / 4;
+                    vector6.Y += pieceHeight / 4;
+                    vector7.Y += pieceHeight / 4;
+                    vector8.Y += pieceHeight / 4;
+                    vector9.Y += pieceHeight / 4;
+                    vector10.Y += pieceHeight / 4;
+                }
+                initialVertexPos[v] = vector5;
+                initialVertexPos[v + 1] = vector6;
+                initialVertexPos[v + 2] = vector7;
+                initialVertexPos[v + 3] = initialVertexPos[v + 2];
+                initialVertexPos[v + 4] = vector8;
+                initialVertexPos[v + 5] = vector10;
+                initialVertexPos[v + 6] = initialVertexPos[v + 1];
+                initialVertexPos[v + 7] = initialVertexPos[v + 4];
+                initialVertexPos[v + 8] = vector9;
+                initialVertexPos[v + 9] = initialVertexPos[v];
+                initialVertexPos[v + 10] = initialVertexPos[v + 8];
+                initialVertexPos[v + 11] = initialVertexPos[v + 5];
+                initialVertexPos[v + 12] = initialVertexPos[v + 1];
+                initialVertexPos[v + 13] = initialVertexPos[v];
+                initialVertexPos[v + 14] = initialVertexPos[v + 8];
+                initialVertexPos[v + 15] = initialVertexPos[v];
+                initialVertexPos[v + 16] = initialVertexPos[v + 2];
+                initialVertexPos[v + 17] = initialVertexPos[v + 5];
+                initialVertexPos[v + 18] = initialVertexPos[v + 4];
+                initialVertexPos[v + 19] = initialVertexPos[v + 8];
+                initialVertexPos[v + 20] = initialVertexPos[v + 5];
+                initialVertexPos[v + 21] = initialVertexPos[v + 4];
+                initialVertexPos[v + 22] = initialVertexPos[v + 1];
+                initialVertexPos[v + 23] = initialVertexPos[v + 2];
+                if (octaOffsets == null)
+                {
+                    octaOffsets = new Vector3[24];
+                    for (int k = 0; k < 8; k++)
+                    {
+                        octaOffsets[k * 3] = Helper.GetDeltaVector(initialVertexPos[v + k * 3], initialVertexPos[v + k * 3 + 1], initialVertexPos[v + k * 3 + 2], delta);
+                        octaOffsets[k * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[v + k * 3 + 1], initialVertexPos[v + k * 3 + 2], initialVertexPos[v + k * 3], delta);
+                        octaOffsets[k * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[v + k * 3 + 2], initialVertexPos[v + k * 3], initialVertexPos[v + k * 3 + 1], delta);
+                    }
+                }
+                for (int l = 0; l < 24; l++)
+                {
+                    initialVertexPos[v + l] += octaOffsets[l];
+                    indices[v + l] = v + l;
+                    pointList[num + l].Color = Color.Black;
+                }
+                indices[v2] = num;
+                indices[v2 + 1] = num + 1;
+                indices[v2 + 2] = num + 2;
+                indices[v2 + 3] = num;
+                indices[v2 + 4] = num + 1;
+                indices[v2 + 5] = num + 3;
+                indices[v2 + 6] = num + 4;
+                indices[v2 + 7] = num + 5;
+                indices[v2 + 8] = num + 6;
+                indices[v2 + 9] = num + 4;
+                indices[v2 + 10] = num + 5;
+                indices[v2 + 11] = num + 7;
+                indices[v2 + 12] = num + 8;
+                indices[v2 + 13] = num + 9;
+                indices[v2 + 14] = num + 10;
+                indices[v2 + 15] = num + 8;
+                indices[v2 + 16] = num + 9;
+                indices[v2 + 17] = num + 11;
+                indices[v2 + 18] = num + 12;
+                indices[v2 + 19] = num + 13;
+                indices[v2 + 20] = num + 14;
+                indices[v2 + 21] = num + 12;
+                indices[v2 + 22] = num + 13;
+                indices[v2 + 23] = num + 15;
+                indices[v2 + 24] = num + 16;
+                indices[v2 + 25] = num + 17;
+                indices[v2 + 26] = num + 18;
+                indices[v2 + 27] = num + 16;
+                indices[v2 + 28] = num + 17;
+                indices[v2 + 29] = num + 19;
+                indices[v2 + 30] = num + 20;
+                indices[v2 + 31] = num + 21;
+                indices[v2 + 32] = num + 22;
+                indices[v2 + 33] = num + 20;
+                indices[v2 + 34] = num + 21;
+                indices[v2 + 35] = num + 23;
+                indices[v2 + 36] = num + 16;
+                indices[v2 + 37] = num + 12;
+                indices[v2 + 38] = num + 14;
+                indices[v2 + 39] = num + 16;
+                indices[v2 + 40] = num + 14;
+                indices[v2 + 41] = num + 18;
+                indices[v2 + 42] = num + 20;
+                indices[v2 + 43] = num + 12;
+                indices[v2 + 44] = num + 15;
+                indices[v2 + 45] = num + 20;
+                indices[v2 + 46] = num + 15;
+                indices[v2 + 47] = num + 23;
+                indices[v2 + 48] = num + 20;
+                indices[v2 + 49] = num + 16;
+                indices[v2 + 50] = num + 19;
+                indices[v2 + 51] = num + 20;
+                indices[v2 + 52] = num + 19;
+                indices[v2 + 53] = num + 22;
+                indices[v2 + 54] = num + 23;
+                indices[v2 + 55] = num + 11;
+                indices[v2 + 56] = num + 9;
+                indices[v2 + 57] = num + 23;
+                indices[v2 + 58] = num + 9;
+                indices[v2 + 59] = num + 21;
+                indices[v2 + 60] = num + 15;
+                indices[v2 + 61] = num + 11;
+                indices[v2 + 62] = num + 8;
+                indices[v2 + 63] = num + 15;
+                indices[v2 + 64] = num + 8;
+                indices[v2 + 65] = num + 13;
+                indices[v2 + 66] = num + 13;
+                indices[v2 + 67] = num + 6;
+                indices[v2 + 68] = num + 4;
+                indices[v2 + 69] = num + 13;
+                indices[v2 + 70] = num + 4;
+                indices[v2 + 71] = num + 14;
+                indices[v2 + 72] = num + 18;
+                indices[v2 + 73] = num + 4;
+                indices[v2 + 74] = num + 7;
+                indices[v2 + 75] = num + 18;
+                indices[v2 + 76] = num + 7;
+                indices[v2 + 77] = num + 17;
+                indices[v2 + 78] = num + 7;
+                indices[v2 + 79] = num;
+                indices[v2 + 80] = num + 3;
+                indices[v2 + 81] = num + 7;
+                indices[v2 + 82] = num + 3;
+                indices[v2 + 83] = num + 5;
+                indices[v2 + 84] = num + 8;
+                indices[v2 + 85] = num + 6;
+                indices[v2 + 86] = num + 5;
+                indices[v2 + 87] = num + 8;
+                indices[v2 + 88] = num + 5;
+                indices[v2 + 89] = num + 10;
+                indices[v2 + 90] = num + 19;
+                indices[v2 + 91] = num + 2;
+                indices[v2 + 92] = num;
+                indices[v2 + 93] = num + 19;
+                indices[v2 + 94] = num;
+                indices[v2 + 95] = num + 17;
+                indices[v2 + 96] = num + 21;
+                indices[v2 + 97] = num + 1;
+                indices[v2 + 98] = num + 2;
+                indices[v2 + 99] = num + 21;
+                indices[v2 + 100] = num + 2;
+                indices[v2 + 101] = num + 22;
+                indices[v2 + 102] = num + 9;
+                indices[v2 + 103] = num + 1;
+                indices[v2 + 104] = num + 3;
+                indices[v2 + 105] = num + 9;
+                indices[v2 + 106] = num + 3;
+                indices[v2 + 107] = num + 10;
+            }
+            ResetPiecePos(row, col, piece);
+        }
+
+        public void ResetPiecePos(int row, int col, int piece)
+        {
+            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
+            int arg = GetPolygonCount(piece) * 3;
+            for (int i = 0; i < arg; i++)
+            {
+                pointList[v + i].Position = initialVertexPos[v + i];
+                pointList[v + i].Color = piecesSides[row][col][piece][i / 3];
+            }
+            ResetBevelPos(row, col, piece);
+        }
+
+        public void ResetBevelPos(int row, int col, int piece)
+        {
+            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
+            int.TryParse(firstBevelVertexIndexes[row][col][piece].ToString(), out int num);
+            if (GetPolygonCount(piece) == 4)
+            {
+                pointList[num].Position = pointList[v].Position;
+                pointList[num + 1].Position = pointList[v + 7].Position;
+                pointList[num + 2].Position = pointList[v + 9].Position;
+                pointList[num + 3].Position = pointList[v + 1].Position;
+                pointList[num + 4].Position = pointList[v + 3].Position;
+                pointList[num + 5].Position = pointList[v + 10].Position;
+                pointList[num + 6].Position = pointList[v + 2].Position;
+                pointList[num + 7].Position = pointList[v + 5].Position;
+                pointList[num + 8].Position = pointList[v + 8].Position;
+                pointList[num + 9].Position = pointList[v + 4].Position;
+                pointList[num + 10].Position = pointList[v + 6].Position;
+                pointList[num + 11].Position = pointList[v + 11].Position;
+                return;
+            }
+            pointList[num].Position = pointList[v + 8].Position;
+            pointList[num + 1].Position = pointList[v + 10].Position;
+            pointList[num + 2].Position = pointList[v + 14].Position;
+            pointList[num + 3].Position = pointList[v + 19].Position;
+            pointList[num + 4].Position = pointList[v + 21].Position;
+            pointList[num + 5].Position = pointList[v + 18].Position;
+            pointList[num + 6].Position = pointList[v + 4].Position;
+            pointList[num + 7].Position = pointList[v + 7].Position;
+            pointList[num + 8].Position = pointList[v + 5].Position;
+            pointList[num + 9].Position = pointList[v + 11].Position;
+            pointList[num + 10].Position = pointList[v + 20].Position;
+            pointList[num + 11].Position = pointList[v + 17].Position;
+            pointList[num + 12].Position = pointList[v + 2].Position;
+            pointList[num + 13].Position = pointList[v + 3].Position;
+            pointList[num + 14].Position = pointList[v + 23].Position;
+            pointList[num + 15].Position = pointList[v + 16].Position;
+            pointList[num + 16].Position = pointList[v + 1].Position;
+            pointList[num + 17].Position = pointList[v + 6].Position;
+            pointList[num + 18].Position = pointList[v + 22].Position;
+            pointList[num + 19].Position = pointList[v + 12].Position;
+            pointList[num + 20].Position = pointList[v].Position;
+            pointList[num + 21].Position = pointList[v + 9].Position;
+            pointList[num + 22].Position = pointList[v + 13].Position;
+            pointList[num + 23].Position = pointList[v + 15].Position;
+        }
+
+        public override void Reset()
+        {
+            base.Reset();
+            for (int i = 0; i < size; i++)
+            {
+                for (int j = 0; j < i + 1; j++)
+                {
+                    int piecesInColumn = GetPiecesInColumn(j);
+                    for (int k = 0; k < piecesInColumn; k++)
+                    {
+                        ResetPiecePos(i, j, k);
+                    }
+                }
+            }
+        }
+
+        public override void FinishRotate()
+        {
+            base.FinishRotate();
+            Color[] array = null;
+            Color[] array2 = null;
+            switch (rAxis)
+            {
+                case 0:
+                    {
+                        int num = piecesSides[rBlock].Length;
+                        for (int j = 0; j < num; j++)
+                        {
+                            int num2 = piecesSides[rBlock][j].Length;
+                            for (int k = 0; k < num2; k++)
+                            {
+                                int num3 = num - 1 - k / 2;
+                                int num4 = num2 - 1 - k;
+                                if (rDirection)
+                                {
+                                    array = piecesSides[rBlock][j][k];
+                                    array2 = prevPiecesSides[rBlock][num3][num4];
+                                    array[0] = array2[1];
+                                    array[1] = array2[2];
+                                    array[2] = array2[0];
+                                }
+                                else
+                                {
+                                    array = piecesSides[rBlock][num3][num4];
+                                    array2 = prevPiecesSides[rBlock][j][k];
+                                    array[1] = array2[0];
+                                    array[2] = array2[1];
+                                    array[0] = array2[2];
+                                }
+                                array[3] = array2[3];
+                            }
+                        }
+                        for (int l = 0; l < num; l++)
+                        {
+                            int num5 = piecesSides[rBlock][l].Length;
+                            for (int m = 0; m < num5; m++)
+                            {
+                                int num6 = piecesSides[rBlock][l][m].Length;
+                                for (int n = 0; n < num6; n++)
+                                {
+                                    prevPiecesSides[rBlock][l][m][n] = piecesSides[rBlock][l][m][n];
+                                }
+                                ResetPiecePos(rBlock, l, m);
+                            }
+                        }
+                        return;
+                    }
+                case 1:
+                    for (int num7 = rBlock; num7 < size; num7++)
+                    {
+                        int num8 = piecesSides[num7].Length;
+                        for (int num9 = rBlock; num9 < num8; num9++)
+                        {
+                            for (int num10 = 0; num10 < 2; num10++)
+                            {
+                                int num11 = size - 1 - num9 + rBlock + num10;
+                                int num12 = num8 - 1 - num9 + rBlock + num10;
+                                int num13 = rBlock * 2 + num10;
+                                if (rDirection)
+                                {
+                                    array = piecesSides[num7][num9][num13];
+                                    array2 = prevPiecesSides[num11][num12][num13];
+                                    array[0] = array2[1];
+                                    array[1] = array2[3];
+                                    array[3] = array2[0];
+                                }
+                                else
+                                {
+                                    array = piecesSides[num11][num12][num13];
+                                    array2 = prevPiecesSides[num7][num9][num13];
+                                    array[1] = array2[0];
+                                    array[3] = array2[1];
+                                    array[0] = array2[3];
+                                }
+                                array[2] = array2[2];
+                                if (rBlock >= num9)
+                                    break;
+                            }
+                        }
+                    }
+                    for (int num14 = rBlock; num14 < size; num14++)
+                    {
+                        int num15 = piecesSides[num14].Length;
+                        for (int num16 = rBlock; num16 < num15; num16++)
+                        {
+                            for (int num17 = 0; num17 < 2; num17++)
+                            {
+                                int num18 = piecesSides[num14][num16][rBlock * 2 + num17].Length;
+                                for (int num19 = 0; num19 < num18; num19++)
+                                {
+                                    prevPiecesSides[num14][num16][rBlock * 2 + num17][num19] = piecesSides[num14][num16][rBlock * 2 + num17][num19];
+                                }
+                                ResetPiecePos(num14, num16, rBlock * 2 + num17);
+                                if (rBlock >= num16)
+                                    break;
+                            }
+                        }
+                    }
+                    return;
+                case 2:
+                    for (int num20 = rBlock; num20 < size; num20++)
+                    {
+                        int num21 = piecesSides[num20].Length;
+                        for (int num22 = rBlock; num22 < num21; num22++)
+                        {
+                            for (int num23 = 0; num23 < 2; num23++)
+                            {
+                                int num24 = (num22 - rBlock) * 2 - num23;
+                                int num25 = (num21 - 1 - rBlock) * 2 - num24;
+                                int num26 = size - 1 - num22 + rBlock + num23;
+                                int num27 = num21 - 1 - num22 + rBlock + num23;
+                                if (rDirection)
+                                {
+                                    array = piecesSides[num20][num22][num24];
+                                    array2 = prevPiecesSides[num26][num27][num25];
+                                    array[0] = array2[2];
+                                    array[2] = array2[3];
+                                    array[3] = array2[0];
+                                }
+                                else
+                                {
+                                    array = piecesSides[num26][num27][num25];
+                                    array2 = prevPiecesSides[num20][num22][num24];
+                                    array[2] = array2[0];
+                                    array[3] = array2[2];
+                                    array[0] = array2[3];
+                                }
+                                array[1] = array2[1];
+                                if (num24 <= 0)
+                                    break;
+                            }
+                        }
+                    }
+                    for (int num28 = rBlock; num28 < size; num28++)
+                    {
+                        int num29 = piecesSides[num28].Length;
+                        for (int num30 = rBlock; num30 < num29; num30++)
+                        {
+                            _ = piecesSides[num28][num30].Length;
+                            for (int num31 = 0; num31 < 2; num31++)
+                            {
+                                int num32 = (num30 - rBlock) * 2 - num31;
+                                int num33 = piecesSides[num28][num30][num32].Length;
+                                for (int num34 = 0; num34 < num33; num34++)
+                                {
+                                    prevPiecesSides[num28][num30][num32][num34] = piecesSides[num28][num30][num32][num34];
+                                }
+                                ResetPiecePos(num28, num30, num32);
+                                if (num32 <= 0)
+                                    break;
+                            }
+                        }
+                    }
+                    return;
+                case 3:
+                    {
+                        for (int num35 = rBlock; num35 < size; num35++)
+                        {
+                            _ = piecesSides[num35].Length;
+                            int num36 = num35 - rBlock;
+                            int num2 = piecesSides[num35][num36].Length;
+                            for (int num37 = 0; num37 < num2; num37++)
+                            {
+                                int num38 = num2 - 1 - num37;
+                                int num39 = size - 1 - num37 / 2;
+                                int num40 = num39 - rBlock;
+                                if (rDirection)
+                                {
+                                    array = piecesSides[num35][num36][num37];
+                                    array2 = prevPiecesSides[num39][num40][num38];
+                                    array[1] = array2[2];
+                                    array[2] = array2[3];
+                                    array[3] = array2[1];
+                                }
+                                else
+                                {
+                                    array = piecesSides[num39][num40][num38];
+                                    array2 = prevPiecesSides[num35][num36][num37];
+                                    array[2] = array2[1];
+                                    array[3] = array2[2];
+                                    array[1] = array2[3];
+                                }
+                                array[0] = array2[0];
+                            }
+                        }
+                        for (int num41 = rBlock; num41 < size; num41++)
+                        {
+                            _ = piecesSides[num41].Length;
+                            int num42 = num41 - rBlock;
+                            int num5 = piecesSides[num41][num42].Length;
+                            for (int num43 = 0; num43 < num5; num43++)
+                            {
+                                int num6 = piecesSides[num41][num42][num43].Length;
+                                for (int num44 = 0; num44 < num6; num44++)
+                                {
+                                    prevPiecesSides[num41][num42][num43][num44] = piecesSides[num41][num42][num43][num44];
+                                }
+                                ResetPiecePos(num41, num42, num43);
+                            }
+                        }
+                        return;
+                    }
+            }
+        }
+
+        public override void Rotate(float deltaAngle)
+        {
+            base.Rotate(deltaAngle);
+            switch (rAxis)
+            {
+                case 0:
+                    {
+                        int num = piecesSides[rBlock].Length;
+                        for (int i = 0; i < num; i++)
+                        {
+                            int num2 = piecesSides[rBlock][i].Length;
+                            for (int j = 0; j < num2; j++)
+                            {
+                                RotatePiece(rBlock, i, j);
+                            }
+                        }
+                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][num - 1][0] + 2].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[rBlock][num - 1][GetPiecesInColumn(num - 1) - 1] + 2].Position;
+                        pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[rBlock][0][0] + 2].Position;
+                        for (int k = 1; k < 4; k++)
+                        {
+                            pointList[pointList.Length - k].Position -= rotationAxis[0] * pieceHeight * 0.5f;
+                        }
+                        break;
+                    }
+                case 1:
+                    {
+                        for (int l = rBlock; l < size; l++)
+                        {
+                            int num3 = piecesSides[l].Length;
+                            for (int m = rBlock; m < num3; m++)
+                            {
+                                for (int n = 0; n < 2; n++)
+                                {
+                                    RotatePiece(l, m, rBlock * 2 + n);
+                                    if (rBlock >= m)
+                                        break;
+                                }
+                            }
+                        }
+                        int num4 = piecesSides[rBlock].Length - 1;
+                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][rBlock][rBlock * 2] + 1].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][num4][rBlock * 2] + 1].Position;
+                        pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1][rBlock * 2] + 1].Position;
+                        for (int num5 = 1; num5 < 4; num5++)
+                        {
+                            pointList[pointList.Length - num5].Position += rotationAxis[1] * pieceHeight * 0.5f;
+                        }
+                        break;
+                    }
+                case 2:
+                    {
+                        for (int num6 = rBlock; num6 < size; num6++)
+                        {
+                            int num7 = piecesSides[num6].Length;
+                            for (int num8 = rBlock; num8 < num7; num8++)
+                            {
+                                for (int num9 = 0; num9 < 2; num9++)
+                                {
+                                    int num10 = (num8 - rBlock) * 2 - num9;
+                                    RotatePiece(num6, num8, num10);
+                                    if (num10 <= 0)
+                                        break;
+                                }
+                            }
+                        }
+                        int num11 = piecesSides[rBlock].Length - 1;
+                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][rBlock][0]].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][num11][(num11 - rBlock) * 2]].Position;
+                        pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1][(size - 1 - rBlock) * 2]].Position;
+                        for (int num12 = 1; num12 < 4; num12++)
+                        {
+                            pointList[pointList.Length - num12].Position -= rotationAxis[2] * pieceHeight * 0.5f;
+                        }
+                        break;
+                    }
+                case 3:
+                    {
+                        for (int num13 = rBlock; num13 < size; num13++)
+                        {
+                            int num14 = num13 - rBlock;
+                            int num15 = piecesSides[num13][num14].Length;
+                            for (int num16 = 0; num16 < num15; num16++)
+                            {
+                                RotatePiece(num13, num14, num16);
+                            }
+                        }
+                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][0][0] + 4].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][size - 1 - rBlock][0] + 4].Position;
+                        pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1 - rBlock][GetPiecesInColumn(size - 1 - rBlock) - 1] + 4].Position;
+                        for (int num17 = 1; num17 < 4; num17++)
+                        {
+                            pointList[pointList.Length - num17].Position += rotationAxis[3] * pieceHeight * 0.5f;
+                        }
+                        break;
+                    }
+            }
+        }
+
+        private void RotatePiece(int i, int j, int k)
+        {
+            int num = firstVertexIndexes[i][j][k];
+            int num2 = piecesSides[i][j][k].Length * 3;
+            for (int l = 0; l < num2; l++)
+            {
+                int num3 = num + l;
+                pointList[num3].Position = Vector3.Transform(pointList[num3].Position, rotateMatrix);
+            }
+            ResetBevelPos(i, j, k);
+        }
+
+        protected override float? DistanceToBB(Ray pickRay, int k, int i, int j)
+        {
+            return Helper.Intersects(pickRay, bb[k, i][j]);
+        }
+
+        protected override bool GetIJRotationParameters(int iBlock, int jBlock, int kBlock)
+        {
+            bool flag = false;
+            bool flag2 = false;
+            bool flag3 = false;
+            int num = 0;
+            int num2 = 0;
+            int num3 = 0;
+            switch (kBlock)
+            {
+                case 0:
+                    num = 0;
+                    num2 = 1;
+                    num3 = 2;
+                    flag = false;
+                    flag2 = true;
+                    flag3 = true;
+                    break;
+                case 1:
+                    num = 0;
+                    num2 = 1;
+                    num3 = 3;
+                    flag = true;
+                    flag2 = false;
+                    flag3 = true;
+                    break;
+                case 2:
+                    num = 0;
+                    num2 = 2;
+                    num3 = 3;
+                    flag = false;
+                    flag2 = false;
+                    flag3 = false;
+                    break;
+                case 3:
+                    num = 3;
+                    num2 = 1;
+                    num3 = 2;
+                    flag = false;
+                    flag2 = false;
+                    flag3 = false;
+                    break;
+            }
+            if (jBlock != jBlock0 && jBlock % 2 == jBlock0 % 2 && iBlock == iBlock0)
+            {
+                rAxis = num;
+                rBlock = (kBlock == 3) ? (size - 1 - iBlock0) : iBlock0;
+                rDirection = (jBlock > jBlock0) == flag;
+                return true;
+            }
+            if (iBlock != iBlock0 && jBlock == jBlock0)
+            {
+                rAxis = num2;
+                rBlock = jBlock0 / 2;
+                rDirection = (iBlock > iBlock0) == flag2;
+                return true;
+            }
+            if (jBlock != jBlock0 && jBlock % 2 == jBlock0 % 2 && iBlock != iBlock0)
+            {
+                rAxis = num3;
+                rBlock = iBlock;
+                for (int i = jBlock; i > 0; i -= 2)
+                {
+                    if (i % 2 > 0)
+                    {
+                        i++;
+                    }
+                    rBlock--;
+                }
+                rDirection = (jBlock > jBlock0) == flag3;
+                return true;
+            }
+            return false;
+        }
+
+        protected override bool GetKRotationParameters(int iBlock, int jBlock, List<int> kBlocks)
+        {
+            if (jBlock % 2 == jBlock0 % 2)
+            {
+                return false;
+            }
+            if (kBlocks.Contains(0))
+            {
+                if (kBlocks.Contains(1))
+                {
+                    if (iBlock == iBlock0)
+                    {
+                        rAxis = 0;
+                        rBlock = iBlock;
+                    }
+                    else
+                    {
+                        rAxis = 1;
+                        rBlock = jBlock0 / 2;
+                    }
+                    rDirection = (kBlocks[0] == 1);
+                    return true;
+                }
+                if (kBlocks.Contains(2))
+                {
+                    if (iBlock == iBlock0)
+                    {
+                        rAxis = 0;
+                        rBlock = iBlock;
+                        rDirection = (kBlocks[0] == 0);
+                    }
+                    else
+                    {
+                        rAxis = 2;
+                        rBlock = ((jBlock0 % 2 > 0) ? (iBlock0 - 1) : iBlock0);
+                        rDirection = (kBlocks[0] == 2);
+                    }
+                    return true;
+                }
+                if (kBlocks.Contains(3))
+                {
+                    if ((jBlock0 % 2 == 0) ^ jBlock0 > jBlock)
+                    {
+                        rAxis = 1;
+                        rBlock = jBlock0 / 2;
+                    }
+                    else
+                    {
+                        rAxis = 2;
+                        rBlock = iBlock0;
+                        for (int i = jBlock0; i > 0; i -= 2)
+                        {
+                            if (i % 2 > 0)
+                            {
+                                i++;
+                            }
+                            rBlock--;
+                        }
+                    }
+                    rDirection = (kBlocks[0] == 0);
+                    return true;
+                }
+            }
+            if (kBlocks.Contains(1))
+            {
+                if (kBlocks.Contains(2))
+                {
+                    if (iBlock == iBlock0)
+                    {
+                        rAxis = 0;
+                        rBlock = iBlock;
+                    }
+                    else
+                    {
+                        rAxis = 3;
+                        rBlock = ((jBlock0 % 2 > 0) ? (iBlock0 - 1) : iBlock0);
+                    }
+                    rDirection = (kBlocks[0] == 2);
+                    return true;
+                }
+                if (kBlocks.Contains(3))
+                {
+                    if ((jBlock0 % 2 == 0) ^ jBlock0 > jBlock)
+                    {
+                        rAxis = 1;
+                        int num = 0;
+                        int num2 = 0;
+                        if (iBlock < iBlock0)
+                        {
+                            num = iBlock;
+                            num2 = jBlock;
+                        }
+                        else
+                        {
+                            num = iBlock0;
+                            num2 = ((iBlock == iBlock0) ? Math.Max(jBlock, jBlock0) : jBlock0);
+                        }
+                        rBlock = ((num2 % 2 > 0) ? (num - 1) : num);
+                        rDirection = (kBlocks[0] == 3);
+                    }
+                    else
+                    {
+                        rAxis = 3;
+                        rBlock = size - 1 - Math.Min(iBlock, iBlock0);
+                        rDirection = (kBlocks[0] == 1);
+                    }
+                    return true;
+                }
+            }
+            if (kBlocks.Contains(2) && kBlocks.Contains(3))
+            {
+                int num3 = 0;
+                int num4 = 0;
+                if (iBlock0 == size - 1)
+                {
+                    num3 = iBlock;
+                    num4 = ((iBlock0 == iBlock) ? Math.Max(jBlock, jBlock0) : jBlock0);
+                }
+                else
+                {
+                    num3 = iBlock0;
+                    num4 = jBlock;
+                }
+                if (num3 == (num4 + 1) / 2)
+                {
+                    rAxis = 3;
+                    rBlock = size - 1 - num3;
+                }
+                else
+                {
+                    rAxis = 2;
+                    rBlock = num4 / 2;
+                }
+                rDirection = (kBlocks[0] == 3);
+                return true;
+            }
+            return false;
+        }
+
+        protected override bool GetTrivialRotationParameters(Ray pickRay)
+        {
+            if ((iBlock0 != 0 && iBlock0 != size - 1) || (jBlock0 != 0 && jBlock0 != (size - 1) * 2))
+            {
+                return false;
+            }
+            int num = 0;
+            int num2 = 0;
+            int num3 = 0;
+            switch (kBlock0)
+            {
+                case 0:
+                    num = 0;
+                    num2 = 1;
+                    num3 = 2;
+                    break;
+                case 1:
+                    num = 0;
+                    num2 = 1;
+                    num3 = 3;
+                    break;
+                case 2:
+                    num = 0;
+                    num2 = 2;
+                    num3 = 3;
+                    break;
+                case 3:
+                    num = 3;
+                    num2 = 1;
+                    num3 = 2;
+                    break;
+            }
+            if (iBlock0 == jBlock0)
+            {
+                rAxis = num;
+                rBlock = ((kBlock0 == 3) ? (size - 1) : 0);
+            }
+            if (iBlock0 < jBlock0)
+            {
+                rAxis = num2;
+                rBlock = size - 1;
+            }
+            if (iBlock0 > jBlock0)
+            {
+                rAxis = num3;
+                rBlock = size - 1;
+            }
+            Vector3 v = rotationAxis[rAxis];
+            float num4 = Game1.AngleBetweenRayAndVector(pickRay, v);
+            rDirection = (num4 < 0f);
+            return true;
+        }
+
+        protected override bool GetRayRotationParameters(Ray pickRay)
+        {
+            int axis = 0;
+            int axis2 = 0;
+            int axis3 = 0;
+            Triangle triangle = bb[kBlock0, iBlock0][jBlock0];
+            Vector3 vector = triangle.vertex1 - triangle.vertex3;
+            Vector3 vector2 = triangle.vertex3 - triangle.vertex2;
+            Vector3 vector3 = triangle.vertex1 - triangle.vertex2;
+            switch (kBlock0)
+            {
+                case 0:
+                    axis = 0;
+                    axis2 = 1;
+                    axis3 = 2;
+                    if (jBlock0 % 2 == 0)
+                    {
+                        vectors[0] = -vector;
+                        vectors[1] = -vector3;
+                        vectors[2] = -vector2;
+                    }
+                    else
+                    {
+                        vectors[0] = vector2;
+                        vectors[1] = -vector;
+                        vectors[2] = -vector3;
+                    }
+                    break;
+                case 1:
+                    axis = 0;
+                    axis2 = 1;
+                    axis3 = 3;
+                    if (jBlock0 % 2 == 0)
+                    {
+                        vectors[0] = -vector;
+                        vectors[1] = vector2;
+                        vectors[2] = -vector3;
+                    }
+                    else
+                    {
+                        vectors[0] = -vector3;
+                        vectors[1] = -vector;
+                        vectors[2] = -vector2;
+                    }
+                    break;
+                case 2:
+                    axis = 0;
+                    axis2 = 2;
+                    axis3 = 3;
+                    if (jBlock0 % 2 == 0)
+                    {
+                        vectors[0] = vector;
+                        vectors[1] = vector2;
+                        vectors[2] = vector3;
+                    }
+                    else
+                    {
+                        vectors[0] = vector3;
+                        vectors[1] = -vector;
+                        vectors[2] = vector2;
+                    }
+                    break;
+                case 3:
+                    axis = 3;
+                    axis2 = 1;
+                    axis3 = 2;
+                    if (jBlock0 % 2 == 0)
+                    {
+                        vectors[0] = -vector3;
+                        vectors[1] = vector;
+                        vectors[2] = -vector2;
+                    }
+                    else
+                    {
+                        vectors[0] = -vector2;
+                        vectors[1] = vector3;
+                        vectors[2] = vector;
+                    }
+                    break;
+            }
+            switch (GetClosestAxisToRay(vectors, pickRay, out rDirection))
+            {
+                case 0:
+                    rAxis = axis;
+                    rBlock = ((kBlock0 == 3) ? (size - 1 - iBlock0) : iBlock0);
+                    break;
+                case 1:
+                    rAxis = axis2;
+                    rBlock = jBlock0 / 2;
+                    break;
+                case 2:
+                    rAxis = axis3;
+                    rBlock = iBlock0;
+                    for (int i = jBlock0; i > 0; i -= 2)
+                    {
+                        if (i % 2 > 0)
+                        {
+                            i++;
+                        }
+                        rBlock--;
+                    }
+                    break;
+            }
+            return true;
+        }
+
+        public override bool IsSolved()
+        {
+            Color tetra0 = piecesSides[0][0][0][0];
+            Color tetra1 = piecesSides[0][0][0][1];
+            Color tetra2 = piecesSides[0][0][0][2];
+            Color tetra3 = piecesSides[size - 1][0][0][3];
+
+            for (int i = 0; i < size; i++)
+            {
+                int piecesInColumn = GetPiecesInColumn(i);
+                for (int j = 0; j < piecesInColumn; j++)
+                {
+                    int num = j / 2;
+                    if (num >= i + 1)
+                        break;
+                    int num2 = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    if (piecesSides[i][i][j][0] != tetra0 || 
+                        piecesSides[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2][1] != tetra1 || 
+                        piecesSides[i][num + num2][num2][2] != tetra2 || 
+                        piecesSides[size - 1][i][j][3] != tetra3)
+                        return false;
+                }
+            }
+            return true;
+        }
+
+        public override void generateColorArray()
+        {
+            int num = size - 1;
+            for (int i = 0; i < size; i++)
+            {
+                int piecesInColumn = GetPiecesInColumn(i);
+                for (int j = 0; j < piecesInColumn; j++)
+                {
+                    int num2 = j / 2;
+                    if (num2 >= i + 1)
+                        break;
+                    int num3 = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    int index = num2 + num3;
+                    int index2 = GetPiecesInColumn(num2 + num3) - 1 - num3;
+                    colorArray.SetValue(piecesSides[i][i][j][0].R, new int[] { 0, i, j, 0 });
+                    colorArray.SetValue(piecesSides[i][i][j][0].G, new int[] { 0, i, j, 1 });
+                    colorArray.SetValue(piecesSides[i][i][j][0].B, new int[] { 0, i, j, 2 });
+                    colorArray.SetValue(piecesSides[i][index][index2][1].R, new int[] { 1, i, j, 0 });
+                    colorArray.SetValue(piecesSides[i][index][index2][1].G, new int[] { 1, i, j, 1 });
+                    colorArray.SetValue(piecesSides[i][index][index2][1].B, new int[] { 1, i, j, 2 });
+                    colorArray.SetValue(piecesSides[i][index][num3][2].R, new int[] { 2, i, j, 0 });
+                    colorArray.SetValue(piecesSides[i][index][num3][2].G, new int[] { 2, i, j, 1 });
+                    colorArray.SetValue(piecesSides[i][index][num3][2].B, new int[] { 2, i, j, 2 });
+                    colorArray.SetValue(piecesSides[num][i][j][3].R, new int[] { 3, i, j, 0 });
+                    colorArray.SetValue(piecesSides[num][i][j][3].G, new int[] { 3, i, j, 1 });
+                    colorArray.SetValue(piecesSides[num][i][j][3].B, new int[] { 3, i, j, 2 });
+                }
+            }
+            base.generateColorArray();
+        }
+
+        public override void deserializePieces()
+        {
+            base.deserializePieces();
+            int num = size - 1;
+            for (int i = 0; i < size; i++)
+            {
+                int piecesInColumn = GetPiecesInColumn(i);
+                for (int j = 0; j < piecesInColumn; j++)
+                {
+                    int num2 = j / 2;
+                    if (num2 >= i + 1)
+                        break;
+                    int num3 = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    int index = num2 + num3;
+                    int index2 = GetPiecesInColumn(num2 + num3) - 1 - num3;
+                    piecesSides[i][i][j][0].R = (byte)colorArray.GetValue(new int[] { 0, i, j, 0 });
+                    piecesSides[i][i][j][0].G = (byte)colorArray.GetValue(new int[] { 0, i, j, 1 });
+                    piecesSides[i][i][j][0].B = (byte)colorArray.GetValue(new int[] { 0, i, j, 2 });
+                    piecesSides[i][i][j][0].A = 255;
+                    prevPiecesSides[i][i][j][0] = piecesSides[i][i][j][0];
+                    piecesSides[i][index][index2][1].R = (byte)colorArray.GetValue(new int[] { 1, i, j, 0 });
+                    piecesSides[i][index][index2][1].G = (byte)colorArray.GetValue(new int[] { 1, i, j, 1 });
+                    piecesSides[i][index][index2][1].B = (byte)colorArray.GetValue(new int[] { 1, i, j, 2 });
+                    piecesSides[i][index][index2][1].A = 255;
+                    prevPiecesSides[i][index][index2][1] = piecesSides[i][index][index2][1];
+                    piecesSides[i][index][num3][2].R = (byte)colorArray.GetValue(new int[] { 2, i, j, 0 });
+                    piecesSides[i][index][num3][2].G = (byte)colorArray.GetValue(new int[] { 2, i, j, 1 });
+                    piecesSides[i][index][num3][2].B = (byte)colorArray.GetValue(new int[] { 2, i, j, 2 });
+                    piecesSides[i][index][num3][2].A = 255;
+                    prevPiecesSides[i][index][num3][2] = piecesSides[i][index][num3][2];
+                    piecesSides[num][i][j][3].R = (byte)colorArray.GetValue(new int[] { 3, i, j, 0 });
+                    piecesSides[num][i][j][3].G = (byte)colorArray.GetValue(new int[] { 3, i, j, 1 });
+                    piecesSides[num][i][j][3].B = (byte)colorArray.GetValue(new int[] { 3, i, j, 2 });
+                    piecesSides[num][i][j][3].A = 255;
+                    prevPiecesSides[num][i][j][3] = piecesSides[num][i][j][3];
+                }
+            }
+        }
+
+        protected override void RestoreArray(string decoded)
+        {
+            colorArray = Newtonsoft.Json.JsonConvert.DeserializeObject<byte[,,,]>(decoded);
+        }
+    }
+}

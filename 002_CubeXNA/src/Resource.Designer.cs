@@ -1,0 +1,6 @@
+namespace CubeXNA
+{
+    public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant
+    {
+    }
+}
