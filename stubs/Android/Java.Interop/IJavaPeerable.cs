@@ -1,0 +1,7 @@
+// Stand-in for Java.Interop.IJavaPeerable.
+namespace Java.Interop
+{
+    public interface IJavaPeerable
+    {
+    }
+}
