@@ -53,7 +53,7 @@ public abstract class AbstractSettings
 		case Option.RemoveAds:
 			if (NewAppDialog.link != null)
 			{
-				Helper.SetAppWatched(NewAppDialog.title, value: true);
+				Helper.SetAppWatched(NewAppDialog.title, watched: true);
 			}
 			NewAppDialog.link = null;
 			OnRemoveAds();

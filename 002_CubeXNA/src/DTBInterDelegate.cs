@@ -41,7 +41,7 @@ namespace CubeXNA
                 // half.
                 if (random.Next(2) > 0)
                 {
-                    sizes = sizes.Reverse().ToArray();
+                    sizes = Enumerable.Reverse(sizes).ToArray();
                 }
 
                 LoadAdSize();

@@ -346,7 +346,7 @@ namespace CubeXNA
             }
             catch (Exception e)
             {
-                puzzle = new Cube(3);
+                puzzle = new Cube(3, false, null);
             }
 
             Game1.achieveManager = new AchieveManager();

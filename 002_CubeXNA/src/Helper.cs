@@ -204,7 +204,7 @@ namespace CubeXNA
 		public static bool StorageHasKey(string key) {
 			return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).Contains(key);
 		}
-		public static string StorageGetString(string key, string def)
+		public static string StorageGetString(string key, string def = "")
 		{
 			if (!StorageHasKey(key)) return def;
 			return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetString(key, null);
@@ -213,7 +213,7 @@ namespace CubeXNA
 			if (!StorageHasKey(key)) return def;
 			return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetInt(key, def);
 		}
-		public static bool StorageGetBool(string key, bool def) {
+		public static bool StorageGetBool(string key, bool def = false) {
 			if (!StorageHasKey(key)) return def;
 			return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetBoolean(key, def);
 		}

@@ -14,6 +14,7 @@ namespace CubeXNA;
 public class ShareManager
 {
 	public static bool permissionAsked;
+	public enum ShareType { Facebook = 1, Twitter = 2, Instagram = 3, Other = 4, ShareFromSettingsMenu = 100 }
 
 
 	private static string GetImagePath()

@@ -61,7 +61,9 @@ namespace CubeXNA
         Horizontal,
         Free,
 
-        ModesCount
+        ModesCount,
+        TowardStartCorner = Horizontal,
+        TowardStartEdge = ModesCount
     }
 
     public enum soundList
