@@ -1,10 +1,383 @@
 using System;
+using Android.App;
 using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
 using Android.Widget;
 using Android.Views;
+using AndroidX.AppCompat.App;
+using Com.Amazon.Device.Ads;
+using Com.Applovin.Mediation;
+using Com.Applovin.Sdk;
+using Google.Ads.Identifier;
+using Microsoft.Xna.Framework;
 
 namespace CubeXNA
 {
+	[Activity(MainLauncher = true, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.UiMode)]
+	public class Activity1 : AndroidGameActivity, IDialogInterfaceOnDismissListener, AdvertisingInfoListener
+	{
+		const int NOTIFICATIONS_PERMISSION_REQUEST = 1;
+
+		public static Activity1 me;
+		public static Game1 MyGame;
+		public static bool activityVisible;
+		public static bool bannerShown;
+		public static float bannerHeight;
+		public static bool productsFetched;
+		public static string countryCode;
+
+		public int selectedTheme;
+
+		static MaxAdView bannerView;
+		static MaxInterstitialAd interstitialAd;
+		static MaxRewardedAd rewardedAd;
+		static bool sdkInitialized;
+		static bool bannerRequested;
+		static DTBBannerDelegate dtbBanner = new DTBBannerDelegate();
+		static DTBInterDelegate dtbInter = new DTBInterDelegate();
+		static DTBRewardedDelegate dtbRewarded = new DTBRewardedDelegate();
+
+		public static int sdkVersion
+		{
+			get { return (int)Build.VERSION.SdkInt; }
+		}
+
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			me = this;
+			MyGame = new Game1();
+			if (Helper.StorageGetBool("first_launch", true))
+				AdManager.SetFirstLaunch();
+
+			SetContentView((View)MyGame.Services.GetService(typeof(View)));
+
+			InitAds();
+			// issue 9: billing
+			// issue 8: games services
+			OnBackPressedDispatcher.AddCallback(this, new CustomOnBackPressed(true));
+			new AdvertisingInfo(this).Execute(this);
+			Helper.FetchUserState();
+
+			selectedTheme = Helper.StorageGetInt("selected_theme", 0);
+			MyGame.SetNightMode(IsNightModeOn(), true);
+
+			MyGame.Run();
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			activityVisible = true;
+			AdManager.GameResumed();
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			activityVisible = false;
+			AdManager.SetPauseTime();
+		}
+
+		public override void OnConfigurationChanged(Configuration newConfig)
+		{
+			base.OnConfigurationChanged(newConfig);
+			MyGame.ConfigChanged();
+			if (selectedTheme == 0)
+				MyGame.SetNightMode(IsNightModeOn());
+		}
+
+		public void OnInfoReceived(AdvertisingIdClient.Info info)
+		{
+			if (info != null)
+				Console.WriteLine("Advertising id: " + info.Id);
+		}
+
+		public void OnDismiss(IDialogInterface dialog)
+		{
+			DialogDismiss();
+		}
+
+		public static void DialogDismiss()
+		{
+			Game1.dialogPresented = false;
+		}
+
+		public static AndroidX.AppCompat.App.AlertDialog.Builder NewAlertDialogBuilder()
+		{
+			Game1.dialogPresented = true;
+			return new AndroidX.AppCompat.App.AlertDialog.Builder(me);
+		}
+
+		public static void Quit()
+		{
+			me.Finish();
+			MyGame.Exit();
+		}
+
+		public static void SetNotFisrtLaunch()
+		{
+			Helper.StorageSetBool("first_launch", false);
+		}
+
+		public static Android.Graphics.Rect GetSafeRect()
+		{
+			var cutout = me.Window.DecorView.RootWindowInsets?.DisplayCutout;
+			if (cutout == null)
+				return new Android.Graphics.Rect(0, 0, 0, 0);
+			return new Android.Graphics.Rect(cutout.SafeInsetLeft, cutout.SafeInsetTop, cutout.SafeInsetRight, cutout.SafeInsetBottom);
+		}
+
+		//
+		// Theme
+		//
+		public static bool IsSystemThemeAvailable()
+		{
+			return Build.VERSION.SdkInt >= BuildVersionCodes.Q;
+		}
+
+		bool IsNightModeOn()
+		{
+			if (selectedTheme == 0)
+				return IsSystemThemeAvailable() && (Resources.Configuration.UiMode & UiMode.NightMask) == UiMode.NightYes;
+			return selectedTheme == 2;
+		}
+
+		public void OnThemeSelected(int theme)
+		{
+			selectedTheme = theme;
+			Helper.StorageSetInt("selected_theme", theme);
+			MyGame.SetNightMode(IsNightModeOn());
+		}
+
+		//
+		// Device
+		//
+		public static bool IsSupportedString(string text)
+		{
+			return new Android.Graphics.Paint().HasGlyph(text);
+		}
+
+		public static bool IsPackageInstalled(string packageName)
+		{
+			try
+			{
+				me.PackageManager.GetPackageInfo(packageName, 0);
+				return true;
+			}
+			catch (PackageManager.NameNotFoundException)
+			{
+				return false;
+			}
+		}
+
+		public static void IncrementAppAppearedCount(string appId)
+		{
+			Helper.StorageSetInt(appId + "_count", Helper.AppAppearedCount(appId) + 1);
+		}
+
+		public static void ClearAppAppearedCount(string appId)
+		{
+			Helper.StorageDeleteKey(appId + "_count");
+		}
+
+		public static void ShowForcedUpdateDialog(string link)
+		{
+			var builder = NewAlertDialogBuilder();
+			builder.SetMessage("A new version is available. Please update the game.");
+			builder.SetCancelable(false);
+			builder.SetPositiveButton("OK", (s, e) => me.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(link))));
+			var alert = builder.Create();
+			alert.SetOnDismissListener(me);
+			alert.Show();
+		}
+
+		public static void RequestNotificationsPermission()
+		{
+			me.RequestPermissions(new string[] { "android.permission.POST_NOTIFICATIONS" }, NOTIFICATIONS_PERMISSION_REQUEST);
+		}
+
+		public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+		{
+			base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+			if (requestCode == NOTIFICATIONS_PERMISSION_REQUEST && grantResults.Length > 0 && grantResults[0] == Permission.Granted)
+				MyGame.ScheduleNotifications();
+		}
+
+		//
+		// Games services (issue 8)
+		//
+		public static void ReportAchieve(Achieve achieve)
+		{
+		}
+
+		public static void PublishScore(long time, PuzzleType type, int size, int moves)
+		{
+		}
+
+		public static void showAchievements()
+		{
+		}
+
+		public static void showLeaderboard()
+		{
+		}
+
+		//
+		// Billing and consent (issue 9)
+		//
+		public static void ShowPurchaseDialog()
+		{
+		}
+
+		public static bool IsControlAdsSettings()
+		{
+			return false;
+		}
+
+		public static void ShowConsentForm()
+		{
+		}
+
+		//
+		// Ads
+		//
+		void InitAds()
+		{
+			AdRegistration.GetInstance("YOUR_APS_APP_KEY", this);
+			AdRegistration.SetAdNetworkInfo(new DTBAdNetworkInfo(DTBAdNetwork.Max));
+
+			AppLovinSdk.GetInstance(this).MediationProvider = "max";
+			AppLovinSdk.GetInstance(this).InitializeSdk(config =>
+			{
+				sdkInitialized = true;
+				bannerView = new MaxAdView("YOUR_MAX_BANNER_AD_UNIT_ID", this);
+				bannerView.SetListener(new MyBannerDelegate());
+				var format = AppLovinSdkUtils.IsTablet(this) ? MaxAdFormat.Leader : MaxAdFormat.Banner;
+				bannerHeight = AppLovinSdkUtils.DpToPx(this, format.Size.Height);
+
+				interstitialAd = new MaxInterstitialAd("YOUR_MAX_INTERSTITIAL_AD_UNIT_ID", this);
+				interstitialAd.SetListener(new MyInterDelegate());
+
+				rewardedAd = MaxRewardedAd.GetInstance("YOUR_MAX_REWARDED_AD_UNIT_ID", this);
+				rewardedAd.SetListener(new MyRewardedDelegate());
+			});
+		}
+
+		public static void ReadyToShowAd()
+		{
+			if (bannerRequested || !IsBannerInitialized() || Game1.isNoAds())
+				return;
+			bannerRequested = true;
+			dtbBanner.LoadAd();
+		}
+
+		public static void OnDTBBannerResponse(string tag, Java.Lang.Object result)
+		{
+			if (!string.IsNullOrEmpty(tag))
+				bannerView.SetLocalExtraParameter(tag, result);
+			bannerView.LoadAd();
+		}
+
+		public static void OnBannerLoaded()
+		{
+			if (!Game1.isNoAds())
+				bannerView.Visibility = ViewStates.Visible;
+		}
+
+		public static void AdLoaded()
+		{
+			MyGame.onAdStateChanged(true, bannerHeight);
+		}
+
+		public static bool IsBannerInitialized()
+		{
+			return sdkInitialized && bannerView != null;
+		}
+
+		public static bool IsInterstitialInitialized()
+		{
+			return sdkInitialized && interstitialAd != null;
+		}
+
+		public static bool IsRewardedVideoInitialized()
+		{
+			return sdkInitialized && rewardedAd != null;
+		}
+
+		public static void CacheInterstitial()
+		{
+			dtbInter.LoadAd();
+		}
+
+		public static void OnDTBInterResponse(string tag, Java.Lang.Object result)
+		{
+			if (!string.IsNullOrEmpty(tag))
+				interstitialAd.SetLocalExtraParameter(tag, result);
+			interstitialAd.LoadAd();
+		}
+
+		public static bool IsInterstitialCached()
+		{
+			return interstitialAd.IsReady;
+		}
+
+		public static void showInterstitial(string placement)
+		{
+			if (interstitialAd.IsReady)
+				interstitialAd.ShowAd(placement);
+		}
+
+		public static void CacheRewardedVideo()
+		{
+			dtbRewarded.LoadAd();
+		}
+
+		public static void OnDTBRewardedResponse(string tag, Java.Lang.Object result)
+		{
+			if (!string.IsNullOrEmpty(tag))
+				rewardedAd.SetLocalExtraParameter(tag, result);
+			rewardedAd.LoadAd();
+		}
+
+		public static bool IsRewardedVideoCached()
+		{
+			return rewardedAd.IsReady;
+		}
+
+		public static void showRewardedVideo()
+		{
+			if (rewardedAd.IsReady)
+				rewardedAd.ShowAd();
+			else
+				FailedToShowRewardedVideo();
+		}
+
+		public static void FailedToShowRewardedVideo()
+		{
+			me.RunOnUiThread(() => MyGame.RewardedVideoFinished(false, true));
+		}
+
+		public static long GetUnlockTime(PuzzleType type)
+		{
+			return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(me).GetLong("unlock_time_" + type, 0);
+		}
+
+		public static void SetUnlockTime(PuzzleType type)
+		{
+			var editor = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(me).Edit();
+			editor.PutLong("unlock_time_" + type, GetCurrentTime());
+			editor.Apply();
+		}
+
+		public static long GetCurrentTime()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+	}
+
 	internal class BackButtonListener : Java.Lang.Object, IDialogInterfaceOnDismissListener
 	{
 		public void OnDismiss(IDialogInterface dialog)
