@@ -2557,7 +2557,7 @@ namespace CubeXNA
             {
                 bool touchBegan = gestureState.Count > 0 && gestureState[0].State == TouchLocationState.Pressed
                     && (prevGestureState.Count == 0 || prevGestureState[0].State != TouchLocationState.Pressed);
-                bool mouseBegan = mouseState.LeftButton == ButtonState.Pressed && prevMouseState.LeftButton == ButtonState.Released;
+                bool mouseBegan = gestureState.Count == 0 && mouseState.LeftButton == ButtonState.Pressed && prevMouseState.LeftButton == ButtonState.Released;
 
                 if (touchBegan ^ mouseBegan)
                 {
