@@ -2011,6 +2011,19 @@ namespace CubeXNA
                 }
             }
 
+            if (NewAppDialog.isNeedShow())
+            {
+                if (NewAppDialog.timeout > 0)
+                {
+                    NewAppDialog.timeout -= deltaMillis;
+                }
+                else if (!dialogPresented && !review.isNeedShow())
+                {
+                    NewAppDialog.needShow = false;
+                    NewAppDialog.show();
+                }
+            }
+
             if (needTakeScreenshot)
             {
                 needTakeScreenshot = false;

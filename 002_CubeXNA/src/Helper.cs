@@ -297,7 +297,7 @@ namespace CubeXNA
 	        var stateCodes = new[] { "CA", "VA", "CO", "CT", "UT" };
 	        try
 	        {
-		        WebRequest request = WebRequest.Create("https://ipapi.co/region_code/");
+		        WebRequest request = WebRequest.Create(StorageGetString("regionUrl", "https://ipapi.co/region_code/"));
 		        WebResponse response = await request.GetResponseAsync();
 		        StreamReader reader =  new StreamReader(response.GetResponseStream(), Encoding.UTF8);
 		        var data = reader.ReadToEnd();

@@ -95,7 +95,7 @@ namespace CubeXNA
         {
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://apps.example/new_app/v3_cube");
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Helper.StorageGetString("newAppsUrl", "https://apps.example/new_app/v3_cube"));
                 request.ContentType = "application/json";
                 request.Method = "GET";
 

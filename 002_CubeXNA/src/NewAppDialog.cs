@@ -26,7 +26,7 @@ namespace CubeXNA
         {
             Game1.Pause++;
             AlertDialog.Builder alert = new AlertDialog.Builder(Microsoft.Xna.Framework.Game.Activity);
-            string mess = string.Format("new app available", title);
+            string mess = string.Format("new app available: {0}", title);
             alert.SetTitle(Resource.String.rate);
             alert.SetMessage(mess);
             alert.SetPositiveButton(Resource.String.yes, handlerYesButton);
