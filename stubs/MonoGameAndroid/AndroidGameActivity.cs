@@ -1,0 +1,62 @@
+// Stand-in for MonoGame-Android's AndroidGameActivity (the base of the app's activity) and the
+// Android-only members MonoGame.Framework.DesktopGL lacks, as C# 14 extension members: Game.Activity
+// and GraphicsDevice.IsUintElementsAvailable. It also ties the device's UI thread to the game loop:
+// what the device queues (Device.Post) runs on the game's thread between frames, through MonoGame's
+// own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading).
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Android.App;
+using Android.OS;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Microsoft.Xna.Framework
+{
+	public class AndroidGameActivity : Activity
+	{
+		internal static AndroidGameActivity Current;
+
+		// The activity's class is loaded on the device's UI thread, the thread the game will run on.
+		static AndroidGameActivity()
+		{
+			var threading = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading", true);
+			RuntimeHelpers.RunClassConstructor(threading.TypeHandle);
+			var onUiThread = (Action<Action>)threading.GetMethod("OnUIThread", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Action) })
+				.CreateDelegate(typeof(Action<Action>));
+			Device.ScheduleOnGameLoop = onUiThread;
+			var instance = typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static);
+			Device.ScreenSize = () =>
+			{
+				var bounds = ((Game)instance.GetValue(null))?.Window.ClientBounds ?? Rectangle.Empty;
+				return (bounds.Width, bounds.Height);
+			};
+		}
+
+		protected override void OnCreate(Bundle savedInstanceState)
+		{
+			base.OnCreate(savedInstanceState);
+			Current = this;
+		}
+	}
+
+	public static class AndroidGameExtensions
+	{
+		extension(Game)
+		{
+			/// <summary>The running game activity.</summary>
+			public static AndroidGameActivity Activity
+			{
+				get { return AndroidGameActivity.Current; }
+			}
+		}
+
+		extension(GraphicsDevice graphicsDevice)
+		{
+			/// <summary>Whether index buffers may hold 32-bit indices: GL has them, the Reach profile forbids them.</summary>
+			public bool IsUintElementsAvailable
+			{
+				get { return graphicsDevice.GraphicsProfile != GraphicsProfile.Reach; }
+			}
+		}
+	}
+}
