@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using Android.App;
+using Android.BillingClient.Api;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
+using Android.Gms.Games;
 using Android.OS;
 using Android.Widget;
 using Android.Views;
@@ -55,8 +58,9 @@ namespace CubeXNA
 			SetContentView((View)MyGame.Services.GetService(typeof(View)));
 
 			InitAds();
-			// issue 9: billing
-			// issue 8: games services
+			InitBilling();
+			achievementsClient = PlayGames.GetAchievementsClient(this);
+			leaderboardsClient = PlayGames.GetLeaderboardsClient(this);
 			OnBackPressedDispatcher.AddCallback(this, new CustomOnBackPressed(true));
 			new AdvertisingInfo(this).Execute(this);
 			Helper.FetchUserState();
@@ -209,36 +213,90 @@ namespace CubeXNA
 		//
 		// Games services (issue 8)
 		//
+		static IAchievementsClient achievementsClient;
+		static ILeaderboardsClient leaderboardsClient;
+
 		public static void ReportAchieve(Achieve achieve)
 		{
+			if (achieve.progress >= 100)
+				achievementsClient.Unlock(achieve.id);
+			else
+				achievementsClient.Increment(achieve.id, 1);
+			Game1.achieveManager.AchieveSubmited(achieve.id);
 		}
 
 		public static void PublishScore(long time, PuzzleType type, int size, int moves)
 		{
+			leaderboardsClient.SubmitScore("com.norvilix.cube.leaderboard." + Puzzle.puzzleNames[(int)type] + size, time);
 		}
 
 		public static void showAchievements()
 		{
+			me.StartActivity(achievementsClient.GetAchievementsIntent());
 		}
 
 		public static void showLeaderboard()
 		{
+			me.StartActivity(leaderboardsClient.GetAllLeaderboardsIntent());
 		}
 
 		//
 		// Billing and consent (issue 9)
 		//
+		const string REMOVE_ADS_PRODUCT = "com.norvilix.cube.removeads";
+
+		static BillingClient billingClient;
+		static ProductDetails removeAdsProduct;
+
+		void InitBilling()
+		{
+			billingClient = new BillingClient(this, OnPurchasesUpdated);
+			billingClient.StartConnection(result =>
+			{
+				if (result != BillingResponseCode.Ok)
+					return;
+				billingClient.QueryPurchasesAsync(OnPurchasesUpdated);
+				billingClient.QueryProductDetailsAsync(REMOVE_ADS_PRODUCT, (code, product) =>
+				{
+					if (code != BillingResponseCode.Ok)
+						return;
+					removeAdsProduct = product;
+					billingClient.GetBillingConfigAsync((configCode, country) =>
+					{
+						if (configCode != BillingResponseCode.Ok)
+							return;
+						countryCode = country;
+						productsFetched = true;
+						Game1.CountryOrAppDataReceived();
+					});
+				});
+			});
+		}
+
+		static void OnPurchasesUpdated(BillingResponseCode code, IList<Purchase> purchases)
+		{
+			if (code != BillingResponseCode.Ok)
+				return;
+			foreach (var purchase in purchases)
+				if (purchase.ProductId == REMOVE_ADS_PRODUCT)
+					MyGame.setNoAds(true);
+		}
+
 		public static void ShowPurchaseDialog()
 		{
+			if (removeAdsProduct != null)
+				billingClient.LaunchBillingFlow(me, removeAdsProduct);
 		}
 
 		public static bool IsControlAdsSettings()
 		{
-			return false;
+			var configuration = AppLovinSdk.GetInstance(me).Configuration;
+			return configuration != null && configuration.ConsentFlowUserGeography == ConsentFlowUserGeography.Gdpr;
 		}
 
 		public static void ShowConsentForm()
 		{
+			AppLovinSdk.GetInstance(me).CmpService.ShowCmpForExistingUser(me, null);
 		}
 
 		//
@@ -263,6 +321,9 @@ namespace CubeXNA
 
 				rewardedAd = MaxRewardedAd.GetInstance("YOUR_MAX_REWARDED_AD_UNIT_ID", this);
 				rewardedAd.SetListener(new MyRewardedDelegate());
+
+				if (MyGame.ready)
+					ReadyToShowAd();
 			});
 		}
 
