@@ -118,7 +118,6 @@ namespace Android.App
 				OnPause();
 			resumed = started = false;
 			OnStop();
-			Device.Print("[app] in the background");
 		}
 
 		internal void PerformRestart()
@@ -127,7 +126,6 @@ namespace Android.App
 				return;
 			OnRestart();
 			PerformStartAndResume();
-			Device.Print("[app] in the foreground");
 		}
 
 		sealed class PermissionScreen : IDeviceScreen

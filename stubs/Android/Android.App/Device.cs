@@ -141,6 +141,7 @@ namespace Android.App
 		public static int VersionCode;
 		public static string Label;
 		public static string[] Permissions = new string[0];
+		internal static XElement Manifest;
 		public static Type LauncherActivity;
 		public static Application Application;
 		public static Activity CurrentActivity;
@@ -154,7 +155,7 @@ namespace Android.App
 			AppAssembly = app;
 			AppFolder = appFolder;
 			XNamespace android = "http://schemas.android.com/apk/res/android";
-			var manifest = XDocument.Load(Path.Combine(appFolder, "Properties", "AndroidManifest.xml")).Root;
+			var manifest = Manifest = XDocument.Load(Path.Combine(appFolder, "Properties", "AndroidManifest.xml")).Root;
 			PackageName = (string)manifest.Attribute("package");
 			VersionName = (string)manifest.Attribute(android + "versionName") ?? "1.0";
 			VersionCode = int.Parse((string)manifest.Attribute(android + "versionCode") ?? "1");
@@ -289,16 +290,15 @@ namespace Android.App
 			switch (line)
 			{
 			case "back":
-				if (activity != null)
-					activity.OnBackPressedDispatcher.OnBackPressed();
+				activity?.OnBackPressedDispatcher.OnBackPressed();
 				break;
 			case "pause":
-				if (activity != null)
-					activity.PerformPauseAndStop();
+				Print("[app] in the background");
+				activity?.PerformPauseAndStop();
 				break;
 			case "resume":
-				if (activity != null)
-					activity.PerformRestart();
+				Print("[app] in the foreground");
+				activity?.PerformRestart();
 				break;
 			case "alarms":
 				FireAlarms();

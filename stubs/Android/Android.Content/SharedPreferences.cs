@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Xml;
 using System.Xml.Linq;
 using Android.Runtime;
 
@@ -98,7 +100,8 @@ namespace Android.Content
 				: new XElement(v.Value is int ? "int" : v.Value is long ? "long" : "boolean",
 					new XAttribute("name", v.Key), new XAttribute("value", v.Value is bool b ? (b ? "true" : "false") : v.Value.ToString()))));
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			new XDocument(new XDeclaration("1.0", "utf-8", "yes"), map).Save(path);
+			using (var writer = XmlWriter.Create(path, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true }))
+				new XDocument(new XDeclaration("1.0", "utf-8", "yes"), map).Save(writer);
 		}
 
 		// Changes are kept until Apply, which writes them to memory and to the file.
