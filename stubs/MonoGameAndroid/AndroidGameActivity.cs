@@ -5,7 +5,6 @@
 // own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading).
 using System;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Android.App;
 using Android.OS;
 using Microsoft.Xna.Framework.Graphics;
@@ -15,12 +14,12 @@ namespace Microsoft.Xna.Framework
 	public class AndroidGameActivity : Activity
 	{
 		internal static AndroidGameActivity Current;
+		static readonly FieldInfo mainThreadId;
 
-		// The activity's class is loaded on the device's UI thread, the thread the game will run on.
 		static AndroidGameActivity()
 		{
 			var threading = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading", true);
-			RuntimeHelpers.RunClassConstructor(threading.TypeHandle);
+			mainThreadId = threading.GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static);
 			var onUiThread = (Action<Action>)threading.GetMethod("OnUIThread", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Action) })
 				.CreateDelegate(typeof(Action<Action>));
 			Device.ScheduleOnGameLoop = onUiThread;
@@ -36,6 +35,8 @@ namespace Microsoft.Xna.Framework
 		{
 			base.OnCreate(savedInstanceState);
 			Current = this;
+			// The activity's thread, the device's UI thread, is the thread the game runs on: MonoGame's main thread.
+			mainThreadId.SetValue(null, System.Environment.CurrentManagedThreadId);
 		}
 	}
 

@@ -162,7 +162,7 @@ namespace Android.App
 			Label = (string)manifest.Element("application")?.Attribute(android + "label") ?? PackageName;
 			Permissions = manifest.Elements("uses-permission").Select(p => (string)p.Attribute(android + "name")).ToArray();
 			LauncherActivity = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-			DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".cubexna-device", PackageName);
+			DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.DoNotVerify), ".cubexna-device", PackageName);
 			Directory.CreateDirectory(DataFolder);
 			granted.Clear();
 			string grants = Path.Combine(DataFolder, "permissions");
