@@ -83,16 +83,29 @@ namespace Android.App
 		public void RequestPermissions(string[] permissions, int requestCode)
 		{
 			var ask = permissions.Where(Device.NeedsAsking).ToList();
-			var results = permissions.Select(p => Device.IsGranted(p) ? Permission.Granted : Permission.Denied).ToArray();
+			Func<Permission[]> results = () => permissions.Select(p => Device.IsGranted(p) ? Permission.Granted : Permission.Denied).ToArray();
 			if (ask.Count == 0)
 			{
-				Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, results));
+				var answer = results();
+				Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, answer));
 				return;
 			}
 			Device.Print("[permission] Allow " + Device.Label + " to " + string.Join(", ", ask) + "?");
 			Device.Print("  positive: Allow");
 			Device.Print("  negative: Don't allow");
-			Device.PushScreen(new PermissionScreen(this, permissions, requestCode, ask, results));
+			Question question = null;
+			question = new Question(line =>
+			{
+				if (line != "positive" && line != "negative" && line != "back")
+					return false;
+				Device.PopScreen(question);
+				if (line == "positive")
+					ask.ForEach(Device.SetGranted);
+				Device.Print("[permission] " + (line == "positive" ? "allowed" : "denied"));
+				OnRequestPermissionsResult(requestCode, permissions, results());
+				return true;
+			});
+			Device.PushScreen(question);
 		}
 
 		internal void PerformCreate(Bundle savedInstanceState)
@@ -128,38 +141,11 @@ namespace Android.App
 			PerformStartAndResume();
 		}
 
-		sealed class PermissionScreen : IDeviceScreen
+		sealed class Question(Func<string, bool> answer) : IDeviceScreen
 		{
-			readonly Activity activity;
-			readonly string[] permissions;
-			readonly int requestCode;
-			readonly System.Collections.Generic.List<string> ask;
-			readonly Permission[] results;
-
-			public PermissionScreen(Activity activity, string[] permissions, int requestCode, System.Collections.Generic.List<string> ask, Permission[] results)
-			{
-				this.activity = activity;
-				this.permissions = permissions;
-				this.requestCode = requestCode;
-				this.ask = ask;
-				this.results = results;
-			}
-
 			public bool OnCommand(string line)
 			{
-				if (line != "positive" && line != "negative" && line != "back")
-					return false;
-				Device.PopScreen(this);
-				if (line == "positive")
-				{
-					foreach (var p in ask)
-						Device.SetGranted(p);
-					for (int i = 0; i < permissions.Length; i++)
-						results[i] = Device.IsGranted(permissions[i]) ? Permission.Granted : Permission.Denied;
-				}
-				Device.Print("[permission] " + (line == "positive" ? "allowed" : "denied"));
-				activity.OnRequestPermissionsResult(requestCode, permissions, results);
-				return true;
+				return answer(line);
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace Android.App
 		bool OnCommand(string line);
 	}
 
-	public static partial class Device
+	public static class Device
 	{
 		//
 		// The console
@@ -130,10 +130,8 @@ namespace Android.App
 		//
 
 		public static Assembly AppAssembly;
-		// Holds Resources/ and Properties/AndroidManifest.xml.
+		// The app's output folder: its assets (Content/...), Resources/ and Properties/AndroidManifest.xml.
 		public static string AppFolder;
-		// Where the app's assets (Content/...) are: the app's output folder.
-		public static string AssetsFolder = AppContext.BaseDirectory;
 		// The app's private folder: shared_prefs/, files/.
 		public static string DataFolder;
 		public static string PackageName;
@@ -239,8 +237,7 @@ namespace Android.App
 		{
 			var receivers = intent.Component != null
 				? new[] { intent.Component }
-				: AppAssembly.GetTypes().Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t)
-					&& t.GetCustomAttribute<BroadcastReceiverAttribute>()?.Enabled != false
+				: AppAssembly.GetTypes().Where(t => t.GetCustomAttribute<BroadcastReceiverAttribute>()?.Enabled == true
 					&& t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
 			foreach (var type in receivers)
 				((BroadcastReceiver)Activator.CreateInstance(type)).OnReceive(Application, intent);

@@ -134,7 +134,7 @@ namespace Android.Content.Res
 	{
 		public Stream Open(string fileName)
 		{
-			return File.OpenRead(Path.Combine(Device.AssetsFolder, fileName));
+			return File.OpenRead(Path.Combine(Device.AppFolder, fileName));
 		}
 	}
 }
