@@ -214,7 +214,7 @@ namespace Android.App
 		}
 
 		//
-		// Activities: only http(s), mailto and market links, the chooser and the app's own intents have a handler.
+		// Activities: only http(s), mailto and market links, the chooser, the Play Games screens and the app's own intents have a handler.
 		//
 
 		internal static void StartActivity(Intent intent)
@@ -222,7 +222,8 @@ namespace Android.App
 			string scheme = intent.Data?.Scheme;
 			bool handled = intent.Component != null && intent.Component.Assembly == AppAssembly
 				|| intent.Action == Intent.ActionChooser
-				|| scheme == "http" || scheme == "https" || scheme == "mailto" || scheme == "market";
+				|| scheme == "http" || scheme == "https" || scheme == "mailto" || scheme == "market"
+				|| HasPlayServices && intent.Action != null && intent.Action.StartsWith("com.google.android.gms.games.");
 			if (!handled)
 				throw new ActivityNotFoundException("No Activity found to handle " + intent.Describe());
 			Print("[activity] " + intent);
