@@ -5,6 +5,7 @@
 // own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading).
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Android.OS;
 using Microsoft.Xna.Framework.Graphics;
@@ -19,6 +20,9 @@ namespace Microsoft.Xna.Framework
 		static AndroidGameActivity()
 		{
 			var threading = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading", true);
+			// Its class constructor takes the thread that runs it for the main thread: run it now, before
+			// another thread touches it, so that OnCreate's choice stands.
+			RuntimeHelpers.RunClassConstructor(threading.TypeHandle);
 			mainThreadId = threading.GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static);
 			var onUiThread = (Action<Action>)threading.GetMethod("OnUIThread", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Action) })
 				.CreateDelegate(typeof(Action<Action>));
