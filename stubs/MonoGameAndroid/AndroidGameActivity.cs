@@ -16,6 +16,7 @@ namespace Microsoft.Xna.Framework
 	{
 		internal static AndroidGameActivity Current;
 		static readonly FieldInfo mainThreadId;
+		static readonly PropertyInfo game = typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static);
 
 		static AndroidGameActivity()
 		{
@@ -27,10 +28,9 @@ namespace Microsoft.Xna.Framework
 			var onUiThread = (Action<Action>)threading.GetMethod("OnUIThread", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Action) })
 				.CreateDelegate(typeof(Action<Action>));
 			Device.ScheduleOnGameLoop = onUiThread;
-			var instance = typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static);
 			Device.ScreenSize = () =>
 			{
-				var bounds = ((Game)instance.GetValue(null))?.Window.ClientBounds ?? Rectangle.Empty;
+				var bounds = ((Game)game.GetValue(null))?.Window.ClientBounds ?? Rectangle.Empty;
 				return (bounds.Width, bounds.Height);
 			};
 		}
@@ -41,6 +41,13 @@ namespace Microsoft.Xna.Framework
 			Current = this;
 			// The activity's thread, the device's UI thread, is the thread the game runs on: MonoGame's main thread.
 			mainThreadId.SetValue(null, System.Environment.CurrentManagedThreadId);
+		}
+
+		// The game goes with its activity.
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			((Game)game.GetValue(null))?.Exit();
 		}
 	}
 

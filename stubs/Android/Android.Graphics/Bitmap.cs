@@ -33,7 +33,7 @@ namespace Android.Graphics
 			using (var paint = new SKPaint { FilterQuality = filter ? SKFilterQuality.Low : SKFilterQuality.None })
 			{
 				canvas.Translate(-bounds.Left, -bounds.Top);
-				canvas.Concat(ref matrix);
+				canvas.Concat(in matrix);
 				canvas.DrawBitmap(source.Pixels, new SKRect(x, y, x + width, y + height), new SKRect(0, 0, width, height), paint);
 			}
 			return new Bitmap(result, source.config);
