@@ -1,35 +1,21 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
 using TexturePackerLoader;
 using Xunit;
 
 namespace Game.Tests;
 
-// A bare MonoGame game gives the loader a real GraphicsDevice, so these need a display (xvfb-run).
+// The loader gets the running app's GraphicsDevice (the "Game window" collection).
 [Collection("Game window")]
 public class SpriteSheetLoaderTests
 {
-    sealed class Probe : Microsoft.Xna.Framework.Game
-    {
-        readonly string image;
-        public SpriteSheet Sheet;
-
-        public Probe(string root, string image)
-        {
-            new GraphicsDeviceManager(this);
-            Content.RootDirectory = root;
-            this.image = image;
-        }
-
-        protected override void LoadContent() => Sheet = new SpriteSheetLoader(Content, GraphicsDevice).Load(image);
-    }
-
     static SpriteSheet Load(string root, string image)
     {
-        using var game = new Probe(root, image);
-        game.RunOneFrame();
-        return game.Sheet;
+        SpriteSheet sheet = null;
+        App.OnGame(() => sheet = new SpriteSheetLoader(new ContentManager(App.Game.Services, root), App.Game.GraphicsDevice).Load(image));
+        return sheet;
     }
 
     [Fact]
