@@ -2,7 +2,9 @@
 // Android-only members MonoGame.Framework.DesktopGL lacks, as C# 14 extension members: Game.Activity
 // and GraphicsDevice.IsUintElementsAvailable. It also ties the device's UI thread to the game loop:
 // what the device queues (Device.Post) runs on the game's thread between frames, through MonoGame's
-// own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading).
+// own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading). The game's
+// view becoming the content (before the game runs) gives its graphics the HiDef profile where the adapter
+// has it: MonoGame-Android builds 32-bit index buffers where GL has them, DesktopGL only in HiDef.
 using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -48,6 +50,14 @@ namespace Microsoft.Xna.Framework
 		{
 			base.OnDestroy();
 			((Game)game.GetValue(null))?.Exit();
+		}
+
+		public new void SetContentView(Android.Views.View view)
+		{
+			var graphics = ((Game)game.GetValue(null))?.Services.GetService(typeof(IGraphicsDeviceManager)) as GraphicsDeviceManager;
+			if (graphics != null && GraphicsAdapter.DefaultAdapter.IsProfileSupported(GraphicsProfile.HiDef))
+				graphics.GraphicsProfile = GraphicsProfile.HiDef;
+			base.SetContentView(view);
 		}
 	}
 
