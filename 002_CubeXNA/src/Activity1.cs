@@ -279,7 +279,13 @@ namespace CubeXNA
 				return;
 			foreach (var purchase in purchases)
 				if (purchase.ProductId == REMOVE_ADS_PRODUCT)
+				{
 					MyGame.setNoAds(true);
+					bannerShown = false;
+					if (bannerView != null)
+						bannerView.Visibility = ViewStates.Gone;
+					MyGame.onAdStateChanged(false, 0f);
+				}
 		}
 
 		public static void ShowPurchaseDialog()
@@ -418,6 +424,7 @@ namespace CubeXNA
 
 		public static void FailedToShowRewardedVideo()
 		{
+			AdManager.rewardedVideoStarted = false;
 			me.RunOnUiThread(() => MyGame.RewardedVideoFinished(false, true));
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for AppLovin MAX's banner view (Com.Applovin.Mediation.MaxAdView): a banner (a leader on
-// tablets) that is displayed once it has loaded and is visible. The device's console shows it.
+// tablets) that is displayed once it has loaded and is visible. The device's console shows it, and its hiding.
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -22,6 +22,8 @@ namespace Com.Applovin.Mediation
 			get { return base.Visibility; }
 			set
 			{
+				if (value != ViewStates.Visible && base.Visibility == ViewStates.Visible && displayed != null)
+					Device.Print("[ad] " + ad.Format + " hidden");
 				base.Visibility = value;
 				Display();
 			}

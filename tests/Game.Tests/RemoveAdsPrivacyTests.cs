@@ -1,0 +1,177 @@
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Android.App;
+using Android.BillingClient.Api;
+using Com.Applovin.Sdk;
+using CubeXNA;
+using Microsoft.Xna.Framework;
+using Xunit;
+using static Game.Tests.AdTests;
+
+namespace Game.Tests;
+
+// Remove ads (billing answers unpaid; only these tests set it paid) and the privacy settings for the user's region.
+[Collection("Game window")]
+public class RemoveAdsPrivacyTests
+{
+    static string OpenSettings()
+    {
+        int mark = App.Printed.Length;
+        App.OnGame(() => App.Game.OnSettings(null, null));
+        return App.Printed.Substring(mark);
+    }
+
+    // The number of a dialog item, as the device printed it.
+    static string Item(string printed, string text) => Regex.Match(printed, @"(\d+): (✓ )?" + Regex.Escape(text)).Groups[1].Value;
+
+    [Fact]
+    public void RemoveAdsUnpaidChangesNothing()
+    {
+        Step(Item(OpenSettings(), "Remove ads"), "[billing] the purchase was cancelled");
+        Assert.False(Game1.isNoAds());
+        Assert.Contains("Remove ads", OpenSettings());
+        Step("negative");
+    }
+
+    // Paid: the banner goes, the option leaves the settings, a big puzzle needs no video, and a restart
+    // (game.sav in a fresh HOME, the host as its own process) shows no banner.
+    [Fact]
+    public void RemoveAdsPaidStopsTheAdsAndSurvivesARestart()
+    {
+        BillingClient.Paid = true;
+        try
+        {
+            int mark = App.Printed.Length;
+            App.OnGame(Activity1.ShowPurchaseDialog);
+            App.Frames(f => Game1.isNoAds());
+            Assert.Contains("[ad] banner hidden", App.Printed.Substring(mark));
+            Assert.Equal(0, App.Field<Rectangle>("adRectangle").Height);
+            Assert.DoesNotContain("Remove ads", OpenSettings());
+            Step("negative");
+
+            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Activity1.me).Edit().PutLong("unlock_time_Pyramid", 0).Apply();
+            SetField("newPuzzleType", PuzzleType.Pyramid);
+            SetField("forceShuffle", false);
+            mark = App.Printed.Length;
+            App.OnGame(() => App.Game.PuzzleSizeSelected(9));
+            Assert.Equal(9, App.Field<Puzzle>("puzzle").size);
+            Assert.DoesNotContain("Unlock", App.Printed.Substring(mark));
+            DenyPermission(Step("negative"));
+
+            string home = Directory.CreateTempSubdirectory().FullName;
+            File.Copy(Path.Combine(App.Home, "game.sav"), Path.Combine(home, "game.sav"));
+            var start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "AndroidHost.dll"))
+            { RedirectStandardInput = true, RedirectStandardOutput = true };
+            start.Environment["HOME"] = home;
+            using var host = Process.Start(start);
+            var output = new StringBuilder();
+            host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            host.BeginOutputReadLine();
+            SpinWait.SpinUntil(() => { lock (output) return output.ToString().Contains("Advertising id"); }, 60_000);
+            Thread.Sleep(5000);
+            host.StandardInput.WriteLine("back");
+            Assert.True(host.WaitForExit(30_000));
+            Assert.Contains("[app] finished", output.ToString());
+            Assert.DoesNotContain("[ad] banner", output.ToString());
+        }
+        finally
+        {
+            BillingClient.Paid = false;
+            App.OnGame(() =>
+            {
+                App.Game.setNoAds(false);
+                ((Android.Views.View)Static(typeof(Activity1), "bannerView")).Visibility = Android.Views.ViewStates.Visible;
+                Activity1.bannerShown = true;
+                Activity1.AdLoaded();
+            });
+        }
+    }
+
+    // The user's region as the region service answers it to Helper.FetchUserState, the country as MAX sees it.
+    static void SetRegion(string country, string state)
+    {
+        Device.Region = country;
+        App.OnGame(() => AppLovinSdk.GetInstance(Activity1.me).InitializeSdk(c => { }));
+        Helper.IsAllowedLDU = false;
+        var tcp = new TcpListener(IPAddress.Loopback, 0);
+        tcp.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)tcp.LocalEndpoint).Port + "/";
+        tcp.Stop();
+        using var http = new HttpListener();
+        http.Prefixes.Add(url);
+        http.Start();
+        Helper.StorageSetString("regionUrl", url + "region_code/");
+        var request = http.GetContextAsync();
+        Helper.FetchUserState();
+        var response = request.Result.Response;
+        response.OutputStream.Write(Encoding.UTF8.GetBytes(state));
+        response.Close();
+        SpinWait.SpinUntil(() => Helper.IsAllowedLDU, 1000);
+        App.OnGame(() => { });
+    }
+
+    // What the settings and their privacy settings show for a country and region.
+    static (string settings, string privacy) PrivacyItems(string country, string state)
+    {
+        SetRegion(country, state);
+        string settings = OpenSettings();
+        if (!settings.Contains(": Privacy settings"))
+            return (settings, Step("negative"));
+        return (settings, Step(Item(settings, "Privacy settings"), "negative: Cancel"));
+    }
+
+    [Fact]
+    public void PrivacySettingsFollowTheRegion()
+    {
+        try
+        {
+            var (settings, privacy) = PrivacyItems("DE", "Undefined");
+            Assert.Contains("0: Privacy policy\n  1: Consent settings\n  negative", privacy);
+            Step(Item(privacy, "Consent settings"), "[consent]");
+            Step("positive");
+            Assert.True(AppLovinPrivacySettings.HasUserConsent(Activity1.me));
+
+            (settings, privacy) = PrivacyItems("US", "CA");
+            Assert.Contains("0: Privacy policy\n  1: Do not sell my personal information\n  negative", privacy);
+            Step("negative");
+
+            (settings, privacy) = PrivacyItems("JP", "13");
+            Assert.Contains(": Privacy policy", settings);
+            Assert.DoesNotContain("Privacy settings", settings);
+        }
+        finally
+        {
+            SetRegion("US", "NY");
+            Helper.StorageSetString("regionUrl", "http://127.0.0.1:9/");
+        }
+    }
+
+    // "Do not sell" toggles (✓, kept in the preferences) and each change tells to restart.
+    [Fact]
+    public void DoNotSellTogglesWithTheRestartNotice()
+    {
+        try
+        {
+            Helper.StorageSetBool("ldu", false);
+            foreach (bool on in new[] { true, false })
+            {
+                var (_, privacy) = PrivacyItems("US", "CA");
+                Step(Item(privacy, "Do not sell"), "[dialog] Restart the app to apply the change.");
+                Step("positive");
+                Assert.Equal(on, Helper.StorageGetBool("ldu"));
+                Assert.Equal(on, PrivacyItems("US", "CA").privacy.Contains("✓ Do not sell"));
+                Step("negative");
+            }
+        }
+        finally
+        {
+            Helper.IsAllowedLDU = false;
+            Helper.StorageSetString("regionUrl", "http://127.0.0.1:9/");
+        }
+    }
+}
