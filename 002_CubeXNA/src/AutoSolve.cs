@@ -507,6 +507,9 @@ namespace CubeXNA
             // passes means each pass applies only the turns the latest stage appended, and never
             // applies a turn twice.
             var applied = 0;
+            // Passes made so far. On a cube with colours that no cube has, a stage can find
+            // nothing to queue, pass after pass, and the list would never reach the limit.
+            var passes = 0;
             // Each pass re-measures the cube from the top stage down and hands control to the
             // first unfinished one. Because a stage usually queues turns for one piece and
             // returns, any earlier layer disturbed by those turns is caught and repaired before a
@@ -543,6 +546,12 @@ namespace CubeXNA
                         break;
                     }
                     Final();
+                }
+
+                // A trial stuck that long is abandoned as one past the move limit.
+                if (++passes > 4 * SOLVER_MOVES_LIMIT)
+                {
+                    TurnList.AddRange(new TurnStr[SOLVER_MOVES_LIMIT + 1]);
                 }
 
                 // Checked before the new batch is applied. Returning here skips the cleanup below,

@@ -752,6 +752,7 @@ namespace CubeXNA
         public void OnSound()
         {
             puzzle.sound = !puzzle.sound;
+            save = true;
         }
 
         public void SetNightMode(bool mode, bool immediate = false)
@@ -842,6 +843,7 @@ namespace CubeXNA
             if (mode == CameraRotationMode.TowardStartCorner && puzzle.PreferedCameraMode != mode)
                 cameraRotator.StartRotation(CreateDefaultCameraMatrix(mode));
             puzzle.PreferedCameraMode = mode;
+            save = true;
         }
 
         public CameraRotationMode GetCurrentCameraRotationMode()

@@ -133,7 +133,7 @@ namespace Android.App
 			for (int i = 0; i < ItemCount; i++)
 				Device.Print("  " + i + ": " + (i == CheckedItem ? "✓ " : "") + (Items != null ? Items[i] : Adapter.GetView(i, null, null).Describe()));
 			if (View != null)
-				Device.Print("  view: " + View.LayoutName);
+				Device.Print(("  view: " + View.LayoutName + " " + View.Describe()).TrimEnd());
 			for (int i = 0; i < 3; i++)
 				if (Buttons[i].Text != null)
 					Device.Print("  " + ButtonNames[i] + ": " + Buttons[i].Text);

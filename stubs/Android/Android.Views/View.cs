@@ -79,7 +79,10 @@ namespace Android.Views
 
 		internal virtual string Shows()
 		{
-			return null;
+			// A running frame animation shows as its name and frames.
+			return Background is AnimationDrawable animation && animation.Running
+				? "[" + animation.Name + " playing " + string.Join(" ", animation.Frames.Select(f => f.Drawable)) + "]"
+				: null;
 		}
 	}
 

@@ -25,12 +25,13 @@ namespace Android.Widget
 
 		public void SetImageResource(int resId)
 		{
-			picture = Resources.Find(resId).Name;
+			// 0 is no picture, as on Android.
+			picture = resId == 0 ? null : Resources.Find(resId).Name;
 		}
 
 		internal override string Shows()
 		{
-			return picture == null ? null : "[" + picture + "]";
+			return picture == null ? base.Shows() : "[" + picture + "]";
 		}
 	}
 }
