@@ -1,5 +1,5 @@
 // Stand-in for Android.App's notifications: Notification, NotificationChannel and the device's
-// NotificationManager, which prints each posted notification on the console.
+// NotificationManager, which prints each posted notification (title, text, icons, group, tap) on the console.
 using System.Collections.Generic;
 using Android.Content;
 
@@ -17,7 +17,9 @@ namespace Android.App
 
 	public class Notification : Java.Lang.Object
 	{
-		internal string ChannelId, Title, Text;
+		internal string ChannelId, Title, Text, Group;
+		internal int SmallIcon;
+		internal Android.Graphics.Bitmap LargeIcon;
 		internal PendingIntent ContentIntent;
 	}
 
@@ -70,6 +72,9 @@ namespace Android.App
 			}
 			shown.Add(id);
 			Device.Print("[notification] #" + id + " " + notification.Title + ": " + notification.Text
+				+ " (icon " + (notification.SmallIcon != 0 ? Android.Content.Res.Resources.Find(notification.SmallIcon).Name : "none")
+				+ (notification.LargeIcon != null ? ", large icon " + notification.LargeIcon.Pixels.Width + "x" + notification.LargeIcon.Pixels.Height : "")
+				+ (notification.Group != null ? ", group " + notification.Group : "") + ")"
 				+ (notification.ContentIntent != null ? " (tap: " + notification.ContentIntent.Intent + ")" : ""));
 		}
 

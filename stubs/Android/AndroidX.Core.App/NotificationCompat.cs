@@ -16,12 +16,27 @@ namespace AndroidX.Core.App
 				notification.ChannelId = channelId;
 			}
 
-			public Builder SetSmallIcon(int icon) { return this; }
-			public Builder SetLargeIcon(Android.Graphics.Bitmap icon) { return this; }
 			public Builder SetSound(Android.Net.Uri sound) { return this; }
 			public Builder SetTicker(string tickerText) { return this; }
 			public Builder SetAutoCancel(bool autoCancel) { return this; }
-			public Builder SetGroup(string groupKey) { return this; }
+
+			public Builder SetSmallIcon(int icon)
+			{
+				notification.SmallIcon = icon;
+				return this;
+			}
+
+			public Builder SetLargeIcon(Android.Graphics.Bitmap icon)
+			{
+				notification.LargeIcon = icon;
+				return this;
+			}
+
+			public Builder SetGroup(string groupKey)
+			{
+				notification.Group = groupKey;
+				return this;
+			}
 
 			public Builder SetContentTitle(string title)
 			{
