@@ -227,17 +227,30 @@ namespace CubeXNA
 
 		public static void PublishScore(long time, PuzzleType type, int size, int moves)
 		{
-			leaderboardsClient.SubmitScore("com.norvilix.cube.leaderboard." + Puzzle.puzzleNames[(int)type] + size, time);
+			leaderboardsClient.SubmitScore("com.norvilix.cube.leaderboard." + Puzzle.puzzleNames[(int)type] + size, time, moves.ToString());
 		}
 
+		// Without Google Play services no activity shows the games screens: nothing opens.
 		public static void showAchievements()
 		{
-			me.StartActivity(achievementsClient.GetAchievementsIntent());
+			try
+			{
+				me.StartActivity(achievementsClient.GetAchievementsIntent());
+			}
+			catch (ActivityNotFoundException)
+			{
+			}
 		}
 
 		public static void showLeaderboard()
 		{
-			me.StartActivity(leaderboardsClient.GetAllLeaderboardsIntent());
+			try
+			{
+				me.StartActivity(leaderboardsClient.GetAllLeaderboardsIntent());
+			}
+			catch (ActivityNotFoundException)
+			{
+			}
 		}
 
 		//

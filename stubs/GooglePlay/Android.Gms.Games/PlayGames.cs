@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games (Android.Gms.Games): the achievements and leaderboards clients keep
-// in memory, for this run, the achievements unlocked or incremented and the scores submitted; their
-// screens are activities whose extras list them.
+// in memory, for this run, the achievements unlocked or incremented and the best score submitted to
+// each leaderboard (with its tag); their screens are activities whose extras list them.
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
@@ -33,7 +33,7 @@ namespace Android.Gms.Games
 
 	public interface ILeaderboardsClient
 	{
-		void SubmitScore(string leaderboardId, long score);
+		void SubmitScore(string leaderboardId, long score, string scoreTag);
 		Intent GetAllLeaderboardsIntent();
 	}
 
@@ -67,21 +67,21 @@ namespace Android.Gms.Games
 	class LeaderboardsClient : ILeaderboardsClient
 	{
 		// The game's scores are times, so the lowest is the best.
-		readonly Dictionary<string, long> best = new Dictionary<string, long>();
+		readonly Dictionary<string, (long Score, string Tag)> best = new Dictionary<string, (long, string)>();
 
-		public void SubmitScore(string leaderboardId, long score)
+		public void SubmitScore(string leaderboardId, long score, string scoreTag)
 		{
-			long current;
-			if (!best.TryGetValue(leaderboardId, out current) || score < current)
-				best[leaderboardId] = score;
+			(long Score, string Tag) current;
+			if (!best.TryGetValue(leaderboardId, out current) || score < current.Score)
+				best[leaderboardId] = (score, scoreTag);
 		}
 
-		// One extra per leaderboard: its best score.
+		// One extra per leaderboard: its best score and that score's tag.
 		public Intent GetAllLeaderboardsIntent()
 		{
 			var intent = new Intent("com.google.android.gms.games.VIEW_LEADERBOARDS");
 			foreach (var entry in best.OrderBy(e => e.Key))
-				intent.PutExtra(entry.Key, "best " + entry.Value);
+				intent.PutExtra(entry.Key, "best " + entry.Value.Score + " tag " + entry.Value.Tag);
 			return intent;
 		}
 	}
