@@ -113,8 +113,9 @@ public class AchievementsTests
         SolveNew("1", "1", "negative");
         long time = Convert.ToInt64(Puzzle.Time.TotalMilliseconds);
         Assert.True(time > 0);
-        Assert.Contains("[activity] com.google.android.gms.games.VIEW_LEADERBOARDS", Screen("1"));
-        Assert.Contains("com.norvilix.cube.leaderboard.pyramid3=best " + time + " tag 2", Screen("1"));
+        string shown = Screen("1");
+        Assert.Contains("[activity] com.google.android.gms.games.VIEW_LEADERBOARDS", shown);
+        Assert.Contains("com.norvilix.cube.leaderboard.pyramid3=best " + time + " tag 2", shown);
     }
 
     [Fact]
@@ -173,6 +174,9 @@ public class AchievementsTests
         Assert.Equal(["firstcube"], Win(p => p.Time = TimeSpan.FromMinutes(1), "0", "1", "negative"));
         Assert.Equal(["aisolver"], Win(p => p.Sam = false, "0", "1", "negative"));
         Assert.Empty(Win(p => { p.Sam = false; p.PlayerTurned = true; }, "0", "1", "negative"));
+        App.OnGame(() => Activity1.SetUnlockTime(PuzzleType.Cube));
+        Assert.Equal(["firstcube", "speedcuber", "firstbig"], Win(p => { }, "0", "neutral", "0", "negative"));
+        Helper.StorageDeleteKey("unlock_time_Cube");
     }
 
     [Fact]
@@ -198,6 +202,7 @@ public class AchievementsTests
     public void WithoutPlayServicesTheCupMenuOpensNoScreen()
     {
         Settle();
+        App.Game.reviewTimerShort = false;
         Device.HasPlayServices = false;
         try
         {
