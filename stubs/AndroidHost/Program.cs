@@ -26,6 +26,8 @@ namespace AndroidHost
 			var console = new Thread(ReadConsole) { IsBackground = true, Name = "console" };
 			console.Start();
 			Device.Post(Touchscreen.Attach);
+			// Posted from the first queued actions, so it runs behind the activity's start and resume (queued by Launch).
+			Device.Post(() => Device.Post(() => Device.Print("[device] " + Device.PackageName + " resumed")));
 			Device.Launch();
 
 			// The game loop has ended: the activity goes, if the app has not finished it itself.
