@@ -4,7 +4,8 @@
 // handed to the UI thread (Android.App.Device.Command). The game window's left-button drags become
 // touches (Touchscreen.cs).
 // Settings, from the environment: CUBEXNA_REGION (the device's country, default US), CUBEXNA_SDK
-// (API level, default 34), CUBEXNA_NO_PLAY_SERVICES=1 (no Google Play services or Play Store).
+// (API level, default 34), CUBEXNA_NO_PLAY_SERVICES=1 (no Google Play services or Play Store),
+// CUBEXNA_APPS (other apps installed, "<package>=<scheme>" separated by commas).
 using System;
 using System.Reflection;
 using System.Threading;
@@ -19,6 +20,8 @@ namespace AndroidHost
 			Device.Region = Environment.GetEnvironmentVariable("CUBEXNA_REGION") ?? Device.Region;
 			Device.SdkInt = int.TryParse(Environment.GetEnvironmentVariable("CUBEXNA_SDK"), out int sdk) ? sdk : Device.SdkInt;
 			Device.HasPlayServices = Environment.GetEnvironmentVariable("CUBEXNA_NO_PLAY_SERVICES") != "1";
+			foreach (string app in (Environment.GetEnvironmentVariable("CUBEXNA_APPS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+				Device.OtherApps[app.Split('=')[0]] = app.Split('=')[1];
 			Device.Install(Assembly.Load("CubeXNA"), AppContext.BaseDirectory);
 			Device.Print("[device] " + Device.PackageName + " " + Device.VersionName + " (" + Device.VersionCode + "), API " + Device.SdkInt
 				+ ", region " + Device.Region + (Device.HasPlayServices ? "" : ", no Play services"));

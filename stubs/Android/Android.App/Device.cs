@@ -204,25 +204,33 @@ namespace Android.App
 		}
 
 		//
-		// Packages installed on the device: the app, and the Play Store and Play services when the device has them.
+		// Packages installed on the device: the app, the other apps (package name -> the link scheme that opens
+		// it), and the Play Store and Play services when the device has them.
 		//
+
+		public static readonly Dictionary<string, string> OtherApps = new Dictionary<string, string>();
 
 		internal static bool IsInstalled(string packageName)
 		{
-			return packageName == PackageName
+			return packageName == PackageName || OtherApps.ContainsKey(packageName)
 				|| HasPlayServices && (packageName == "com.android.vending" || packageName == "com.google.android.gms");
 		}
 
 		//
-		// Activities: only http(s), mailto and market links, the chooser, the Play Games screens and the app's own intents have a handler.
+		// Activities: only http(s), mailto and market links, the other apps' schemes, the chooser, the Play Games
+		// screens and the app's own intents have a handler.
 		//
+
+		// Whether a store app takes market links (a test may take it away).
+		public static bool MarketLinks = true;
 
 		internal static void StartActivity(Intent intent)
 		{
 			string scheme = intent.Data?.Scheme;
 			bool handled = intent.Component != null && intent.Component.Assembly == AppAssembly
 				|| intent.Action == Intent.ActionChooser
-				|| scheme == "http" || scheme == "https" || scheme == "mailto" || scheme == "market"
+				|| scheme == "http" || scheme == "https" || scheme == "mailto" || scheme == "market" && MarketLinks
+				|| scheme != null && OtherApps.ContainsValue(scheme)
 				|| HasPlayServices && intent.Action != null && intent.Action.StartsWith("com.google.android.gms.games.");
 			if (!handled)
 				throw new ActivityNotFoundException("No Activity found to handle " + intent.Describe());
