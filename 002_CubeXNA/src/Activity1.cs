@@ -211,7 +211,7 @@ namespace CubeXNA
 		}
 
 		//
-		// Games services (issue 8)
+		// Games services
 		//
 		static IAchievementsClient achievementsClient;
 		static ILeaderboardsClient leaderboardsClient;
@@ -254,7 +254,7 @@ namespace CubeXNA
 		}
 
 		//
-		// Billing and consent (issue 9)
+		// Billing and consent
 		//
 		const string REMOVE_ADS_PRODUCT = "com.norvilix.cube.removeads";
 

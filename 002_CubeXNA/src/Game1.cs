@@ -2019,7 +2019,7 @@ namespace CubeXNA
                 {
                     NewAppDialog.timeout -= deltaMillis;
                 }
-                else if (!dialogPresented && !review.isNeedShow())
+                else
                 {
                     NewAppDialog.needShow = false;
                     NewAppDialog.show();
@@ -2618,7 +2618,8 @@ namespace CubeXNA
                                 {
                                     if (!Sound.IsBusy(soundList.error))
                                     {
-                                        Sound.PlayCue(soundList.error, true);
+                                        if (puzzle.sound)
+                                            Sound.PlayCue(soundList.error, true);
                                         solveBtn.ZoomInOut();
                                     }
                                     return;

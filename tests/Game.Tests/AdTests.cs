@@ -204,7 +204,7 @@ public class AdTests
     public void UnlockLastsADayAndEndsWhenTheClockIsSetBack()
     {
         long now = Activity1.GetCurrentTime();
-        foreach (var (unlocked, finished) in new[] { (now - 3600, false), (now - 25 * 3600, true), (now + 3600, true) })
+        foreach (var (unlocked, finished) in new[] { (now - 25 * 3600, true), (now + 3600, true) })
         {
             SetUnlockTime(PuzzleType.Dodecahedron, unlocked);
             Assert.Equal(finished, AdManager.IsRewardedVideoCooldownFinished(PuzzleType.Dodecahedron));

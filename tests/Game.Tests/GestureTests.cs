@@ -37,7 +37,7 @@ public class GestureTests
     }
 
     // A finger pressed at `from` (from the puzzle's centre on screen) and drawn by `by`; answers whether it pressed a piece.
-    static bool Swipe(Vector2 from, Vector2 by)
+    internal static bool Swipe(Vector2 from, Vector2 by, System.Action eachFrame = null)
     {
         bool pressedPiece = false;
         Vector2 start = Vector2.Zero;
@@ -55,6 +55,7 @@ public class GestureTests
                 touch(1, TouchLocationState.Moved, start + by * (f - 2) / 6);
             else
                 touch(1, TouchLocationState.Released, start + by);
+            eachFrame?.Invoke();
             return f == 9;
         });
         return pressedPiece;

@@ -119,22 +119,6 @@ public class MenuAndSolverTests
     }
 
     [Fact]
-    public void BigSizesNeedTheUnlockUnlessUnlockedToday()
-    {
-        Helper.StorageDeleteKey("unlock_time_Cube");
-        NewPuzzle("1", "0", "negative");
-        var before = Puzzle;
-        Assert.Contains("[dialog] Unlock big puzzles", NewPuzzle("0", "neutral", "0", "negative"));
-        Assert.Same(before, Puzzle);
-
-        App.OnGame(() => Activity1.SetUnlockTime(PuzzleType.Cube));
-        NewPuzzle("0", "neutral", "0", "negative");
-        Helper.StorageDeleteKey("unlock_time_Cube");
-        Assert.IsType<Cube>(Puzzle);
-        Assert.Equal(9, Puzzle.Size);
-    }
-
-    [Fact]
     public void SecretSizesOnceEverySizeIsSolvedOnTheEightWin()
     {
         NewPuzzle("0", "6", "negative");

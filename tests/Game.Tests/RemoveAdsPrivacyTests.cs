@@ -72,12 +72,12 @@ public class RemoveAdsPrivacyTests
             var output = new StringBuilder();
             host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
             host.BeginOutputReadLine();
-            SpinWait.SpinUntil(() => { lock (output) return output.ToString().Contains("Advertising id"); }, 60_000);
-            Thread.Sleep(5000);
+            Assert.True(SpinWait.SpinUntil(() => { lock (output) return output.ToString().Contains("[device] com.norvilix.cuber resumed"); }, 60_000));
             host.StandardInput.WriteLine("back");
             Assert.True(host.WaitForExit(30_000));
             Assert.Contains("[app] finished", output.ToString());
             Assert.DoesNotContain("[ad] banner", output.ToString());
+            Assert.Contains("\"NoAds\":true", Helper.EncryptOrDecrypt(Helper.Base64Decode(File.ReadAllText(Path.Combine(home, "game.sav"))), "game.sav"));
         }
         finally
         {

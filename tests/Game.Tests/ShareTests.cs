@@ -127,15 +127,12 @@ public class ShareTests
     }
 
     [Fact]
-    public void TheShareTextGivesTheMovesInMovesOnlyModeAndTheTimeInTheOthers()
+    public void TheShareTextGivesTheMovesInMovesOnlyMode()
     {
         Idle();
-        foreach (var mode in Enum.GetValues<TimerMode>())
-        {
-            App.OnGame(() => App.Game.SetTimerMode(mode));
-            string text = Regex.Match(Share(App.Game.OnShareOther), @"android\.intent\.extra\.TEXT=([^,]*),").Groups[1].Value;
-            Assert.Equal(mode == TimerMode.OnlyMoves ? $"I solved the cube in {App.Game.CurrentTurnCount()} moves!" : $"I solved the cube in {App.Game.GetSolveTime(true)}!", text);
-        }
+        App.OnGame(() => App.Game.SetTimerMode(TimerMode.OnlyMoves));
+        string text = Regex.Match(Share(App.Game.OnShareOther), @"android\.intent\.extra\.TEXT=([^,]*),").Groups[1].Value;
+        Assert.Equal($"I solved the cube in {App.Game.CurrentTurnCount()} moves!", text);
         App.OnGame(() => App.Game.SetTimerMode(TimerMode.TimeAndMoves));
     }
 

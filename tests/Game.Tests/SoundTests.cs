@@ -92,6 +92,7 @@ public class SoundTests
         Assert.Equal(["win1"], won);
     }
 
+    // Off, no cue plays: neither through Game1.PlaySound nor the error cue of a swipe while the solver runs.
     // (That the choice is kept in game.sav: MenuAndSolverTests.SettingsTakeEffectAndAreKept.)
     [Fact]
     public void SoundOffInTheSettingsPlaysNoCue()
@@ -100,10 +101,16 @@ public class SoundTests
             ToggleSound();
 
         Assert.True(ToggleSound());
-        Cue[] before = null, after = null;
-        App.OnGame(() => { before = Playing().ToArray(); Game1.PlaySound(soundList.click); after = Playing().ToArray(); });
+        App.OnGame(() => App.Game.StartNewGame(null));
+        foreach (string line in new[] { "0", "1", "positive", "negative" })
+            App.Type(line);
+        App.Frames(f => App.Field<bool>("playing") && !App.Field<bool>("rot"));
+        var heard = new HashSet<Cue>();
+        App.OnGame(() => { Game1.PlaySound(soundList.click); heard.UnionWith(Playing()); AdTests.SetField("automode", true); });
+        Assert.True(GestureTests.Swipe(Vector2.Zero, new Vector2(0, 120), () => heard.UnionWith(Playing())));
+        App.OnGame(() => AdTests.SetField("automode", false));
         ToggleSound();
 
-        Assert.Equal(before, after);
+        Assert.Empty(heard);
     }
 }

@@ -51,7 +51,8 @@ public class StartTests
         Directory.Delete(home, true);
     }
 
-    // Game1's saveGame and loadGame: a turned puzzle of each type comes back with its type, size and colours.
+    // Game1's saveGame and loadGame: a turned cube and dodecahedron (the start test brings a pyramid back) come back
+    // with their type, size and colours.
     [Fact]
     public void APuzzleOfEachTypeIsSavedAndLoadedBack()
     {
@@ -62,7 +63,7 @@ public class StartTests
             var playing = App.Field<Puzzle>("puzzle");
             try
             {
-                foreach (var puzzle in new Puzzle[] { new Cube(3, false, null), new Pyramid(4, false, null), new Dodecahedron(2, false, null) })
+                foreach (var puzzle in new Puzzle[] { new Cube(3, false, null), new Dodecahedron(2, false, null) })
                 {
                     for (int i = 0; i < 3; i++)
                     {
