@@ -18,6 +18,8 @@ namespace AdSdkJava
             set { bag[name] = value; }
         }
 
+        protected IReadOnlyDictionary<string, object> Values => bag;
+
         protected static Dictionary<string, object> ClassBag(Type cls)
         {
             lock (classBags)

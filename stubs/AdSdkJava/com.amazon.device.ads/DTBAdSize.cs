@@ -1,5 +1,5 @@
 // Stand-in for the ad SDK's DTBAdSize (Java side): a slot and its size; DTBVideo a video slot,
-// DTBInterstitialAdSize a full-screen one.
+// DTBInterstitialAdSize a full-screen one (the AdType each is made as).
 using AdSdkJava;
 
 namespace com.amazon.device.ads
@@ -16,6 +16,12 @@ namespace com.amazon.device.ads
         {
             this["SlotUUID"] = slotUUID;
         }
+
+        internal string SlotUUID => (string)this["SlotUUID"];
+
+        internal AdType Type => this is DTBVideo ? AdType.VIDEO : this is DTBInterstitialAdSize ? AdType.INTERSTITIAL : AdType.DISPLAY;
+
+        internal bool Is(int width, int height) => Equals(this["Width"], width) && Equals(this["Height"], height);
 
         public class DTBVideo : DTBAdSize
         {
