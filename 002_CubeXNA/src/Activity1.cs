@@ -326,6 +326,7 @@ namespace CubeXNA
 			AdRegistration.GetInstance("YOUR_APS_APP_KEY", this);
 			AdRegistration.SetAdNetworkInfo(new DTBAdNetworkInfo(DTBAdNetwork.Max));
 
+			AppLovinPrivacySettings.SetDoNotSell(Helper.StorageGetBool("ldu"), this);
 			AppLovinSdk.GetInstance(this).MediationProvider = "max";
 			AppLovinSdk.GetInstance(this).InitializeSdk(config =>
 			{

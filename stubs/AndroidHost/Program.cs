@@ -5,7 +5,8 @@
 // touches (Touchscreen.cs).
 // Settings, from the environment: CUBEXNA_REGION (the device's country, default US), CUBEXNA_SDK
 // (API level, default 34), CUBEXNA_NO_PLAY_SERVICES=1 (no Google Play services or Play Store),
-// CUBEXNA_APPS (other apps installed, "<package>=<scheme>" separated by commas).
+// CUBEXNA_APPS (other apps installed, "<package>=<scheme>" separated by commas), CUBEXNA_NIGHT_MODE=1
+// (the device's dark theme is on; the console's `night` switches it).
 using System;
 using System.Reflection;
 using System.Threading;
@@ -20,6 +21,7 @@ namespace AndroidHost
 			Device.Region = Environment.GetEnvironmentVariable("CUBEXNA_REGION") ?? Device.Region;
 			Device.SdkInt = int.TryParse(Environment.GetEnvironmentVariable("CUBEXNA_SDK"), out int sdk) ? sdk : Device.SdkInt;
 			Device.HasPlayServices = Environment.GetEnvironmentVariable("CUBEXNA_NO_PLAY_SERVICES") != "1";
+			Device.NightMode = Environment.GetEnvironmentVariable("CUBEXNA_NIGHT_MODE") == "1";
 			foreach (string app in (Environment.GetEnvironmentVariable("CUBEXNA_APPS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
 				Device.OtherApps[app.Split('=')[0]] = app.Split('=')[1];
 			Device.Install(Assembly.Load("CubeXNA"), AppContext.BaseDirectory);

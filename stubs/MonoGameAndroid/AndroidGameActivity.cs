@@ -5,9 +5,11 @@
 // own queue of actions for its main thread (the internal Microsoft.Xna.Framework.Threading). The game's
 // view becoming the content (before the game runs) gives its graphics the HiDef profile where the adapter
 // has it: MonoGame-Android builds 32-bit index buffers where GL has them, DesktopGL only in HiDef.
+// While the activity is paused its game is suspended, as MonoGame-Android stops its game view.
 using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using Android.App;
 using Android.OS;
 using Microsoft.Xna.Framework.Graphics;
@@ -43,6 +45,35 @@ namespace Microsoft.Xna.Framework
 			Current = this;
 			// The activity's thread, the device's UI thread, is the thread the game runs on: MonoGame's main thread.
 			mainThreadId.SetValue(null, System.Environment.CurrentManagedThreadId);
+		}
+
+		/// <summary>Set by the device's host: takes the window's input while the game is suspended, so that
+		/// nothing acts on it.</summary>
+		public static Action WhileSuspended;
+		bool paused;
+
+		// No Update, no Draw and no touches until the activity resumes; the device's queue still runs. The time
+		// away is not handed to the game.
+		protected override void OnPause()
+		{
+			base.OnPause();
+			paused = true;
+			Device.Post(() =>
+			{
+				while (paused && !IsFinishing)
+				{
+					Device.RunPending();
+					WhileSuspended?.Invoke();
+					Thread.Sleep(10);
+				}
+				((Game)game.GetValue(null))?.ResetElapsedTime();
+			});
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			paused = false;
 		}
 
 		// The game goes with its activity.

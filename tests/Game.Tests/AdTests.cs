@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Threading;
 using Android.App;
 using Com.Amazon.Device.Ads;
 using CubeXNA;
@@ -11,9 +12,12 @@ namespace Game.Tests;
 // Banner, interstitials and the rewarded video (AppLovin MAX with the ad SDK's bids), as Activity1,
 // AdManager and Game1's handlers join them; full-screen ads are answered on the device's console.
 [Collection("Game window")]
-public class AdTests
+public class AdTests : IDisposable
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+
+    // Each test leaves the cooldown running, as a shown ad does: no other test's shuffle is covered by an ad.
+    public void Dispose() => App.OnGame(AdManager.ResetCooldown);
 
     internal static object Static(Type type, string name) => type.GetField(name, Private).GetValue(null);
     internal static void SetField(string name, object value) => typeof(Game1).GetField(name, Private).SetValue(App.Game, value);
@@ -24,7 +28,10 @@ public class AdTests
     {
         int mark = App.Printed.Length;
         App.Type(line);
-        App.Frames(f => expect == null ? f == 3 : App.Printed.Substring(mark).Contains(expect));
+        if (expect == null)
+            App.Frames(f => f == 3);
+        else
+            Assert.True(SpinWait.SpinUntil(() => App.Printed.Substring(mark).Contains(expect), 60_000), "no " + expect);
         return App.Printed.Substring(mark);
     }
 

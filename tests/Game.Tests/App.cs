@@ -57,10 +57,15 @@ public sealed class App : IDisposable
         get { lock (Device.Output) return printed.ToString(); }
     }
 
-    // Types a line on the device's console and lets it be taken on the game's thread.
+    // Types a line on the device's console and lets it be taken on the game's thread; a frame follows unless the
+    // game is suspended (its activity paused).
     public static void Type(string line)
     {
-        Frames(f => { Device.Command(line); return true; });
+        var taken = new TaskCompletionSource();
+        Device.Post(() => { Device.Command(line); taken.SetResult(); });
+        Assert.True(taken.Task.Wait(TimeSpan.FromSeconds(60)), "timed out");
+        if (Activity1.activityVisible)
+            Frames(f => true);
     }
 
     public static T Field<T>(string name) =>
@@ -95,7 +100,14 @@ public sealed class App : IDisposable
     {
         var steps = new Steps(Game, step);
         Device.Post(() => Game.Components.Add(steps));
-        Assert.True(steps.Done.Task.Wait(TimeSpan.FromSeconds(60)), "timed out");
+        var until = DateTime.UtcNow.AddSeconds(60);
+        while (!steps.Done.Task.Wait(200))
+        {
+            Assert.True(DateTime.UtcNow < until, "timed out\n" + Printed.Substring(Math.Max(0, Printed.Length - 3000)));
+            // A full-screen ad that came on its own (after a shuffle, a win...) covers the game: closed as a user would.
+            if (!Activity1.activityVisible && Printed.TrimEnd().EndsWith("back: close"))
+                Type("back");
+        }
         Device.Post(() => Game.Components.Remove(steps));
     }
 

@@ -23,4 +23,17 @@ public class DeviceTests
         Assert.Equal(2, Helper.StorageGetInt("selected_theme", 0));
         Assert.False(Game1.dialogPresented);
     }
+
+    // "Follow the system" (selected theme 0, API 29 and up): the device's dark theme, switched on the console,
+    // reaches the game through the activity's configuration change.
+    [Fact]
+    public void SystemThemeFollowsTheDevicesDarkTheme()
+    {
+        App.OnGame(() => Activity1.me.OnThemeSelected(0));
+        Assert.False(App.Field<bool>("darkThemeActive"));
+        App.Type("night");
+        Assert.True(App.Field<bool>("darkThemeActive"));
+        App.Type("night");
+        Assert.False(App.Field<bool>("darkThemeActive"));
+    }
 }

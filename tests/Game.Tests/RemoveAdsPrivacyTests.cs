@@ -29,6 +29,35 @@ public class RemoveAdsPrivacyTests
     // The number of a dialog item, as the device printed it.
     static string Item(string printed, string text) => Regex.Match(printed, @"(\d+): (✓ )?" + Regex.Escape(text)).Groups[1].Value;
 
+    // The app's next start on the device (the host as its own process, HOME a copy of this app's files and
+    // preferences), quit with back once it has resumed and its ads have started: what it printed, and its HOME.
+    static (string printed, string home) NextStart()
+    {
+        string home = Directory.CreateTempSubdirectory().FullName;
+        foreach (string file in Directory.GetFiles(App.Home, "*", SearchOption.AllDirectories))
+        {
+            string copy = Path.Combine(home, Path.GetRelativePath(App.Home, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        var start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "AndroidHost.dll"))
+        { RedirectStandardInput = true, RedirectStandardOutput = true };
+        start.Environment["HOME"] = home;
+        using var host = Process.Start(start);
+        var output = new StringBuilder();
+        host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        host.BeginOutputReadLine();
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            lock (output)
+                return output.ToString().Contains("[device] com.norvilix.cuber resumed") && output.ToString().Contains("[ad] SDK initialised");
+        }, 60_000));
+        host.StandardInput.WriteLine("back");
+        Assert.True(host.WaitForExit(30_000));
+        Assert.Contains("[app] finished", output.ToString());
+        return (output.ToString(), home);
+    }
+
     [Fact]
     public void RemoveAdsUnpaidChangesNothing()
     {
@@ -38,8 +67,8 @@ public class RemoveAdsPrivacyTests
         Step("negative");
     }
 
-    // Paid: the banner goes, the option leaves the settings, a big puzzle needs no video, and a restart
-    // (game.sav in a fresh HOME, the host as its own process) shows no banner.
+    // Paid: the banner goes, the option leaves the settings, a big puzzle needs no video, and the next start
+    // shows no banner.
     [Fact]
     public void RemoveAdsPaidStopsTheAdsAndSurvivesARestart()
     {
@@ -63,20 +92,8 @@ public class RemoveAdsPrivacyTests
             Assert.DoesNotContain("Unlock", App.Printed.Substring(mark));
             DenyPermission(Step("negative"));
 
-            string home = Directory.CreateTempSubdirectory().FullName;
-            File.Copy(Path.Combine(App.Home, "game.sav"), Path.Combine(home, "game.sav"));
-            var start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "AndroidHost.dll"))
-            { RedirectStandardInput = true, RedirectStandardOutput = true };
-            start.Environment["HOME"] = home;
-            using var host = Process.Start(start);
-            var output = new StringBuilder();
-            host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            host.BeginOutputReadLine();
-            Assert.True(SpinWait.SpinUntil(() => { lock (output) return output.ToString().Contains("[device] com.norvilix.cuber resumed"); }, 60_000));
-            host.StandardInput.WriteLine("back");
-            Assert.True(host.WaitForExit(30_000));
-            Assert.Contains("[app] finished", output.ToString());
-            Assert.DoesNotContain("[ad] banner", output.ToString());
+            var (printed, home) = NextStart();
+            Assert.DoesNotContain("[ad] banner", printed);
             Assert.Contains("\"NoAds\":true", Helper.EncryptOrDecrypt(Helper.Base64Decode(File.ReadAllText(Path.Combine(home, "game.sav"))), "game.sav"));
         }
         finally
@@ -151,7 +168,7 @@ public class RemoveAdsPrivacyTests
         }
     }
 
-    // "Do not sell" toggles (✓, kept in the preferences) and each change tells to restart.
+    // "Do not sell" toggles (✓, kept in the preferences), each change tells to restart, and the next start applies it.
     [Fact]
     public void DoNotSellTogglesWithTheRestartNotice()
     {
@@ -166,6 +183,9 @@ public class RemoveAdsPrivacyTests
                 Assert.Equal(on, Helper.StorageGetBool("ldu"));
                 Assert.Equal(on, PrivacyItems("US", "CA").privacy.Contains("✓ Do not sell"));
                 Step("negative");
+                // On, it is applied at the next start: handed to the ad SDK before it initialises.
+                if (on)
+                    Assert.Contains("[ad] SDK initialised, do not sell: yes", NextStart().printed);
             }
         }
         finally

@@ -7,12 +7,14 @@ using System.Text;
 using System.Threading;
 using Android.App;
 using CubeXNA;
+using Microsoft.Xna.Framework;
 using Xunit;
 
 namespace Game.Tests;
 
 // The start: the device (the host, as its own process) launches the app, the game saves its puzzle and
-// loads it back on the next start; back quits; pause and resume reach the activity and the ads.
+// loads it back on the next start; back quits; pause suspends the game; pause and resume reach the
+// activity and the ads.
 [Collection("Game window")]
 public class StartTests
 {
@@ -30,6 +32,14 @@ public class StartTests
         using (var host = new Host(home))
         {
             host.WaitFor("[device] com.norvilix.cuber resumed");
+            // A tap while the app is in the background does nothing, then or once it is back.
+            host.Type("pause");
+            host.WaitFor("[app] in the background");
+            Tap();
+            host.Type("resume");
+            host.WaitFor("[app] in the foreground");
+            Thread.Sleep(2000);
+            Assert.DoesNotContain("[dialog]", host.Output);
             Tap();
             host.Answer("[dialog] New puzzle", "1");
             host.Answer("[dialog] Choose size", "2");
@@ -92,26 +102,37 @@ public class StartTests
         });
     }
 
-    // Pause and resume typed on the device: the activity is hidden and shown again, the ads take the
-    // pause's time, and time spent in the background counts towards the ads' cooldown.
+    // Pause and resume typed on the device: the activity is hidden and shown again, its game is suspended
+    // meanwhile (the puzzle's time stands still and is not handed the time away), the ads take the pause's
+    // time, and time spent in the background counts towards the ads' cooldown.
     [Fact]
-    public void PauseAndResumeKeepVisibilityAndThePauseTime()
+    public void PauseSuspendsTheGameAndResumeKeepsThePauseTime()
     {
         var pauseTime = typeof(AdManager).GetField("pauseTime", BindingFlags.NonPublic | BindingFlags.Static);
         var cooldown = typeof(AdManager).GetField("cooldown", BindingFlags.NonPublic | BindingFlags.Static);
+        App.OnGame(() => App.Game.StartNewGame(null));
+        foreach (string line in new[] { "0", "1", "positive", "negative" })
+            App.Type(line);
+        App.Frames(f => App.Field<bool>("playing") && !App.Field<bool>("rot"));
+        var puzzle = App.Field<Puzzle>("puzzle");
+        GestureTests.Swipe(Vector2.Zero, new Vector2(0, 120));
+        App.Frames(f => puzzle.Time > TimeSpan.FromSeconds(0.5));
+
         object kept = cooldown.GetValue(null);
         var before = DateTime.UtcNow;
         App.Type("pause");
+        var time = puzzle.Time;
         Assert.False(Activity1.activityVisible);
         Assert.InRange((DateTime)pauseTime.GetValue(null), before, DateTime.UtcNow);
+        cooldown.SetValue(null, 600000f);
+        pauseTime.SetValue(null, DateTime.UtcNow.AddMinutes(-5));
+        Thread.Sleep(1000);
+        Assert.Equal(time, puzzle.Time);
 
-        App.OnGame(() =>
-        {
-            cooldown.SetValue(null, 600000f);
-            pauseTime.SetValue(null, DateTime.UtcNow.AddMinutes(-5));
-        });
         App.Type("resume");
+        App.Frames(f => f == 2);
         Assert.True(Activity1.activityVisible);
+        Assert.InRange(puzzle.Time - time, TimeSpan.Zero, TimeSpan.FromSeconds(0.5));
         Assert.InRange((float)cooldown.GetValue(null), 290000f, 300000f);
         cooldown.SetValue(null, kept);
     }

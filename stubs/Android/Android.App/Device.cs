@@ -71,17 +71,28 @@ namespace Android.App
 				ScheduleOnGameLoop(RunPending);
 		}
 
-		/// <summary>Runs every queued action on the calling thread, also those queued meanwhile.</summary>
+		/// <summary>Runs every queued action on the calling thread, also those queued meanwhile. While it
+		/// runs, other threads' actions only join the queue: the UI thread may wait in an action (a suspended
+		/// game) and still take them, and no thread waits on the game loop.</summary>
 		public static void RunPending()
 		{
-			Interlocked.Exchange(ref drainScheduled, 0);
 			bool outer = !draining;
 			draining = true;
 			try
 			{
 				Action action;
-				while (pending.TryDequeue(out action))
-					action();
+				while (true)
+				{
+					while (pending.TryDequeue(out action))
+						action();
+					// The outer drain ends once nothing came in before it was declared over; what comes after
+					// schedules a new one.
+					if (!outer)
+						break;
+					Interlocked.Exchange(ref drainScheduled, 0);
+					if (pending.IsEmpty || Interlocked.Exchange(ref drainScheduled, 1) == 1)
+						break;
+				}
 			}
 			finally
 			{
@@ -178,6 +189,17 @@ namespace Android.App
 			CurrentActivity = activity;
 			Post(activity.PerformStartAndResume);
 			activity.PerformCreate(null);
+		}
+
+		/// <summary>Another activity (a full-screen ad) covers the app's: the app's pauses and stops until Uncover.</summary>
+		public static void Cover()
+		{
+			CurrentActivity?.PerformPauseAndStop();
+		}
+
+		public static void Uncover()
+		{
+			CurrentActivity?.PerformRestart();
 		}
 
 		//
@@ -306,6 +328,11 @@ namespace Android.App
 				Print("[app] in the foreground");
 				activity?.PerformRestart();
 				break;
+			case "night":
+				NightMode = !NightMode;
+				Print("[device] dark theme " + (NightMode ? "on" : "off"));
+				activity?.OnConfigurationChanged(activity.Resources.Configuration);
+				break;
 			case "alarms":
 				FireAlarms();
 				break;
@@ -314,7 +341,7 @@ namespace Android.App
 				SendBroadcast(new Intent("android.intent.action.BOOT_COMPLETED"));
 				break;
 			default:
-				Print("[device] unknown: " + line + " (numbers, positive, negative, neutral, back, pause, resume, alarms, boot)");
+				Print("[device] unknown: " + line + " (numbers, positive, negative, neutral, back, pause, resume, night, alarms, boot)");
 				break;
 			}
 		}

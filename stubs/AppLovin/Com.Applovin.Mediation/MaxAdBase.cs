@@ -61,8 +61,8 @@ namespace Com.Applovin.Mediation
 		}
 	}
 
-	// A full-screen ad: shown, it stays on the device's screen until "back" closes it; a rewarded video
-	// is watched to the end with "positive".
+	// A full-screen ad: shown, it covers the app (another activity: the app's pauses) until "back" closes
+	// it; a rewarded video is watched to the end with "positive".
 	class MaxFullscreenAd : MaxAdBase
 	{
 		public MaxFullscreenAd(string adUnitId, MaxAdFormat format, Context context) : base(adUnitId, format, context)
@@ -81,6 +81,7 @@ namespace Com.Applovin.Mediation
 			Device.Print("[ad] " + Format + (string.IsNullOrEmpty(placement) ? "" : " " + placement) + " bid=" + Bid());
 			Device.Print(Format == MaxAdFormat.Rewarded ? "positive: watch to the end  back: close" : "back: close");
 			Device.PushScreen(new Screen(this, ad));
+			Device.Cover();
 			Device.Post(() => Listener?.OnAdDisplayed(ad));
 		}
 
@@ -112,6 +113,7 @@ namespace Com.Applovin.Mediation
 					return false;
 				Device.PopScreen(this);
 				Device.Print("[ad] " + owner.Format + " closed");
+				Device.Uncover();
 				Device.Post(() => owner.Listener?.OnAdHidden(ad));
 				return true;
 			}

@@ -1,6 +1,6 @@
 // Stand-in for AppLovin's consent management (Com.Applovin.Sdk.AppLovinCmpService and
 // AppLovinPrivacySettings): the consent form shows on the console, and its answer is kept in the
-// app's preferences.
+// app's preferences; the "do not sell" choice the app hands over at its start is kept for the run.
 using System;
 using Android.App;
 using Android.Content;
@@ -48,6 +48,13 @@ namespace Com.Applovin.Sdk
 	public class AppLovinPrivacySettings
 	{
 		const string KEY = "applovin_has_user_consent";
+
+		internal static bool DoNotSell { get; private set; }
+
+		public static void SetDoNotSell(bool doNotSell, Context context)
+		{
+			DoNotSell = doNotSell;
+		}
 
 		public static void SetHasUserConsent(bool hasUserConsent, Context context)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for the AppLovin SDK entry point (Com.Applovin.Sdk.AppLovinSdk): one SDK per app that
-// initialises and then tells the app its configuration (the consent geography of the device's region).
+// initialises and then tells the app its configuration (the consent geography of the device's region);
+// its initialisation line gives the "do not sell" choice it was handed.
 using System;
 using Android.App;
 using Android.Content;
@@ -30,6 +31,7 @@ namespace Com.Applovin.Sdk
 				Configuration = new AppLovinSdkConfiguration(Device.Region);
 				IsInitialized = true;
 				onInitialized(Configuration);
+				Device.Print("[ad] SDK initialised, do not sell: " + (AppLovinPrivacySettings.DoNotSell ? "yes" : "no"));
 			});
 		}
 	}
