@@ -70,7 +70,9 @@ public class AdTests : IDisposable
         Step("0", "Choose size");
         Step("1", "Shuffle the puzzle?");
         string printed = Step("positive", "[ad] interstitial Shuffle bid=amazon_ad_response");
+        Assert.False(Activity1.activityVisible);
         Step("back", "[ad] interstitial closed");
+        Assert.True(Activity1.activityVisible);
         DenyPermission(printed);
         App.Frames(f => Cooldown <= 60_000);
         Assert.True(Cooldown > 50_000);
