@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -40,22 +39,13 @@ public class RemoveAdsPrivacyTests
             Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.Copy(file, copy);
         }
-        var start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "AndroidHost.dll"))
-        { RedirectStandardInput = true, RedirectStandardOutput = true };
-        start.Environment["HOME"] = home;
-        using var host = Process.Start(start);
-        var output = new StringBuilder();
-        host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-        host.BeginOutputReadLine();
-        Assert.True(SpinWait.SpinUntil(() =>
-        {
-            lock (output)
-                return output.ToString().Contains("[device] com.norvilix.cuber resumed") && output.ToString().Contains("[ad] SDK initialised");
-        }, 60_000));
-        host.StandardInput.WriteLine("back");
-        Assert.True(host.WaitForExit(30_000));
-        Assert.Contains("[app] finished", output.ToString());
-        return (output.ToString(), home);
+        using var host = new StartTests.Host(home);
+        host.WaitFor("[device] com.norvilix.cuber resumed");
+        host.WaitFor("[ad] SDK initialised");
+        host.Type("back");
+        host.Exits();
+        Assert.Contains("[app] finished", host.Output);
+        return (host.Output, home);
     }
 
     [Fact]

@@ -148,7 +148,7 @@ public class StartTests
     }
 
     // `dotnet AndroidHost.dll` with HOME at `home` and this display; its console is typed and read here.
-    sealed class Host : IDisposable
+    internal sealed class Host : IDisposable
     {
         readonly Process process;
         readonly StringBuilder output = new();
