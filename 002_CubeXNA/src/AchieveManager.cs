@@ -181,7 +181,7 @@ namespace CubeXNA
                 AchieveManager i = JsonConvert.DeserializeObject<AchieveManager>(Helper.EncryptOrDecrypt(Helper.Base64Decode(File.ReadAllText(fileName)), FILE_NAME));
                 Init();
                 userID = i.userID;
-                for (int j = 0; j < achieves.Count; j++)
+                for (int j = 0; j < achieves.Count && j < i.achieves.Count; j++)
                 {
                     achieves[j].completed = i.achieves[j].completed;
                     achieves[j].submited = i.achieves[j].submited;

@@ -103,12 +103,12 @@ public class AlarmReceiver : BroadcastReceiver
 		AlarmManager alarmManager = Application.Context.GetSystemService("alarm") as AlarmManager;
 		if ((int)Build.VERSION.SdkInt >= 23)
 		{
-			PendingIntent operation = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.Immutable);
+			PendingIntent operation = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 			alarmManager.SetAndAllowWhileIdle(AlarmType.RtcWakeup, instance.TimeInMillis, operation);
 		}
 		else
 		{
-			PendingIntent operation2 = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.OneShot);
+			PendingIntent operation2 = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 			alarmManager.Set(AlarmType.RtcWakeup, instance.TimeInMillis, operation2);
 		}
 	}

@@ -733,7 +733,7 @@ namespace CubeXNA
             }
             else
             {
-                for (int i = 1; i < 3; i++)
+                for (int i = 0; i < 3; i++)
                 {
                     AdManager.SaveUnlockTime((PuzzleType)i);
                 }
@@ -1045,7 +1045,7 @@ namespace CubeXNA
 
             newGameBtn.SetBounds(new Vector3(leftEdge, topEdge, 0), new Vector3(leftEdge + ng0.Size.X * scaleFactor, topEdge + ng0.Size.Y * scaleFactor, 0));
             undoBtn.SetBounds(new Vector3(right - undoTexture.Size.X * scaleFactor, topEdge, 0), new Vector3(right, topEdge + undoTexture.Size.Y * scaleFactor, 0));
-            cupBtn.SetBounds(new Vector3(leftEdge, bottom - cup.Size.X * scaleFactor, 0), new Vector3(leftEdge + cup.Size.X * scaleFactor, bottom, 0));
+            cupBtn.SetBounds(new Vector3(leftEdge, bottom - cup.Size.Y * scaleFactor, 0), new Vector3(leftEdge + cup.Size.X * scaleFactor, bottom, 0));
             lockBtn.SetBounds(new Vector3(right - lockSpr.Size.X * scaleFactor, bottom - lockSpr.Size.Y * scaleFactor, 0), new Vector3(right, bottom, 0));
             timerBtn.SetBounds(new Vector3(centerX - timerSize.X / 2f, bottom - timerSize.Y, 0), new Vector3(centerX + timerSize.X / 2f, bottom, 0));
             solverText.SetBounds(new Vector3(centerX - stepsSize.X / 2.2f, bottom - timerSize.Y, 0), new Vector3(centerX + stepsSize.X / 2.2f, bottom, 0));
@@ -1873,6 +1873,7 @@ namespace CubeXNA
             catch (Exception ex)
             {
                 Console.WriteLine("Puzzle: !!! FILE READ ERROR !!! FILE READ ERROR !!! FILE READ ERROR !!!");
+                puzzle = null;
             }
         }
 
@@ -2889,6 +2890,8 @@ namespace CubeXNA
 
         void InitBuffers()
         {
+            myVertexBuffer?.Dispose();
+            myIndexBuffer?.Dispose();
             if (puzzle.GetPuzzleType() == PuzzleType.Dodecahedron && puzzle.Size == 8 && !GraphicsDevice.IsUintElementsAvailable)
             {
                 this.myVertexBuffer = null;

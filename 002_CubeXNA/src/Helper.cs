@@ -141,7 +141,7 @@ namespace CubeXNA
 		
 		public static float FindAngleDelta(float angle1, float angle2)
 		{
-			var a = MathHelper.ToDegrees(ClipAngleTo0_360(angle1)) - MathHelper.ToDegrees(ClipAngleTo0_360(angle2));
+			var a = ClipAngleTo0_360(MathHelper.ToDegrees(angle1)) - ClipAngleTo0_360(MathHelper.ToDegrees(angle2));
 			if (a < -180)
 				a += 360;
 			else if (a > 180)
@@ -298,8 +298,8 @@ namespace CubeXNA
 	        try
 	        {
 		        WebRequest request = WebRequest.Create(StorageGetString("regionUrl", "https://ipapi.co/region_code/"));
-		        WebResponse response = await request.GetResponseAsync();
-		        StreamReader reader =  new StreamReader(response.GetResponseStream(), Encoding.UTF8);
+		        using WebResponse response = await request.GetResponseAsync();
+		        using StreamReader reader =  new StreamReader(response.GetResponseStream(), Encoding.UTF8);
 		        var data = reader.ReadToEnd();
 		        if (stateCodes.Contains(data)) IsAllowedLDU = true;
 	        }

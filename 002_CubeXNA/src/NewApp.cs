@@ -85,7 +85,7 @@ namespace CubeXNA
             catch (Exception)
             {
                 string path = System.IO.Path.Combine(contentManager.RootDirectory, "new_apps_default.txt");
-                StreamReader reader = new StreamReader(Game.Activity.Assets.Open(path));
+                using StreamReader reader = new StreamReader(Game.Activity.Assets.Open(path));
                 string text = reader.ReadToEnd();
                 return Parse(text);
             }
@@ -99,8 +99,8 @@ namespace CubeXNA
                 request.ContentType = "application/json";
                 request.Method = "GET";
 
-                HttpWebResponse httpResponse = (HttpWebResponse)(await request.GetResponseAsync());
-                var streamReader = new StreamReader(httpResponse.GetResponseStream());
+                using HttpWebResponse httpResponse = (HttpWebResponse)(await request.GetResponseAsync());
+                using var streamReader = new StreamReader(httpResponse.GetResponseStream());
                 string responseData = streamReader.ReadToEnd();
 
                 if (string.IsNullOrWhiteSpace(responseData))
@@ -112,13 +112,12 @@ namespace CubeXNA
                     if (responseData == null)
                         return;
                     JObject joResponse = JObject.Parse(responseData);
+                    string key = "android";
+                    var dontLikeJson = ((joResponse[key]).ToString());
+                    var item = Parse(dontLikeJson);
 
                     Activity1.me.RunOnUiThread(() =>
                     {
-                        string key = "android";
-                        var dontLikeJson = ((joResponse[key]).ToString());
-
-                        var item = Parse(dontLikeJson);
                         ForcedUpdate = item.ForcedUpdate;
                         Promo = item.Promo;
                         MenuApps = item.MenuApps;

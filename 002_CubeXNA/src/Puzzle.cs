@@ -61,7 +61,7 @@ namespace CubeXNA {
         public CameraRotationMode preferedCameraMode;
         public bool nightmode;
         public bool sound;
-        private bool sam;
+        private bool sam = true;
         private bool playerTurned;
 
         private bool noAds;
@@ -298,8 +298,6 @@ namespace CubeXNA {
         InitWithSize(int newSize)
         {
             size = newSize;
-            sam = true;
-            playerTurned = false;
             delta = 0.05f;
             highlight = new VertexPositionColor[2][];
             undoList = new List<TurnStr>();

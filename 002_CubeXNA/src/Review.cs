@@ -113,6 +113,7 @@ namespace CubeXNA
             alertDialog.SetOnDismissListener(dismissListener);
 
             alertDialog.Show();
+            Game1.Pause++;
         }
 
         public void EnjoyNo()
@@ -120,7 +121,6 @@ namespace CubeXNA
             Game.SendEvent("like", "no", askReviewCount.ToString(), 1);
             askReviewCount = 0;
             saveData();
-            Game1.Pause--;
 
             AdManager.ShowInterstitial(AdPlacement.DontLike);
         }
@@ -130,7 +130,6 @@ namespace CubeXNA
             Game.SendEvent("review", "yes", askReviewCount.ToString(), 1);
             askReviewCount = 0;
             saveData();
-            Game1.Pause--;
             GoToStore();
         }
 
@@ -139,7 +138,6 @@ namespace CubeXNA
             Game.SendEvent("review", "no", askReviewCount.ToString(), 1);
             askReviewCount = 0;
             saveData();
-            Game1.Pause--;
         }
 
         public void RateLater()
@@ -192,6 +190,7 @@ namespace CubeXNA
             if (IsModernReviewSystemAvailable())
             {
                 RequestReview();
+                needShowReview = false;
                 askReviewCount--;
                 saveData();
                 return true;

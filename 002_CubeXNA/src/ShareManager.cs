@@ -61,6 +61,7 @@ public class ShareManager
 			}
 			// recycle the images
 			bitmap.Recycle();
+			newSquare.Recycle();
 			resizedBitmap.Recycle();		
 		}
 	}

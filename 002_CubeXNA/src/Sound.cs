@@ -55,6 +55,8 @@ namespace CubeXNA
             }
             catch (Exception)
             {
+                engine?.Dispose();
+                engine = null;
             }
         }
 

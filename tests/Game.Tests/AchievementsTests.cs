@@ -225,15 +225,19 @@ public class AchievementsTests
         try
         {
             Device.HasPlayServices = false;
-            App.OnGame(() => { Game1.review.askReviewCount = 2; Review.needShow(); Game1.review.show(); });
+            // A pause that another screen holds: the review's dialogs add theirs and take back only theirs.
+            App.OnGame(() => { Game1.Pause = 1; Game1.review.askReviewCount = 2; Review.needShow(); Game1.review.show(); });
             App.Type("positive");
+            Assert.Equal(2, Game1.Pause);
             App.Type("neutral");
             Assert.True(Game1.review.isNeedShow());
+            Assert.Equal(1, Game1.Pause);
             Restart();
             Assert.Equal(1, restarted.askReviewCount);
             App.OnGame(() => Game1.review.show());
             App.Type("positive");
             App.Type("negative");
+            Assert.Equal(1, Game1.Pause);
             Restart();
             Assert.Equal(0, restarted.askReviewCount);
             Assert.False(restarted.isNeedShow());
@@ -253,6 +257,7 @@ public class AchievementsTests
         finally
         {
             Device.HasPlayServices = true;
+            App.OnGame(() => Game1.Pause = 0);
             Settle();
         }
     }

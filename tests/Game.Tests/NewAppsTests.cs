@@ -84,6 +84,9 @@ public class NewAppsTests
     [Fact]
     public void ServerDataIsKeptAndReadOnTheNextStartWithoutTheServer()
     {
+        // An answer without the android section first: it is left, the game goes on and takes the next one.
+        File.WriteAllText(Path.Combine(folder, "no_android.json"), "{\"ios\":{}}");
+        App.OnGame(() => { Helper.StorageSetString("newAppsUrl", Server + "no_android.json"); Manager.FetchFromServer(); });
         Fetch("null", "null", Entry("com.test.kept"));
         NewAppsManager next = null;
 

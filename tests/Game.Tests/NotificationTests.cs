@@ -50,14 +50,23 @@ public class NotificationTests
     public void AWinSchedulesTheRemindersWithTheSolvedSizeTexts()
     {
         ShareTests.NewCube();
-        App.OnGame(() => Helper.StorageDeleteKey("local_notification_1000"));
+        // The reminders set for this size unsolved are still pending when the win sets them again.
+        App.OnGame(() =>
+        {
+            var puzzle = App.Field<Puzzle>("puzzle");
+            puzzle.CubeSolved[puzzle.Size - 1] = false;
+            App.Game.ScheduleNotifications();
+            Helper.StorageDeleteKey("local_notification_1000");
+        });
         ShareTests.Solve();
 
-        string kept = Pref("local_notification_1000");
+        string kept = Pref("local_notification_1000"), weekly = Pref("local_notification_70000");
+        string posted = ShareTests.PrintedBy(() => Array.ForEach(["pause", "alarms", "resume"], App.Type));
         Assert.Contains("<Title>Puzzle solved</Title>", kept);
         Assert.Contains("<Message>You solved this size already. Try another one.</Message>", kept);
         Assert.Contains("<Id>1000</Id>", kept);
-        Assert.Contains("<Title>Puzzle solved</Title>", Pref("local_notification_70000"));
+        Assert.Contains("<Title>Puzzle solved</Title>", weekly);
+        Assert.Matches(@"\[notification\] #\d+ Puzzle solved: You solved this size already\. Try another one\. \([^\n]*group 1000\)", posted);
     }
 
     [Fact]

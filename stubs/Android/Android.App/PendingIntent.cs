@@ -1,6 +1,7 @@
 // Stand-in for Android.App.PendingIntent: an intent the device sends later for the app, to an activity
 // or as a broadcast.
 using System;
+using System.Linq;
 using Android.Content;
 
 namespace Android.App
@@ -15,7 +16,7 @@ namespace Android.App
 
 	public class PendingIntent : Java.Lang.Object
 	{
-		internal readonly Intent Intent;
+		internal Intent Intent;
 		readonly bool broadcast;
 		readonly int requestCode;
 
@@ -31,9 +32,14 @@ namespace Android.App
 			return new PendingIntent(intent, false, requestCode);
 		}
 
+		// One that a set alarm still holds is handed back, with its own extras unless UpdateCurrent is given.
 		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
 		{
-			return new PendingIntent(intent, true, requestCode);
+			var made = new PendingIntent(intent, true, requestCode);
+			var held = Device.Alarms.Select(a => a.Operation).FirstOrDefault(made.SameAs);
+			if (held != null && (flags & PendingIntentFlags.UpdateCurrent) != 0)
+				held.Intent = intent;
+			return held ?? made;
 		}
 
 		// The same pending intent as another: same kind, request code and intent (extras aside).
