@@ -79,9 +79,10 @@ public sealed class App : IDisposable
         public readonly TaskCompletionSource Done = new();
         int frame;
 
+        // A covered or paused activity's game takes no step, also in the frame in which an ad came up.
         public override void Update(Microsoft.Xna.Framework.GameTime gameTime)
         {
-            if (Done.Task.IsCompleted)
+            if (Done.Task.IsCompleted || !Activity1.activityVisible)
                 return;
             try
             {
