@@ -49,7 +49,7 @@ namespace Com.Amazon.Device.Ads {
 
 #pragma warning restore 0169
 
-		protected EventDistributor (IntPtr a, JniHandleOwnership b) : base (a, b)
+		protected EventDistributor (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{ }
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.amazon.device.ads']/class[@name='EventDistributor']/method[@name='distribute' and count(parameter)=7 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='android.view.ViewGroup'] and parameter[4][@type='com.amazon.device.ads.DTBAdResponse'] and parameter[5][@type='com.amazon.device.ads.DTBRendererObserver'] and parameter[6][@type='com.amazon.device.ads.DTBRenderer'] and parameter[7][@type='java.util.Map&lt;java.lang.String, java.lang.Object&gt;']]"
