@@ -13,7 +13,6 @@ namespace CubeXNA
     using System;
     using System.Collections.Generic;
     using Microsoft.Xna.Framework;
-    using Console = System.Console;
     using Math = System.Math;
 
     /// <summary>
