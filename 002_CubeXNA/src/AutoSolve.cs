@@ -222,9 +222,9 @@ namespace CubeXNA
                 // The ColorJson text is passed through Helper.EncryptOrDecrypt together with the
                 // string "cuber", then through Helper.Base64Encode. The resulting string is handed
                 // to Feedback with the fixed message above.
-                var Eee = Helper.Base64Encode(Helper.EncryptOrDecrypt(colorArr, "cuber"));
+                var encodedColors = Helper.Base64Encode(Helper.EncryptOrDecrypt(colorArr, "cuber"));
 
-                Feedback FF = new(excuse1, Eee);
+                Feedback FF = new(excuse1, encodedColors);
                 FF.Show();
                 // Returning here leaves TurnList as the list emptied by the last Reset, so
                 // TotalSteps reports 0. The start time is not set and the ad listener is never
