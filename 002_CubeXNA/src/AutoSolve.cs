@@ -224,8 +224,8 @@ namespace CubeXNA
                 // to Feedback with the fixed message above.
                 var encodedColors = Helper.Base64Encode(Helper.EncryptOrDecrypt(colorArr, "cuber"));
 
-                Feedback FF = new(excuse1, encodedColors);
-                FF.Show();
+                Feedback feedback = new(excuse1, encodedColors);
+                feedback.Show();
                 // Returning here leaves TurnList as the list emptied by the last Reset, so
                 // TotalSteps reports 0. The start time is not set and the ad listener is never
                 // attached.
