@@ -241,10 +241,10 @@ namespace CubeXNA
                 // applied to both.
                 for (var j = 0; j < 3; j++)
                 {
-                    var piece = new TurnStr(1, j, true);
-                    cube.SetNextTurn(piece);
+                    var turn = new TurnStr(1, j, true);
+                    cube.SetNextTurn(turn);
                     cube.FinishRotate();
-                    cub.SetNextTurn(piece);
+                    cub.SetNextTurn(turn);
                     cub.FinishRotate();
                 }
                 // One quarter turn's worth per pass of the outer loop. For example, mini = 3
@@ -263,10 +263,10 @@ namespace CubeXNA
                     {
                         for (var j = 0; j < 3; j++)
                         {
-                            var piece = new TurnStr(0, j, true);
-                            cube.SetNextTurn(piece);
+                            var turn = new TurnStr(0, j, true);
+                            cube.SetNextTurn(turn);
                             cube.FinishRotate();
-                            cub.SetNextTurn(piece);
+                            cub.SetNextTurn(turn);
                             cub.FinishRotate();
                         }
                         yr -= MathHelper.PiOver2;
@@ -279,10 +279,10 @@ namespace CubeXNA
                     // the search.
                     for (var j = 0; j < 3; j++)
                     {
-                        var piece = new TurnStr(2, j, minj == 4);
-                        cube.SetNextTurn(piece);
+                        var turn = new TurnStr(2, j, minj == 4);
+                        cube.SetNextTurn(turn);
                         cube.FinishRotate();
-                        cub.SetNextTurn(piece);
+                        cub.SetNextTurn(turn);
                         cub.FinishRotate();
                     }
                     // For example, minj = 4 adds pi/2 to zr and minj = 5 subtracts pi/2.
