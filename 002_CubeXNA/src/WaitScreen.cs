@@ -57,7 +57,7 @@ public class WaitScreen : DrawableGameComponent
 		screenWidth = width;
 		screenHeight = height;
 		scaleFactor = scale;
-		backgroundScale = new Vector2(screenWidth / (float)textureWidth, screenHeight / (float)textureWidth);
+		backgroundScale = new Vector2(screenWidth / textureWidth, screenHeight / textureWidth);
 		center = new Vector2(width / 2f, height / 2f);
 	}
 
