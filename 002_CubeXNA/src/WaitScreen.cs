@@ -68,7 +68,7 @@ public class WaitScreen : DrawableGameComponent
 
 	public override void Update(GameTime gameTime)
 	{
-		rotation += 0.004999999888241291 * gameTime.ElapsedGameTime.TotalMilliseconds;
+		rotation += 0.005f * gameTime.ElapsedGameTime.TotalMilliseconds;
 		if (timer > 0.0)
 		{
 			timer -= gameTime.ElapsedGameTime.TotalMilliseconds;
