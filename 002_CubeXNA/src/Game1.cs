@@ -1033,7 +1033,7 @@ namespace CubeXNA
             solverText.scale = timerBtn.scale;
             solverPrev.scale = solverNext.scale = solverClose.scale = solverText.scale * 1.5f;
 
-            fadeScale = new Vector2(screenWidth / (float)fade.Size.X, screenHeight / (float)fade.Size.Y);
+            fadeScale = new Vector2(screenWidth / fade.Size.X, screenHeight / fade.Size.Y);
             adRectangle = new Rectangle(0, 0, screenWidth, 0);
 
             Vector2 timerSize = font.MeasureString("↻ 0\n00:00:00") * timerBtn.scale + new Vector2(0f, 5f) * scaleFactor;
@@ -1259,7 +1259,7 @@ namespace CubeXNA
             }
             else
             {
-                offsetY = offsetForCamera + ((float)puzzle.size / 3f) * 0.5f;
+                offsetY = offsetForCamera + (puzzle.size / 3f) * 0.5f;
             }
 
             viewMatrix = Matrix.CreateLookAt(new Vector3(0, 0, puzzle.size / puzzle.zoomLevel * matrixCameraPosZ),
@@ -1323,7 +1323,7 @@ namespace CubeXNA
             densityMultiplier = 5.0f / dpi;
 
             originalScreenRatio = (float)screenWidth / (float)screenHeight;
-            relativeScreenRatio = (float)(screenWidth - leftEdge - rightEdge) / (float)(screenHeight - topEdge - bottomEdge);
+            relativeScreenRatio = (screenWidth - leftEdge - rightEdge) / (screenHeight - topEdge - bottomEdge);
         }
 
         protected override void Initialize()
