@@ -1801,7 +1801,7 @@ namespace CubeXNA
         {
             newPuzzleType = puzzle.GetPuzzleType();
             var builder = Activity1.NewAlertDialogBuilder();
-            var linearLayout = ((Android.App.Activity)Activity1.me).LayoutInflater.Inflate(Resource.Layout.alert_dialog_cube, null);
+            var linearLayout = Activity1.me.LayoutInflater.Inflate(Resource.Layout.alert_dialog_cube, null);
             builder.SetView(linearLayout);
 
             builder.SetNegativeButton(Resource.String.preview, TrainButtonPressedAndroid);
