@@ -1223,7 +1223,7 @@ namespace CubeXNA
             float posZ = 10f;
 
             if (ratio < 0.35f)
-                posZ = timerArrowHeight;
+                posZ = 17f;
             else if (ratio < 0.55f)
                 posZ = 13f;
             else if (ratio < 0.6f)
