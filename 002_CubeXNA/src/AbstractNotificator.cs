@@ -40,9 +40,9 @@ public abstract class AbstractNotificator
 	{
 		get
 		{
-			if (_firstInitNotificationsTime == default(DateTime) && Helper.StorageHasKey("first_init_notifications_time"))
+			if (_firstInitNotificationsTime == default(DateTime) && Helper.StorageHasKey(FIRST_INIT_NOTIFICATIONS_TIME))
 			{
-				string text = Helper.StorageGetString("first_init_notifications_time");
+				string text = Helper.StorageGetString(FIRST_INIT_NOTIFICATIONS_TIME);
 				if (!string.IsNullOrWhiteSpace(text))
 				{
 					try
@@ -51,7 +51,7 @@ public abstract class AbstractNotificator
 					}
 					catch (Exception)
 					{
-						Helper.StorageDeleteKey("first_init_notifications_time");
+						Helper.StorageDeleteKey(FIRST_INIT_NOTIFICATIONS_TIME);
 					}
 				}
 			}
@@ -61,7 +61,7 @@ public abstract class AbstractNotificator
 		{
 			_firstInitNotificationsTime = value;
 			long num = new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds();
-			Helper.StorageSetString("first_init_notifications_time", num.ToString());
+			Helper.StorageSetString(FIRST_INIT_NOTIFICATIONS_TIME, num.ToString());
 		}
 	}
 
@@ -83,7 +83,7 @@ public abstract class AbstractNotificator
 		string format = Helper.GetLocalizedString(notificationTitleAndText[0]);
 		string title = FormatNotificationString(format);
 		string format2 = Helper.GetLocalizedString(notificationTitleAndText[1]);
-		Helper.StorageSetString("notification_days", "");
+		Helper.StorageSetString(NOTIFICATION_DAYS_KEY, "");
 		string text = FormatNotificationString(format2);
 		ScheduleNextDayNotification(title, text);
 		ScheduleWeeklyNotifications(title, text);
@@ -93,16 +93,16 @@ public abstract class AbstractNotificator
 	public DateTime GetFireTime(int days, bool fromFirstLaunch = false)
 	{
 		DateTime dateTime = (fromFirstLaunch ? FirstInitNotificationsTime : DateTime.Now).AddDays(days);
-		if (dateTime.Hour < 9)
+		if (dateTime.Hour < MIN_NOTIFICATION_HOUR)
 		{
-			dateTime = dateTime.AddHours(12 - dateTime.Hour);
+			dateTime = dateTime.AddHours(BEST_NOTIFICATION_HOUR - dateTime.Hour);
 		}
-		else if (dateTime.Hour > 21)
+		else if (dateTime.Hour > MAX_NOTIFICATION_HOUR)
 		{
 			DateTime dateTime2 = dateTime.Date;
 			dateTime2 = dateTime2.AddDays(1.0);
-			dateTime2 = dateTime2.AddHours(12.0);
-			dateTime = dateTime2.AddMinutes(55.0);
+			dateTime2 = dateTime2.AddHours(BEST_NOTIFICATION_HOUR);
+			dateTime = dateTime2.AddMinutes(BEST_NOTIFICATION_HOUR_ADD_MINUTES);
 		}
 		return dateTime;
 	}
@@ -133,11 +133,11 @@ public abstract class AbstractNotificator
 		switch (key)
 		{
 		default:
-			return new string[2] { "notification_default_title", "notification_default_text" };
+			return new string[2] { DEFAULT_TITLE, DEFAULT_TEXT };
 		case NotificationsType.Complete:
-			return new string[2] { "notification_complete_title", "notification_complete_text" };
+			return new string[2] { COMPLETE_TITLE, COMPLETE_TEXT };
 		case NotificationsType.Difficulty:
-			return new string[2] { "notification_difficulty_title", "notification_difficulty_text" };
+			return new string[2] { DIFFICULTY_TITLE, DIFFICULTY_TEXT };
 		}
 	}
 
