@@ -156,8 +156,7 @@ public abstract class AbstractNotificator
 
 	protected void ScheduleRetentionNotifications(string title, string text)
 	{
-		int[] retentionDays = _retentionDays;
-		foreach (int num in retentionDays)
+		foreach (int num in _retentionDays)
 		{
 			ScheduleRetentionNotification(num, title, text);
 		}
