@@ -30,8 +30,8 @@ public class Notificator : AbstractNotificator
 		notificationManager = (NotificationManager)((Context)Activity1.me).GetSystemService("notification");
 		if ((int)Build.VERSION.SdkInt >= 26)
 		{
-			NotificationChannel notificationChannel = new NotificationChannel("default_channel", "General", NotificationImportance.Default);
-			notificationChannel.Description = "Magic Cube Puzzle 3D";
+			NotificationChannel notificationChannel = new NotificationChannel(DEFAULT_CHANNEL_ID, DEFAULT_CHANNEL_NAME, NotificationImportance.Default);
+			notificationChannel.Description = DEFAULT_CHANNEL_DESCRIPTION;
 			notificationChannel.SetBypassDnd(bypassDnd: true);
 			notificationChannel.LockscreenVisibility = NotificationVisibility.Public;
 			notificationManager.CreateNotificationChannel(notificationChannel);
@@ -41,13 +41,13 @@ public class Notificator : AbstractNotificator
 	public override void ScheduleNextDayNotification(string title, string text)
 	{
 		_nextDayNotificationDateTime = GetFireTime(1);
-		ScheduleNotification(_nextDayNotificationDateTime, title, text, 1000.ToString());
+		ScheduleNotification(_nextDayNotificationDateTime, title, text, NEXT_DAY_NOTIFICATION_ID.ToString());
 	}
 
 	public override void ScheduleWeeklyNotifications(string title, string text)
 	{
 		_firstWeeklyNotificationDateTime = GetFireTime(7);
-		ScheduleNotification(_firstWeeklyNotificationDateTime, title, text, 70000.ToString());
+		ScheduleNotification(_firstWeeklyNotificationDateTime, title, text, WEEKLY_NOTIFICATION_ID.ToString());
 	}
 
 	protected override void ScheduleRetentionNotification(int day, string title, string text)
@@ -113,7 +113,7 @@ public class Notificator : AbstractNotificator
 			localNotification.Message = message;
 			localNotification.Id = notificationId;
 			localNotification.NotifyTime = time;
-			Helper.StorageSetString("local_notification_" + notificationId, SerializeNotification(localNotification));
+			Helper.StorageSetString(AlarmReceiver.LOCAL_NOTIFICATION_KEY + notificationId, SerializeNotification(localNotification));
 			AlarmReceiver.ScheduleNotification(localNotification);
 		}
 	}
