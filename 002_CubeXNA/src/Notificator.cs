@@ -27,7 +27,7 @@ public class Notificator : AbstractNotificator
 
 	public Notificator()
 	{
-		notificationManager = (NotificationManager)((Context)Activity1.me).GetSystemService("notification");
+		notificationManager = (NotificationManager)Activity1.me.GetSystemService("notification");
 		if ((int)Build.VERSION.SdkInt >= 26)
 		{
 			NotificationChannel notificationChannel = new NotificationChannel(DEFAULT_CHANNEL_ID, DEFAULT_CHANNEL_NAME, NotificationImportance.Default);
@@ -52,7 +52,7 @@ public class Notificator : AbstractNotificator
 
 	protected override void ScheduleRetentionNotification(int day, string title, string text)
 	{
-		if (!PreferenceManager.GetDefaultSharedPreferences((Context)Activity1.me).GetBoolean("notification_" + day + "_delivered", defValue: false))
+		if (!PreferenceManager.GetDefaultSharedPreferences(Activity1.me).GetBoolean("notification_" + day + "_delivered", defValue: false))
 		{
 			DateTime fireTime = GetFireTime(day, fromFirstLaunch: true);
 			if (!CanSendRetentionNotification(fireTime))
@@ -72,7 +72,7 @@ public class Notificator : AbstractNotificator
 		{
 			return true;
 		}
-		return ContextCompat.CheckSelfPermission((Context)Activity1.me, "android.permission.POST_NOTIFICATIONS") == 0 && notificationManager.AreNotificationsEnabled();
+		return ContextCompat.CheckSelfPermission(Activity1.me, "android.permission.POST_NOTIFICATIONS") == 0 && notificationManager.AreNotificationsEnabled();
 	}
 
 	public override void RequestAuthorization()
