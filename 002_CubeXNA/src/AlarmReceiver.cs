@@ -29,7 +29,7 @@ public class AlarmReceiver : BroadcastReceiver
 		{
 			DeserializeNotifications();
 		}
-		else if (intent.Action.StartsWith("local_notification_"))
+		else if (intent.Action.StartsWith(LOCAL_NOTIFICATION_KEY))
 		{
 			LaunchNotification(context, intent);
 		}
@@ -58,7 +58,7 @@ public class AlarmReceiver : BroadcastReceiver
 					startIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
 					AndroidX.Core.App.TaskStackBuilder taskStackBuilder = AndroidX.Core.App.TaskStackBuilder.Create(Application.Context);
 					taskStackBuilder.AddNextIntent(startIntent);
-					PendingIntent contentIntent = taskStackBuilder.GetPendingIntent(num, 67108864);
+					PendingIntent contentIntent = taskStackBuilder.GetPendingIntent(num, (int)PendingIntentFlags.Immutable);
 					builder.SetContentIntent(contentIntent);
 					NotificationManagerCompat.From(Application.Context).Notify(num, builder.Build());
 				}
@@ -71,7 +71,7 @@ public class AlarmReceiver : BroadcastReceiver
 			}
 			global::Android.Content.ISharedPreferencesEditor sharedPreferencesEditor = PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit();
 			sharedPreferencesEditor.PutBoolean("notification_" + text3 + "_delivered", value: true);
-			sharedPreferencesEditor.Remove("local_notification_" + text3);
+			sharedPreferencesEditor.Remove(LOCAL_NOTIFICATION_KEY + text3);
 			sharedPreferencesEditor.Apply();
 		}
 		catch (global::System.Exception ex)
@@ -91,7 +91,7 @@ public class AlarmReceiver : BroadcastReceiver
 		int seconds = (int)(notification.NotifyTime - global::System.DateTime.Now).TotalSeconds;
 		Calendar instance = Calendar.Instance;
 		instance.Add(CalendarField.Second, seconds);
-		Intent intent = new Intent(Application.Context, typeof(AlarmReceiver)).SetAction("local_notification_" + notification.Id);
+		Intent intent = new Intent(Application.Context, typeof(AlarmReceiver)).SetAction(LOCAL_NOTIFICATION_KEY + notification.Id);
 		intent.PutExtra("title", notification.Title);
 		intent.PutExtra("message", notification.Message);
 		string text = notification.Id;
@@ -130,12 +130,12 @@ public class AlarmReceiver : BroadcastReceiver
 
 	private void DeserializeNotifications()
 	{
-		string[] array = Helper.StorageGetString("notification_days").Split(',');
+		string[] array = Helper.StorageGetString(AbstractNotificator.NOTIFICATION_DAYS_KEY).Split(',');
 		foreach (string text in array)
 		{
 			if (!string.IsNullOrWhiteSpace(text))
 			{
-				string notificationString = Helper.StorageGetString("local_notification_" + text);
+				string notificationString = Helper.StorageGetString(LOCAL_NOTIFICATION_KEY + text);
 				if (!string.IsNullOrWhiteSpace(notificationString))
 				{
 					LocalNotification localNotification = DeserializeNotification(notificationString);
