@@ -39,16 +39,16 @@ public class AlarmReceiver : BroadcastReceiver
 	{
 		try
 		{
-			string text = intent.GetStringExtra("title");
-			string text2 = intent.GetStringExtra("message");
-			string text3 = intent.GetStringExtra("id");
+			string title = intent.GetStringExtra("title");
+			string message = intent.GetStringExtra("message");
+			string id = intent.GetStringExtra("id");
 			global::Android.Net.Uri defaultUri = RingtoneManager.GetDefaultUri(RingtoneType.Notification);
-			NotificationCompat.Builder builder = new NotificationCompat.Builder(context, "default_channel").SetSmallIcon(2131231213).SetLargeIcon(BitmapFactory.DecodeResource(Application.Context.Resources, 2131231203)).SetContentTitle(text)
-				.SetContentText(text2)
+			NotificationCompat.Builder builder = new NotificationCompat.Builder(context, "default_channel").SetSmallIcon(2131231213).SetLargeIcon(BitmapFactory.DecodeResource(Application.Context.Resources, 2131231203)).SetContentTitle(title)
+				.SetContentText(message)
 				.SetSound(defaultUri)
-				.SetTicker(text2)
+				.SetTicker(message)
 				.SetAutoCancel(true)
-				.SetGroup(text3);
+				.SetGroup(id);
 			Intent startIntent = GetStartIntent();
 			if (startIntent != null)
 			{
@@ -66,12 +66,12 @@ public class AlarmReceiver : BroadcastReceiver
 				{
 					PendingIntent contentIntent2 = PendingIntent.GetActivity(context, num, startIntent, PendingIntentFlags.UpdateCurrent);
 					builder.SetContentIntent(contentIntent2);
-					((NotificationManager)context.GetSystemService("notification")).Notify(global::System.Convert.ToInt32(text3), builder.Build());
+					((NotificationManager)context.GetSystemService("notification")).Notify(global::System.Convert.ToInt32(id), builder.Build());
 				}
 			}
 			global::Android.Content.ISharedPreferencesEditor sharedPreferencesEditor = PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit();
-			sharedPreferencesEditor.PutBoolean("notification_" + text3 + "_delivered", value: true);
-			sharedPreferencesEditor.Remove(LOCAL_NOTIFICATION_KEY + text3);
+			sharedPreferencesEditor.PutBoolean("notification_" + id + "_delivered", value: true);
+			sharedPreferencesEditor.Remove(LOCAL_NOTIFICATION_KEY + id);
 			sharedPreferencesEditor.Apply();
 		}
 		catch (global::System.Exception ex)
@@ -94,21 +94,21 @@ public class AlarmReceiver : BroadcastReceiver
 		Intent intent = new Intent(Application.Context, typeof(AlarmReceiver)).SetAction(LOCAL_NOTIFICATION_KEY + notification.Id);
 		intent.PutExtra("title", notification.Title);
 		intent.PutExtra("message", notification.Message);
-		string text = notification.Id;
+		string id = notification.Id;
 		if (notification.Id == null)
 		{
-			text = "0";
+			id = "0";
 		}
-		intent.PutExtra("id", text);
+		intent.PutExtra("id", id);
 		AlarmManager alarmManager = Application.Context.GetSystemService("alarm") as AlarmManager;
 		if ((int)Build.VERSION.SdkInt >= 23)
 		{
-			PendingIntent operation = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
+			PendingIntent operation = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(id), intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 			alarmManager.SetAndAllowWhileIdle(AlarmType.RtcWakeup, instance.TimeInMillis, operation);
 		}
 		else
 		{
-			PendingIntent operation2 = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(text), intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
+			PendingIntent operation2 = PendingIntent.GetBroadcast(Application.Context, global::System.Convert.ToInt32(id), intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 			alarmManager.Set(AlarmType.RtcWakeup, instance.TimeInMillis, operation2);
 		}
 	}
