@@ -41,7 +41,7 @@ public class Settings : AbstractSettings
 	{
 		string name = optionsEntries[(int)option];
 		int identifier = ((Context)Microsoft.Xna.Framework.Game.Activity).Resources.GetIdentifier(name, "string", ((Context)Activity1.me).PackageName);
-		string text = (check ? "✓ " : "") + ((Context)Microsoft.Xna.Framework.Game.Activity).Resources.GetString(identifier);
+		string text = (check ? CHECKMARK : "") + ((Context)Microsoft.Xna.Framework.Game.Activity).Resources.GetString(identifier);
 		items.Add(text);
 		settingIds[id++] = option;
 	}
@@ -117,7 +117,7 @@ public class Settings : AbstractSettings
 		if (Helper.IsAllowedLDU)
 		{
 			bool flag = Helper.StorageGetBool("ldu");
-			list.Add((flag ? "✓ " : "") + Helper.GetLocalizedString("do_not_sell"));
+			list.Add((flag ? CHECKMARK : "") + Helper.GetLocalizedString("do_not_sell"));
 			privacyIds[num++] = PrivacyOption.LDU;
 		}
 		builder.SetItems(list.ToArray(), delegate(object sender, DialogClickEventArgs e)
