@@ -29,7 +29,7 @@ public abstract class AbstractFeedback
 	protected void OnYes()
 	{
 		string text = "Please do not erase the data above. Feel free to add your feedback below.";
-		SendEmail("support@studio.example", subject, GetTechnicalDetails() + "\n\n" + extraData + "\n\n" + text + "\n\n");
+		SendEmail(address, subject, GetTechnicalDetails() + "\n\n" + extraData + "\n\n" + text + "\n\n");
 		Game1.Pause--;
 	}
 
