@@ -40,8 +40,8 @@ public class Settings : AbstractSettings
 	public override void AddOption(Option option, bool check = false)
 	{
 		string name = optionsEntries[(int)option];
-		int identifier = ((Context)Microsoft.Xna.Framework.Game.Activity).Resources.GetIdentifier(name, "string", ((Context)Activity1.me).PackageName);
-		string text = (check ? CHECKMARK : "") + ((Context)Microsoft.Xna.Framework.Game.Activity).Resources.GetString(identifier);
+		int identifier = Microsoft.Xna.Framework.Game.Activity.Resources.GetIdentifier(name, "string", Activity1.me.PackageName);
+		string text = (check ? CHECKMARK : "") + Microsoft.Xna.Framework.Game.Activity.Resources.GetString(identifier);
 		items.Add(text);
 		settingIds[id++] = option;
 	}
@@ -91,14 +91,14 @@ public class Settings : AbstractSettings
 	{
 		Android.Net.Uri uri = Android.Net.Uri.Parse("https://play.google.com/store/apps/dev?id=YOUR_DEVELOPER_ID");
 		Intent intent = new Intent("android.intent.action.VIEW", uri);
-		((Context)Microsoft.Xna.Framework.Game.Activity).StartActivity(intent);
+		Microsoft.Xna.Framework.Game.Activity.StartActivity(intent);
 	}
 
 	protected override void OnPrivacy()
 	{
 		Android.Net.Uri uri = Android.Net.Uri.Parse("https://studio.example/privacy.html");
 		Intent intent = new Intent("android.intent.action.VIEW", uri);
-		((Context)Activity1.me).StartActivity(intent);
+		Activity1.me.StartActivity(intent);
 		game.SendEvent("policy", "show", "pressed", 1);
 	}
 
