@@ -246,7 +246,7 @@ namespace CubeXNA
 
 		public static string GetLocalizedString(string key)
 		{
-			return ((Android.App.Activity) Activity1.me).Resources.GetString(((Android.App.Activity) Activity1.me).Resources.GetIdentifier(key, "string", ((Android.App.Activity)Activity1.me).PackageName));
+			return Activity1.me.Resources.GetString(Activity1.me.Resources.GetIdentifier(key, "string", Activity1.me.PackageName));
 		}
 
 		public static void SetAppWatched(string appId, bool watched)
