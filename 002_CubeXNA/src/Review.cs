@@ -173,7 +173,7 @@ namespace CubeXNA
 
         bool IsModernReviewSystemAvailable()
         {
-            return (int)Activity1.sdkVersion >= 21
+            return Activity1.sdkVersion >= 21
                 && GoogleApiAvailability.Instance.IsGooglePlayServicesAvailable(Activity1.me) == ConnectionResult.Success;
         }
 
