@@ -165,8 +165,7 @@ namespace CubeXNA
 
 			float delta = a1 * b2 - a2 * b1;
 			//If lines are parallel, the result is Vector3.Zero.
-			var result = delta == 0 ? Vector3.Zero : new Vector3((b2 * c1 - b1 * c2) / delta, 0,(a1 * c2 - a2 * c1) / delta);
-			return result;
+			return delta == 0 ? Vector3.Zero : new Vector3((b2 * c1 - b1 * c2) / delta, 0,(a1 * c2 - a2 * c1) / delta);
 		}
 
 		
