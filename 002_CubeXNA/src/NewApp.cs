@@ -137,8 +137,7 @@ namespace CubeXNA
 
         private static NewAppsManager Parse(string json)
         {
-            NewAppsManager newAppsManager = JsonConvert.DeserializeObject<NewAppsManager>(json);
-            return newAppsManager;
+            return JsonConvert.DeserializeObject<NewAppsManager>(json);
         }
 
         private void Serialize()
