@@ -113,8 +113,8 @@ namespace CubeXNA
                         return;
                     JObject joResponse = JObject.Parse(responseData);
                     string key = "android";
-                    var dontLikeJson = ((joResponse[key]).ToString());
-                    var item = Parse(dontLikeJson);
+                    var androidJson = ((joResponse[key]).ToString());
+                    var item = Parse(androidJson);
 
                     Activity1.me.RunOnUiThread(() =>
                     {
