@@ -178,14 +178,14 @@ namespace CubeXNA
             string fileName = Path.Combine(System.Environment.GetFolderPath(Helper.GetDocumentsFolder()), FILE_NAME);
             try
             {
-                AchieveManager i = JsonConvert.DeserializeObject<AchieveManager>(Helper.EncryptOrDecrypt(Helper.Base64Decode(File.ReadAllText(fileName)), FILE_NAME));
+                AchieveManager loaded = JsonConvert.DeserializeObject<AchieveManager>(Helper.EncryptOrDecrypt(Helper.Base64Decode(File.ReadAllText(fileName)), FILE_NAME));
                 Init();
-                userID = i.userID;
-                for (int j = 0; j < achieves.Count && j < i.achieves.Count; j++)
+                userID = loaded.userID;
+                for (int j = 0; j < achieves.Count && j < loaded.achieves.Count; j++)
                 {
-                    achieves[j].completed = i.achieves[j].completed;
-                    achieves[j].submited = i.achieves[j].submited;
-                    achieves[j].progress = i.achieves[j].progress;
+                    achieves[j].completed = loaded.achieves[j].completed;
+                    achieves[j].submited = loaded.achieves[j].submited;
+                    achieves[j].progress = loaded.achieves[j].progress;
                 }
             }
             catch (Exception)
