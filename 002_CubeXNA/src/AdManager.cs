@@ -15,7 +15,7 @@ namespace CubeXNA
         
         static float cooldown = 0.0f;
         static float preShowTimer = 0.0f;
-        static bool firstLauch = false;
+        static bool firstLaunch = false;
         static bool rewardedCaching = false;
         static bool interstitialCaching = false;
         static DateTime pauseTime = DateTime.UtcNow;
@@ -31,12 +31,12 @@ namespace CubeXNA
         //
         public static void SetFirstLaunch()
         {
-            firstLauch = true;
+            firstLaunch = true;
         }
 
         public static bool IsFirstLaunch()
         {
-            return firstLauch;
+            return firstLaunch;
         }
 
         public static void SetPauseTime()
@@ -60,7 +60,7 @@ namespace CubeXNA
             if (cooldown > 0.0f)
                 cooldown -= dt;
 
-            if (!interstitialCaching && !rewardedCaching && !firstLauch && cooldown < 20.0f * 1000 && IsInterstitialInitialized() && !IsInterstitialCached() && !Game1.IsShuffling())
+            if (!interstitialCaching && !rewardedCaching && !firstLaunch && cooldown < 20.0f * 1000 && IsInterstitialInitialized() && !IsInterstitialCached() && !Game1.IsShuffling())
                 CacheInterstitial();
 
             if (needShow)
@@ -107,7 +107,7 @@ namespace CubeXNA
         public static void ForceInterstitialShow()
         {
             cooldown = 0.0f;
-            firstLauch = false;
+            firstLaunch = false;
         }
 
         public static bool IsInterstitialInitialized()
@@ -145,9 +145,9 @@ namespace CubeXNA
             if (placement == AdPlacement.DontLike)
                 ForceInterstitialShow();
 
-            if (firstLauch)
+            if (firstLaunch)
             {
-                firstLauch = false;
+                firstLaunch = false;
                 needShow = false;
                 cooldown = COOLDOWN_MAX;
                 return;
