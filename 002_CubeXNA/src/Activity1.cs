@@ -121,7 +121,7 @@ namespace CubeXNA
 			MyGame.Exit();
 		}
 
-		public static void SetNotFisrtLaunch()
+		public static void SetNotFirstLaunch()
 		{
 			Helper.StorageSetBool("first_launch", false);
 		}

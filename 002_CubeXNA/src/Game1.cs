@@ -342,7 +342,7 @@ namespace CubeXNA
                     needShuffle = true;
                     forceStart = false;
                 }
-                Activity1.SetNotFisrtLaunch();
+                Activity1.SetNotFirstLaunch();
             }
             catch (Exception e)
             {
