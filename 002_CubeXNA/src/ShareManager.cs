@@ -67,7 +67,7 @@ public class ShareManager
 	}
 
 
-	private static Intent CreateIntent(int sn)
+	private static Intent CreateIntent(ShareType shareType)
 	{
 		Intent sendIntent = new Intent(Android.Content.Intent.ActionSend);
 		sendIntent.SetType("image/*");
@@ -105,7 +105,7 @@ public class ShareManager
 
 	public static void ShareViaFacebook()
 	{
-		Intent sendIntent = CreateIntent(1);
+		Intent sendIntent = CreateIntent(ShareType.Facebook);
 		if (sendIntent == null) return;
 		sendIntent.SetPackage("com.facebook.katana");
 		Game.Activity.StartActivity(Intent.CreateChooser(sendIntent, "Share to"));
@@ -114,7 +114,7 @@ public class ShareManager
 
 	public static void ShareViaTwitter()
 	{
-		Intent sendIntent = CreateIntent(2);
+		Intent sendIntent = CreateIntent(ShareType.Twitter);
 		if (sendIntent == null) return;
 		sendIntent.SetPackage("com.twitter.android");
 		Game.Activity.StartActivity(Intent.CreateChooser(sendIntent, "Share to"));
@@ -123,7 +123,7 @@ public class ShareManager
 
 	public static void ShareViaInstagram()
 	{
-		Intent sendIntent = CreateIntent(3);
+		Intent sendIntent = CreateIntent(ShareType.Instagram);
 		if (sendIntent == null) return;
 		sendIntent.SetPackage("com.instagram.android");
 		Game.Activity.StartActivity(Intent.CreateChooser(sendIntent, "Share to"));
@@ -132,7 +132,7 @@ public class ShareManager
 
 	public static void ShareViaOther()
 	{
-		Intent sendIntent = CreateIntent(4);
+		Intent sendIntent = CreateIntent(ShareType.Other);
 		if (sendIntent == null) return;
 		Game.Activity.StartActivity(Intent.CreateChooser(sendIntent, "Share to"));
 		Activity1.MyGame.SendEvent("share", "other", "hz", 1);
@@ -141,7 +141,7 @@ public class ShareManager
 	
 	public static void ShareGame()
 	{
-		Intent sendIntent = CreateIntent(100);
+		Intent sendIntent = CreateIntent(ShareType.ShareFromSettingsMenu);
 		if (sendIntent == null) return;
 		sendIntent.RemoveExtra(Intent.ExtraText);
 		sendIntent.PutExtra(Intent.ExtraText,
