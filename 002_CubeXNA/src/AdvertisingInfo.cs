@@ -7,11 +7,11 @@ using Android.Content;
 using Android.OS;
 using System;
 
-using AdvertisingInfoClient = Google.Ads.Identifier.AdvertisingIdClient;
+using Google.Ads.Identifier;
 
 namespace CubeXNA
 {
-    public class AdvertisingInfo : AsyncTask<Context, int, AdvertisingInfoClient.Info>
+    public class AdvertisingInfo : AsyncTask<Context, int, AdvertisingIdClient.Info>
     {
         AdvertisingInfoListener advertisingInfoListener;
 
@@ -19,13 +19,13 @@ namespace CubeXNA
             this.advertisingInfoListener = advertisingInfoListener;
         }
 
-        protected override AdvertisingInfoClient.Info RunInBackground(params Context[] @params)
+        protected override AdvertisingIdClient.Info RunInBackground(params Context[] @params)
         {
             try
             {
                 // Only the first Context is used. An empty argument list throws, and the catch
                 // turns that into a null result.
-                return AdvertisingInfoClient.GetAdvertisingIdInfo(@params[0]);
+                return AdvertisingIdClient.GetAdvertisingIdInfo(@params[0]);
             }
             catch (Exception e)
             {
@@ -34,7 +34,7 @@ namespace CubeXNA
             }
         }
 
-        protected override void OnPostExecute(AdvertisingInfoClient.Info info)
+        protected override void OnPostExecute(AdvertisingIdClient.Info info)
         {
             base.OnPostExecute(info);
             // The listener is called even when info is null, so it must handle a failed lookup.
