@@ -168,10 +168,10 @@ namespace CubeXNA
                     if (num >= i + 1)
                         break;
                     int num2 = (GetPolygonCount(k) == 4) ? 0 : 1;
-                    int.TryParse(firstVertexIndexes[i][i][k].ToString(), out int v);
-                    int.TryParse(firstVertexIndexes[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2].ToString(), out int v2);
-                    int.TryParse(firstVertexIndexes[i][num + num2][num2].ToString(), out int v3);
-                    int.TryParse(firstVertexIndexes[size - 1][i][k].ToString(), out int v4);
+                    int v = firstVertexIndexes[i][i][k];
+                    int v2 = firstVertexIndexes[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2];
+                    int v3 = firstVertexIndexes[i][num + num2][num2];
+                    int v4 = firstVertexIndexes[size - 1][i][k];
                     if (num2 == 0)
                     {
                         bb[0, i][k] = new Triangle(initialVertexPos[v] - tetraOffsets[0], initialVertexPos[v + 2] - tetraOffsets[2], initialVertexPos[v + 1] - tetraOffsets[1]);
@@ -194,15 +194,15 @@ namespace CubeXNA
         {
             base.CreateRotationAxis();
             rotationAxis[0] = Vector3.Up;
-            int.TryParse(firstVertexIndexes[size - 1][size - 1][GetPiecesInColumn(size - 1) - 1].ToString(), out int v);
+            int v = firstVertexIndexes[size - 1][size - 1][GetPiecesInColumn(size - 1) - 1];
             Vector3 vector = initialVertexPos[v + 1] - tetraOffsets[1];
             vector.Normalize();
             rotationAxis[1] = -vector;
-            int.TryParse(firstVertexIndexes[size - 1][size - 1][0].ToString(), out int v2);
+            int v2 = firstVertexIndexes[size - 1][size - 1][0];
             Vector3 vector2 = initialVertexPos[v2] - tetraOffsets[0];
             vector2.Normalize();
             rotationAxis[2] = vector2;
-            int.TryParse(firstVertexIndexes[size - 1][0][0].ToString(), out int v3);
+            int v3 = firstVertexIndexes[size - 1][0][0];
             Vector3 vector3 = initialVertexPos[v3 + 4] - tetraOffsets[4];
             vector3.Normalize();
             rotationAxis[3] = -vector3;
@@ -314,8 +314,8 @@ namespace CubeXNA
 
         void CreatePiece(int row, int col, int piece)
         {
-            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
-            int.TryParse(firstBevelVertexIndexes[row][col][piece].ToString(), out int num);
+            int v = firstVertexIndexes[row][col][piece];
+            int num = firstBevelVertexIndexes[row][col][piece];
             int v2 = initialVertexPos.Length + GetFirstBevelIndiceIndex(row, col, piece);
             int num2 = (int)Math.Floor(piece / 2f);
             float num3 = xSpace + (size - (col + 1)) / 2f;
@@ -982,7 +982,7 @@ namespace CubeXNA
 
         public void ResetPiecePos(int row, int col, int piece)
         {
-            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
+            int v = firstVertexIndexes[row][col][piece];
             int arg = GetPolygonCount(piece) * 3;
             for (int i = 0; i < arg; i++)
             {
@@ -994,8 +994,8 @@ namespace CubeXNA
 
         public void ResetBevelPos(int row, int col, int piece)
         {
-            int.TryParse(firstVertexIndexes[row][col][piece].ToString(), out int v);
-            int.TryParse(firstBevelVertexIndexes[row][col][piece].ToString(), out int num);
+            int v = firstVertexIndexes[row][col][piece];
+            int num = firstBevelVertexIndexes[row][col][piece];
             if (GetPolygonCount(piece) == 4)
             {
                 pointList[num].Position = pointList[v].Position;
