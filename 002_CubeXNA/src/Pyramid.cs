@@ -1196,7 +1196,6 @@ namespace CubeXNA
                         int num29 = piecesSides[num28].Length;
                         for (int num30 = rBlock; num30 < num29; num30++)
                         {
-                            _ = piecesSides[num28][num30].Length;
                             for (int num31 = 0; num31 < 2; num31++)
                             {
                                 int num32 = (num30 - rBlock) * 2 - num31;
@@ -1216,7 +1215,6 @@ namespace CubeXNA
                     {
                         for (int num35 = rBlock; num35 < size; num35++)
                         {
-                            _ = piecesSides[num35].Length;
                             int num36 = num35 - rBlock;
                             int num2 = piecesSides[num35][num36].Length;
                             for (int num37 = 0; num37 < num2; num37++)
@@ -1245,7 +1243,6 @@ namespace CubeXNA
                         }
                         for (int num41 = rBlock; num41 < size; num41++)
                         {
-                            _ = piecesSides[num41].Length;
                             int num42 = num41 - rBlock;
                             int num5 = piecesSides[num41][num42].Length;
                             for (int num43 = 0; num43 < num5; num43++)
