@@ -100,7 +100,7 @@ namespace CubeXNA
             cameraStartPoints[0] = new Vector3(11.85f, 11, 0);
             cameraStartPoints[1] = new Vector3(17.66566f, 18.032742f, 13.600175f);
             zoomLevel = even ? 1.7f : 1.7f * size / (size - 1);
-            if (IsBig()) zoomLevel *= halfSize / (float)(halfSize + lastRowScale);
+            if (IsBig()) zoomLevel *= halfSize / (halfSize + lastRowScale);
             sidesCount = 12;
             rotationAxisCount = 12;
             rotationAngle = 1.25664f;
