@@ -164,27 +164,27 @@ namespace CubeXNA
                 }
                 for (int k = 0; k < piecesInColumn; k++)
                 {
-                    int num = k / 2;
-                    if (num >= i + 1)
+                    int column = k / 2;
+                    if (column >= i + 1)
                         break;
-                    int num2 = (GetPolygonCount(k) == 4) ? 0 : 1;
-                    int v = firstVertexIndexes[i][i][k];
-                    int v2 = firstVertexIndexes[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2];
-                    int v3 = firstVertexIndexes[i][num + num2][num2];
-                    int v4 = firstVertexIndexes[size - 1][i][k];
-                    if (num2 == 0)
+                    int octaShift = (GetPolygonCount(k) == 4) ? 0 : 1;
+                    int side0Vertex = firstVertexIndexes[i][i][k];
+                    int side1Vertex = firstVertexIndexes[i][column + octaShift][GetPiecesInColumn(column + octaShift) - 1 - octaShift];
+                    int side2Vertex = firstVertexIndexes[i][column + octaShift][octaShift];
+                    int side3Vertex = firstVertexIndexes[size - 1][i][k];
+                    if (octaShift == 0)
                     {
-                        bb[0, i][k] = new Triangle(initialVertexPos[v] - tetraOffsets[0], initialVertexPos[v + 2] - tetraOffsets[2], initialVertexPos[v + 1] - tetraOffsets[1]);
-                        bb[1, i][k] = new Triangle(initialVertexPos[v2 + 1] - tetraOffsets[1], initialVertexPos[v2 + 2] - tetraOffsets[2], initialVertexPos[v2 + 4] - tetraOffsets[4]);
-                        bb[2, i][k] = new Triangle(initialVertexPos[v3] - tetraOffsets[0], initialVertexPos[v3 + 2] - tetraOffsets[2], initialVertexPos[v3 + 4] - tetraOffsets[4]);
-                        bb[3, i][k] = new Triangle(initialVertexPos[v4] - tetraOffsets[0], initialVertexPos[v4 + 1] - tetraOffsets[1], initialVertexPos[v4 + 4] - tetraOffsets[4]);
+                        bb[0, i][k] = new Triangle(initialVertexPos[side0Vertex] - tetraOffsets[0], initialVertexPos[side0Vertex + 2] - tetraOffsets[2], initialVertexPos[side0Vertex + 1] - tetraOffsets[1]);
+                        bb[1, i][k] = new Triangle(initialVertexPos[side1Vertex + 1] - tetraOffsets[1], initialVertexPos[side1Vertex + 2] - tetraOffsets[2], initialVertexPos[side1Vertex + 4] - tetraOffsets[4]);
+                        bb[2, i][k] = new Triangle(initialVertexPos[side2Vertex] - tetraOffsets[0], initialVertexPos[side2Vertex + 2] - tetraOffsets[2], initialVertexPos[side2Vertex + 4] - tetraOffsets[4]);
+                        bb[3, i][k] = new Triangle(initialVertexPos[side3Vertex] - tetraOffsets[0], initialVertexPos[side3Vertex + 1] - tetraOffsets[1], initialVertexPos[side3Vertex + 4] - tetraOffsets[4]);
                     }
                     else
                     {
-                        bb[0, i][k] = new Triangle(initialVertexPos[v] - octaOffsets[0], initialVertexPos[v + 1] - octaOffsets[1], initialVertexPos[v + 2] - octaOffsets[2]);
-                        bb[1, i][k] = new Triangle(initialVertexPos[v2 + 2] - octaOffsets[2], initialVertexPos[v2 + 7] - octaOffsets[7], initialVertexPos[v2 + 5] - octaOffsets[5]);
-                        bb[2, i][k] = new Triangle(initialVertexPos[v3 + 1] - octaOffsets[1], initialVertexPos[v3 + 7] - octaOffsets[7], initialVertexPos[v3 + 8] - octaOffsets[8]);
-                        bb[3, i][k] = new Triangle(initialVertexPos[v4] - octaOffsets[0], initialVertexPos[v4 + 5] - octaOffsets[5], initialVertexPos[v4 + 8] - octaOffsets[8]);
+                        bb[0, i][k] = new Triangle(initialVertexPos[side0Vertex] - octaOffsets[0], initialVertexPos[side0Vertex + 1] - octaOffsets[1], initialVertexPos[side0Vertex + 2] - octaOffsets[2]);
+                        bb[1, i][k] = new Triangle(initialVertexPos[side1Vertex + 2] - octaOffsets[2], initialVertexPos[side1Vertex + 7] - octaOffsets[7], initialVertexPos[side1Vertex + 5] - octaOffsets[5]);
+                        bb[2, i][k] = new Triangle(initialVertexPos[side2Vertex + 1] - octaOffsets[1], initialVertexPos[side2Vertex + 7] - octaOffsets[7], initialVertexPos[side2Vertex + 8] - octaOffsets[8]);
+                        bb[3, i][k] = new Triangle(initialVertexPos[side3Vertex] - octaOffsets[0], initialVertexPos[side3Vertex + 5] - octaOffsets[5], initialVertexPos[side3Vertex + 8] - octaOffsets[8]);
                     }
                 }
             }
@@ -194,18 +194,18 @@ namespace CubeXNA
         {
             base.CreateRotationAxis();
             rotationAxis[0] = Vector3.Up;
-            int v = firstVertexIndexes[size - 1][size - 1][GetPiecesInColumn(size - 1) - 1];
-            Vector3 vector = initialVertexPos[v + 1] - tetraOffsets[1];
-            vector.Normalize();
-            rotationAxis[1] = -vector;
-            int v2 = firstVertexIndexes[size - 1][size - 1][0];
-            Vector3 vector2 = initialVertexPos[v2] - tetraOffsets[0];
-            vector2.Normalize();
-            rotationAxis[2] = vector2;
-            int v3 = firstVertexIndexes[size - 1][0][0];
-            Vector3 vector3 = initialVertexPos[v3 + 4] - tetraOffsets[4];
-            vector3.Normalize();
-            rotationAxis[3] = -vector3;
+            int cornerVertex1 = firstVertexIndexes[size - 1][size - 1][GetPiecesInColumn(size - 1) - 1];
+            Vector3 cornerDirection1 = initialVertexPos[cornerVertex1 + 1] - tetraOffsets[1];
+            cornerDirection1.Normalize();
+            rotationAxis[1] = -cornerDirection1;
+            int cornerVertex2 = firstVertexIndexes[size - 1][size - 1][0];
+            Vector3 cornerDirection2 = initialVertexPos[cornerVertex2] - tetraOffsets[0];
+            cornerDirection2.Normalize();
+            rotationAxis[2] = cornerDirection2;
+            int cornerVertex3 = firstVertexIndexes[size - 1][0][0];
+            Vector3 cornerDirection3 = initialVertexPos[cornerVertex3 + 4] - tetraOffsets[4];
+            cornerDirection3.Normalize();
+            rotationAxis[3] = -cornerDirection3;
             vectors = new Vector3[3];
         }
 
