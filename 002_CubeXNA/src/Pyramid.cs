@@ -226,7 +226,7 @@ namespace CubeXNA
 
         int GetFirstVertexIndex(int row, int col, int piece)
         {
-            int num = 0;
+            int index = 0;
             for (int i = 0; i < size; i++)
             {
                 for (int j = 0; j < i + 1; j++)
@@ -235,18 +235,18 @@ namespace CubeXNA
                     for (int k = 0; k < piecesInColumn; k++)
                     {
                         if (i == row && j == col && k == piece)
-                            return num;
+                            return index;
                         int polygonCount = GetPolygonCount(k);
-                        num += polygonCount * 3;
+                        index += polygonCount * 3;
                     }
                 }
             }
-            return num;
+            return index;
         }
 
         int GetFirstBevelVertexIndex(int row, int col, int piece)
         {
-            int num = 0;
+            int index = 0;
             for (int i = 0; i < size; i++)
             {
                 for (int j = 0; j < i + 1; j++)
@@ -255,18 +255,18 @@ namespace CubeXNA
                     for (int k = 0; k < piecesInColumn; k++)
                     {
                         if (i == row && j == col && k == piece)
-                            return num;
+                            return index;
                         int polygonCount = GetPolygonCount(k);
-                        num += GetCornerBevelsCount(polygonCount);
+                        index += GetCornerBevelsCount(polygonCount);
                     }
                 }
             }
-            return num;
+            return index;
         }
 
         int GetFirstBevelIndiceIndex(int row, int col, int piece)
         {
-            int num = 0;
+            int index = 0;
             for (int i = 0; i < size; i++)
             {
                 for (int j = 0; j < i + 1; j++)
@@ -275,13 +275,13 @@ namespace CubeXNA
                     for (int k = 0; k < piecesInColumn; k++)
                     {
                         if (i == row && j == col && k == piece)
-                            return num;
+                            return index;
                         int polygonCount = GetPolygonCount(k);
-                        num += GetBevelIndicesCount(polygonCount);
+                        index += GetBevelIndicesCount(polygonCount);
                     }
                 }
             }
-            return num;
+            return index;
         }
 
         int GetBevelIndicesCount(int polygons)
@@ -308,8 +308,8 @@ namespace CubeXNA
 
         bool IsCenterPiece(int row, int col, int piece)
         {
-            bool flag = (piece % 2 == 0) ? (piece > 0 && piece < GetPiecesInColumn(col) - 1) : (piece > 1 && piece < GetPiecesInColumn(col) - 2);
-            return row > 0 && row < size - 1 && col > 0 && col < row && flag;
+            bool innerInColumn = (piece % 2 == 0) ? (piece > 0 && piece < GetPiecesInColumn(col) - 1) : (piece > 1 && piece < GetPiecesInColumn(col) - 2);
+            return row > 0 && row < size - 1 && col > 0 && col < row && innerInColumn;
         }
 
         void CreatePiece(int row, int col, int piece)
