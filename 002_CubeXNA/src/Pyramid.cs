@@ -314,99 +314,99 @@ namespace CubeXNA
 
         void CreatePiece(int row, int col, int piece)
         {
-            int v = firstVertexIndexes[row][col][piece];
-            int num = firstBevelVertexIndexes[row][col][piece];
-            int v2 = initialVertexPos.Length + GetFirstBevelIndiceIndex(row, col, piece);
-            int num2 = (int)Math.Floor(piece / 2f);
-            float num3 = xSpace + (size - (col + 1)) / 2f;
-            float num4 = zSpace + (size - (col + 1)) * zCenter + 0.5f * (zCenter + zEdge) * (row - col);
+            int firstVertex = firstVertexIndexes[row][col][piece];
+            int firstBevelVertex = firstBevelVertexIndexes[row][col][piece];
+            int firstBevelIndex = initialVertexPos.Length + GetFirstBevelIndiceIndex(row, col, piece);
+            int xStep = (int)Math.Floor(piece / 2f);
+            float x = xSpace + (size - (col + 1)) / 2f;
+            float z = zSpace + (size - (col + 1)) * zCenter + 0.5f * (zCenter + zEdge) * (row - col);
             if (GetPolygonCount(piece) == 4)
             {
-                Vector3 vector = new Vector3(num3 + num2, ySpace + pieceHeight * (size - (row + 1)), num4);
-                Vector3 vector2 = vector + Vector3.Right;
-                Vector3 vector3 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - row), num4 + zCenter);
-                Vector3 vector4 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - (row + 1)), num4 + zEdge);
+                Vector3 bottomLeft = new Vector3(x + xStep, ySpace + pieceHeight * (size - (row + 1)), z);
+                Vector3 bottomRight = bottomLeft + Vector3.Right;
+                Vector3 top = new Vector3(x + xStep + 0.5f, ySpace + pieceHeight * (size - row), z + zCenter);
+                Vector3 bottomBack = new Vector3(x + xStep + 0.5f, ySpace + pieceHeight * (size - (row + 1)), z + zEdge);
                 if (IsBig())
                 {
                     if (row > 1 && row < size - 1 && col > 0 && col < row && piece == GetPiecesInColumn(col) - 1)
                     {
-                        vector.X += 0.5f;
-                        vector.Z += zCenter;
-                        vector2.X += 0.5f;
-                        vector2.Z += zCenter;
-                        vector3.X += 0.5f;
-                        vector3.Z += zCenter;
-                        vector4.X += 0.5f;
-                        vector4.Z += zCenter;
+                        bottomLeft.X += 0.5f;
+                        bottomLeft.Z += zCenter;
+                        bottomRight.X += 0.5f;
+                        bottomRight.Z += zCenter;
+                        top.X += 0.5f;
+                        top.Z += zCenter;
+                        bottomBack.X += 0.5f;
+                        bottomBack.Z += zCenter;
                     }
                     else if (row > 1 && row < size - 1 && col > 0 && col < row && piece == 0)
                     {
-                        vector.X -= 0.5f;
-                        vector.Z += zCenter;
-                        vector2.X -= 0.5f;
-                        vector2.Z += zCenter;
-                        vector3.X -= 0.5f;
-                        vector3.Z += zCenter;
-                        vector4.X -= 0.5f;
-                        vector4.Z += zCenter;
+                        bottomLeft.X -= 0.5f;
+                        bottomLeft.Z += zCenter;
+                        bottomRight.X -= 0.5f;
+                        bottomRight.Z += zCenter;
+                        top.X -= 0.5f;
+                        top.Z += zCenter;
+                        bottomBack.X -= 0.5f;
+                        bottomBack.Z += zCenter;
                     }
                     else if (row > 1 && row < size - 1 && col == row && (piece > 0 && piece < GetPiecesInColumn(col) - 1))
                     {
-                        vector.Z -= 2 * zCenter;
-                        vector2.Z -= 2 * zCenter;
-                        vector3.Z -= 2 * zCenter;
-                        vector4.Z -= 2 * zCenter;
+                        bottomLeft.Z -= 2 * zCenter;
+                        bottomRight.Z -= 2 * zCenter;
+                        top.Z -= 2 * zCenter;
+                        bottomBack.Z -= 2 * zCenter;
                     }
                     else if (row == size - 1 && col > 0 && col < row && (piece > 0 && piece < GetPiecesInColumn(col) - 1))
                     {
-                        vector.Y = ySpace + pieceHeight * (size - (row + 2));
-                        vector2.Y = ySpace + pieceHeight * (size - (row + 2));
-                        vector3.Y = ySpace + pieceHeight * (size - (row + 1));
-                        vector4.Y = ySpace + pieceHeight * (size - (row + 2));
+                        bottomLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                        bottomRight.Y = ySpace + pieceHeight * (size - (row + 2));
+                        top.Y = ySpace + pieceHeight * (size - (row + 1));
+                        bottomBack.Y = ySpace + pieceHeight * (size - (row + 2));
                     }
                     else if ((row == 0 || row == size - 1) && (col == 0 || col == row) && (piece == 0 || piece == GetPiecesInColumn(col) - 1))
                     {
-                        vector *= 2;
-                        vector2 *= 2;
-                        vector3 *= 2;
-                        vector4 *= 2;
+                        bottomLeft *= 2;
+                        bottomRight *= 2;
+                        top *= 2;
+                        bottomBack *= 2;
                         if (row == 0)
                         {
-                            vector.Y = ySpace + pieceHeight * (size - row);
-                            vector2.Y = ySpace + pieceHeight * (size - row);
-                            vector3.Y = ySpace + pieceHeight * (size - (row - 2));
-                            vector4.Y = ySpace + pieceHeight * (size - row);
+                            bottomLeft.Y = ySpace + pieceHeight * (size - row);
+                            bottomRight.Y = ySpace + pieceHeight * (size - row);
+                            top.Y = ySpace + pieceHeight * (size - (row - 2));
+                            bottomBack.Y = ySpace + pieceHeight * (size - row);
                         }
                         else
                         {
-                            vector.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector2.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector3.Y = ySpace + pieceHeight * (size - row);
-                            vector4.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector.Z += (row - 2) * zCenter;
-                            vector2.Z += (row - 2) * zCenter;
-                            vector3.Z += (row - 2) * zCenter;
-                            vector4.Z += (row - 2) * zCenter;
+                            bottomLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomRight.Y = ySpace + pieceHeight * (size - (row + 2));
+                            top.Y = ySpace + pieceHeight * (size - row);
+                            bottomBack.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomLeft.Z += (row - 2) * zCenter;
+                            bottomRight.Z += (row - 2) * zCenter;
+                            top.Z += (row - 2) * zCenter;
+                            bottomBack.Z += (row - 2) * zCenter;
                             if (col == 0 && piece == 0)
                             {
-                                vector.Z -= (row - 2) * zEdge;
-                                vector2.Z -= (row - 2) * zEdge;
-                                vector3.Z -= (row - 2) * zEdge;
-                                vector4.Z -= (row - 2) * zEdge;
+                                bottomLeft.Z -= (row - 2) * zEdge;
+                                bottomRight.Z -= (row - 2) * zEdge;
+                                top.Z -= (row - 2) * zEdge;
+                                bottomBack.Z -= (row - 2) * zEdge;
                             }
                             else if (col == row && piece == GetPiecesInColumn(col) - 1)
                             {
-                                vector.X -= (row - 2) * 0.5f;
-                                vector2.X -= (row - 2) * 0.5f;
-                                vector3.X -= (row - 2) * 0.5f;
-                                vector4.X -= (row - 2) * 0.5f;
+                                bottomLeft.X -= (row - 2) * 0.5f;
+                                bottomRight.X -= (row - 2) * 0.5f;
+                                top.X -= (row - 2) * 0.5f;
+                                bottomBack.X -= (row - 2) * 0.5f;
                             }
                             else if (col == row && piece == 0)
                             {
-                                vector.X += (row - 2) * 0.5f;
-                                vector2.X += (row - 2) * 0.5f;
-                                vector3.X += (row - 2) * 0.5f;
-                                vector4.X += (row - 2) * 0.5f;
+                                bottomLeft.X += (row - 2) * 0.5f;
+                                bottomRight.X += (row - 2) * 0.5f;
+                                top.X += (row - 2) * 0.5f;
+                                bottomBack.X += (row - 2) * 0.5f;
                             }
                         }
                     }
@@ -414,313 +414,313 @@ namespace CubeXNA
                     {
                         if (row < size - 1)
                         {
-                            vector *= 2;
-                            vector2 *= 2;
-                            vector3 *= 2;
-                            vector4 *= 2;
-                            vector.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector2.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector3.Y = ySpace + pieceHeight * (size - (row - 1));
-                            vector4.Y = ySpace + pieceHeight * (size - (row + 1));
+                            bottomLeft *= 2;
+                            bottomRight *= 2;
+                            top *= 2;
+                            bottomBack *= 2;
+                            bottomLeft.Y = ySpace + pieceHeight * (size - (row + 1));
+                            bottomRight.Y = ySpace + pieceHeight * (size - (row + 1));
+                            top.Y = ySpace + pieceHeight * (size - (row - 1));
+                            bottomBack.Y = ySpace + pieceHeight * (size - (row + 1));
                             if (row > 1)
                             {
-                                vector3.Y -= 0.5f * pieceHeight;
-                                vector.Z += (row - 1) * zCenter;
-                                vector2.Z += (row - 1) * zCenter;
-                                vector3.Z += (row - 1.5f) * zCenter;
-                                vector4.Z += (row - 1) * zCenter;
+                                top.Y -= 0.5f * pieceHeight;
+                                bottomLeft.Z += (row - 1) * zCenter;
+                                bottomRight.Z += (row - 1) * zCenter;
+                                top.Z += (row - 1.5f) * zCenter;
+                                bottomBack.Z += (row - 1) * zCenter;
                                 if (col == 0 && piece == 0)
                                 {
-                                    vector.Z -= (row - 1) * zEdge;
-                                    vector2.Z -= (row - 1) * zEdge;
-                                    vector3.Z -= (row - 1.5f) * zEdge;
-                                    vector4.Z -= (row - 1) * zEdge;
+                                    bottomLeft.Z -= (row - 1) * zEdge;
+                                    bottomRight.Z -= (row - 1) * zEdge;
+                                    top.Z -= (row - 1.5f) * zEdge;
+                                    bottomBack.Z -= (row - 1) * zEdge;
                                 }
                                 else if (col == row && piece == GetPiecesInColumn(col) - 1)
                                 {
-                                    vector.X -= (row - 1) * 0.5f;
-                                    vector2.X -= (row - 1) * 0.5f;
-                                    vector3.X -= (row - 1.5f) * 0.5f;
-                                    vector4.X -= (row - 1) * 0.5f;
+                                    bottomLeft.X -= (row - 1) * 0.5f;
+                                    bottomRight.X -= (row - 1) * 0.5f;
+                                    top.X -= (row - 1.5f) * 0.5f;
+                                    bottomBack.X -= (row - 1) * 0.5f;
                                 }
                                 else if (col == row && piece == 0)
                                 {
-                                    vector.X += (row - 1) * 0.5f;
-                                    vector2.X += (row - 1) * 0.5f;
-                                    vector3.X += (row - 1.5f) * 0.5f;
-                                    vector4.X += (row - 1) * 0.5f;
+                                    bottomLeft.X += (row - 1) * 0.5f;
+                                    bottomRight.X += (row - 1) * 0.5f;
+                                    top.X += (row - 1.5f) * 0.5f;
+                                    bottomBack.X += (row - 1) * 0.5f;
                                 }
                             }
                             if (row < size - 2)
                             {
                                 if (col == 0 && piece == 0)
                                 {
-                                    vector4.Y += pieceHeight * 0.5f;
-                                    vector4.Z -= zCenter;
+                                    bottomBack.Y += pieceHeight * 0.5f;
+                                    bottomBack.Z -= zCenter;
                                 }
                                 else if (col == row && piece == GetPiecesInColumn(col) - 1)
                                 {
-                                    vector2.X -= 0.25f;
-                                    vector2.Y += pieceHeight * 0.5f;
-                                    vector2.Z += zCenter * 0.5f;
+                                    bottomRight.X -= 0.25f;
+                                    bottomRight.Y += pieceHeight * 0.5f;
+                                    bottomRight.Z += zCenter * 0.5f;
                                 }
                                 else if (col == row && piece == 0)
                                 {
-                                    vector.X += 0.25f;
-                                    vector.Y += pieceHeight * 0.5f;
-                                    vector.Z += zCenter * 0.5f;
+                                    bottomLeft.X += 0.25f;
+                                    bottomLeft.Y += pieceHeight * 0.5f;
+                                    bottomLeft.Z += zCenter * 0.5f;
                                 }
                             }
                         }
                         else
                         {
-                            vector.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector2.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector3.Y = ySpace + pieceHeight * (size - row);
-                            vector4.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomRight.Y = ySpace + pieceHeight * (size - (row + 2));
+                            top.Y = ySpace + pieceHeight * (size - row);
+                            bottomBack.Y = ySpace + pieceHeight * (size - (row + 2));
                             if (piece == GetPiecesInColumn(col) - 1)
                             {
-                                vector3.X += 0.5f;
-                                vector3.Z += zCenter;
+                                top.X += 0.5f;
+                                top.Z += zCenter;
                                 if (col < row - 1)
                                 {
-                                    vector2.X += 0.75f;
-                                    vector2.Z += 1.5f * zCenter;
+                                    bottomRight.X += 0.75f;
+                                    bottomRight.Z += 1.5f * zCenter;
                                 }
                                 if (col > 1)
                                 {
-                                    vector4.X += 0.75f;
-                                    vector4.Z += 1.5f * zCenter;
+                                    bottomBack.X += 0.75f;
+                                    bottomBack.Z += 1.5f * zCenter;
                                 }
                             }
                             else if (piece == 0)
                             {
-                                vector3.X -= 0.5f;
-                                vector3.Z += zCenter;
+                                top.X -= 0.5f;
+                                top.Z += zCenter;
                                 if (col < row - 1)
                                 {
-                                    vector.X -= 0.75f;
-                                    vector.Z += 1.5f * zCenter;
+                                    bottomLeft.X -= 0.75f;
+                                    bottomLeft.Z += 1.5f * zCenter;
                                 }
                                 if (col > 1)
                                 {
-                                    vector4.X -= 0.75f;
-                                    vector4.Z += 1.5f * zCenter;
+                                    bottomBack.X -= 0.75f;
+                                    bottomBack.Z += 1.5f * zCenter;
                                 }
                             }
                             else if (col == row)
                             {
-                                vector.Z -= 3 * zCenter;
-                                vector2.Z -= 3 * zCenter;
-                                vector3.Z -= 2 * zCenter;
+                                bottomLeft.Z -= 3 * zCenter;
+                                bottomRight.Z -= 3 * zCenter;
+                                top.Z -= 2 * zCenter;
                                 if (piece == 2)
-                                    vector.X -= 0.5f;
+                                    bottomLeft.X -= 0.5f;
                                 else if (piece == GetPiecesInColumn(col) - 3)
-                                    vector2.X += 0.5f;
+                                    bottomRight.X += 0.5f;
                             }
                             if (col == 1)
                             {
-                                vector4.Z += 3 * zCenter;
+                                bottomBack.Z += 3 * zCenter;
                                 if (piece == GetPiecesInColumn(col) - 1)
-                                    vector4.X += 0.5f;
+                                    bottomBack.X += 0.5f;
                                 else if (piece == 0)
-                                    vector4.X -= 0.5f;
+                                    bottomBack.X -= 0.5f;
                             }
                             else if (col == row - 1)
                             {
                                 if (piece == GetPiecesInColumn(col) - 1)
-                                    vector2.X++;
+                                    bottomRight.X++;
                                 else if (col == row - 1 && piece == 0)
-                                    vector.X--;
+                                    bottomLeft.X--;
                             }
                         }
                     }
-                    vector.Y += pieceHeight / 4;
-                    vector2.Y += pieceHeight / 4;
-                    vector3.Y += pieceHeight / 4;
-                    vector4.Y += pieceHeight / 4;
+                    bottomLeft.Y += pieceHeight / 4;
+                    bottomRight.Y += pieceHeight / 4;
+                    top.Y += pieceHeight / 4;
+                    bottomBack.Y += pieceHeight / 4;
                 }
-                initialVertexPos[v] = vector;
-                initialVertexPos[v + 1] = vector2;
-                initialVertexPos[v + 2] = vector3;
-                initialVertexPos[v + 3] = initialVertexPos[v + 1];
-                initialVertexPos[v + 4] = vector4;
-                initialVertexPos[v + 5] = initialVertexPos[v + 2];
-                initialVertexPos[v + 6] = initialVertexPos[v + 4];
-                initialVertexPos[v + 7] = initialVertexPos[v];
-                initialVertexPos[v + 8] = initialVertexPos[v + 2];
-                initialVertexPos[v + 9] = initialVertexPos[v];
-                initialVertexPos[v + 10] = initialVertexPos[v + 1];
-                initialVertexPos[v + 11] = initialVertexPos[v + 4];
+                initialVertexPos[firstVertex] = bottomLeft;
+                initialVertexPos[firstVertex + 1] = bottomRight;
+                initialVertexPos[firstVertex + 2] = top;
+                initialVertexPos[firstVertex + 3] = initialVertexPos[firstVertex + 1];
+                initialVertexPos[firstVertex + 4] = bottomBack;
+                initialVertexPos[firstVertex + 5] = initialVertexPos[firstVertex + 2];
+                initialVertexPos[firstVertex + 6] = initialVertexPos[firstVertex + 4];
+                initialVertexPos[firstVertex + 7] = initialVertexPos[firstVertex];
+                initialVertexPos[firstVertex + 8] = initialVertexPos[firstVertex + 2];
+                initialVertexPos[firstVertex + 9] = initialVertexPos[firstVertex];
+                initialVertexPos[firstVertex + 10] = initialVertexPos[firstVertex + 1];
+                initialVertexPos[firstVertex + 11] = initialVertexPos[firstVertex + 4];
                 if (tetraOffsets == null)
                 {
                     tetraOffsets = new Vector3[12];
                     for (int i = 0; i < 4; i++)
                     {
-                        tetraOffsets[i * 3] = Helper.GetDeltaVector(initialVertexPos[v + i * 3], initialVertexPos[v + i * 3 + 1], initialVertexPos[v + i * 3 + 2], delta);
-                        tetraOffsets[i * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[v + i * 3 + 1], initialVertexPos[v + i * 3 + 2], initialVertexPos[v + i * 3], delta);
-                        tetraOffsets[i * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[v + i * 3 + 2], initialVertexPos[v + i * 3], initialVertexPos[v + i * 3 + 1], delta);
+                        tetraOffsets[i * 3] = Helper.GetDeltaVector(initialVertexPos[firstVertex + i * 3], initialVertexPos[firstVertex + i * 3 + 1], initialVertexPos[firstVertex + i * 3 + 2], delta);
+                        tetraOffsets[i * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[firstVertex + i * 3 + 1], initialVertexPos[firstVertex + i * 3 + 2], initialVertexPos[firstVertex + i * 3], delta);
+                        tetraOffsets[i * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[firstVertex + i * 3 + 2], initialVertexPos[firstVertex + i * 3], initialVertexPos[firstVertex + i * 3 + 1], delta);
                     }
                 }
                 for (int j = 0; j < 12; j++)
                 {
-                    initialVertexPos[v + j] += tetraOffsets[j];
-                    indices[v + j] = v + j;
-                    indices[v2 + j] = num + j;
-                    pointList[num + j].Color = Color.Black;
+                    initialVertexPos[firstVertex + j] += tetraOffsets[j];
+                    indices[firstVertex + j] = firstVertex + j;
+                    indices[firstBevelIndex + j] = firstBevelVertex + j;
+                    pointList[firstBevelVertex + j].Color = Color.Black;
                 }
-                indices[v2 + 12] = num;
-                indices[v2 + 13] = num + 3;
-                indices[v2 + 14] = num + 2;
-                indices[v2 + 15] = num + 3;
-                indices[v2 + 16] = num + 2;
-                indices[v2 + 17] = num + 5;
-                indices[v2 + 18] = num + 3;
-                indices[v2 + 19] = num + 6;
-                indices[v2 + 20] = num + 7;
-                indices[v2 + 21] = num + 3;
-                indices[v2 + 22] = num + 7;
-                indices[v2 + 23] = num + 4;
-                indices[v2 + 24] = num;
-                indices[v2 + 25] = num + 6;
-                indices[v2 + 26] = num + 8;
-                indices[v2 + 27] = num;
-                indices[v2 + 28] = num + 8;
-                indices[v2 + 29] = num + 1;
-                indices[v2 + 30] = num + 1;
-                indices[v2 + 31] = num + 10;
-                indices[v2 + 32] = num + 11;
-                indices[v2 + 33] = num + 1;
-                indices[v2 + 34] = num + 11;
-                indices[v2 + 35] = num + 2;
-                indices[v2 + 36] = num + 8;
-                indices[v2 + 37] = num + 10;
-                indices[v2 + 38] = num + 9;
-                indices[v2 + 39] = num + 8;
-                indices[v2 + 40] = num + 9;
-                indices[v2 + 41] = num + 7;
-                indices[v2 + 42] = num + 4;
-                indices[v2 + 43] = num + 9;
-                indices[v2 + 44] = num + 11;
-                indices[v2 + 45] = num + 4;
-                indices[v2 + 46] = num + 11;
-                indices[v2 + 47] = num + 5;
+                indices[firstBevelIndex + 12] = firstBevelVertex;
+                indices[firstBevelIndex + 13] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 14] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 15] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 16] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 17] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 18] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 19] = firstBevelVertex + 6;
+                indices[firstBevelIndex + 20] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 21] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 22] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 23] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 24] = firstBevelVertex;
+                indices[firstBevelIndex + 25] = firstBevelVertex + 6;
+                indices[firstBevelIndex + 26] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 27] = firstBevelVertex;
+                indices[firstBevelIndex + 28] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 29] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 30] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 31] = firstBevelVertex + 10;
+                indices[firstBevelIndex + 32] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 33] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 34] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 35] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 36] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 37] = firstBevelVertex + 10;
+                indices[firstBevelIndex + 38] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 39] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 40] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 41] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 42] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 43] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 44] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 45] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 46] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 47] = firstBevelVertex + 5;
             }
             else
             {
-                Vector3 vector5 = new Vector3(num3 + num2 + 1, ySpace + pieceHeight * (size - (row + 1)), num4);
-                Vector3 vector6 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - row), num4 + zCenter);
-                Vector3 vector7 = vector6 + Vector3.Right;
-                Vector3 vector8 = new Vector3(num3 + num2 + 1, ySpace + pieceHeight * (size - row), num4 + zEdge + zCenter);
-                Vector3 vector9 = new Vector3(num3 + num2 + 0.5f, ySpace + pieceHeight * (size - (row + 1)), num4 + zEdge);
-                Vector3 vector10 = vector9 + Vector3.Right;
+                Vector3 bottomFront = new Vector3(x + xStep + 1, ySpace + pieceHeight * (size - (row + 1)), z);
+                Vector3 topFrontLeft = new Vector3(x + xStep + 0.5f, ySpace + pieceHeight * (size - row), z + zCenter);
+                Vector3 topFrontRight = topFrontLeft + Vector3.Right;
+                Vector3 topBack = new Vector3(x + xStep + 1, ySpace + pieceHeight * (size - row), z + zEdge + zCenter);
+                Vector3 bottomBackLeft = new Vector3(x + xStep + 0.5f, ySpace + pieceHeight * (size - (row + 1)), z + zEdge);
+                Vector3 bottomBackRight = bottomBackLeft + Vector3.Right;
                 if (IsBig())
                 {
                     if (row > 1 && row < size - 1 && col > 1 && col < row && piece == GetPiecesInColumn(col) - 2)
                     {
-                        vector5.X += 0.5f;
-                        vector5.Z += zCenter;
-                        vector6.X += 0.5f;
-                        vector6.Z += zCenter;
-                        vector7.X += 0.5f;
-                        vector7.Z += zCenter;
-                        vector8.X += 0.5f;
-                        vector8.Z += zCenter;
-                        vector9.X += 0.5f;
-                        vector9.Z += zCenter;
-                        vector10.X += 0.5f;
-                        vector10.Z += zCenter;
+                        bottomFront.X += 0.5f;
+                        bottomFront.Z += zCenter;
+                        topFrontLeft.X += 0.5f;
+                        topFrontLeft.Z += zCenter;
+                        topFrontRight.X += 0.5f;
+                        topFrontRight.Z += zCenter;
+                        topBack.X += 0.5f;
+                        topBack.Z += zCenter;
+                        bottomBackLeft.X += 0.5f;
+                        bottomBackLeft.Z += zCenter;
+                        bottomBackRight.X += 0.5f;
+                        bottomBackRight.Z += zCenter;
                     }
                     else if (row > 1 && row < size - 1 && col > 1 && col < row && piece == 1)
                     {
-                        vector5.X -= 0.5f;
-                        vector5.Z += zCenter;
-                        vector6.X -= 0.5f;
-                        vector6.Z += zCenter;
-                        vector7.X -= 0.5f;
-                        vector7.Z += zCenter;
-                        vector8.X -= 0.5f;
-                        vector8.Z += zCenter;
-                        vector9.X -= 0.5f;
-                        vector9.Z += zCenter;
-                        vector10.X -= 0.5f;
-                        vector10.Z += zCenter;
+                        bottomFront.X -= 0.5f;
+                        bottomFront.Z += zCenter;
+                        topFrontLeft.X -= 0.5f;
+                        topFrontLeft.Z += zCenter;
+                        topFrontRight.X -= 0.5f;
+                        topFrontRight.Z += zCenter;
+                        topBack.X -= 0.5f;
+                        topBack.Z += zCenter;
+                        bottomBackLeft.X -= 0.5f;
+                        bottomBackLeft.Z += zCenter;
+                        bottomBackRight.X -= 0.5f;
+                        bottomBackRight.Z += zCenter;
                     }
                     else if (row > 1 && row < size - 1 && col == row && (piece > 1 && piece < GetPiecesInColumn(col) - 2))
                     {
-                        vector5.Z -= 2 * zCenter;
-                        vector6.Z -= 2 * zCenter;
-                        vector7.Z -= 2 * zCenter;
-                        vector8.Z -= 2 * zCenter;
-                        vector9.Z -= 2 * zCenter;
-                        vector10.Z -= 2 * zCenter;
+                        bottomFront.Z -= 2 * zCenter;
+                        topFrontLeft.Z -= 2 * zCenter;
+                        topFrontRight.Z -= 2 * zCenter;
+                        topBack.Z -= 2 * zCenter;
+                        bottomBackLeft.Z -= 2 * zCenter;
+                        bottomBackRight.Z -= 2 * zCenter;
                     }
                     else if (row == size - 1 && col > 1 && col < row && (piece > 1 && piece < GetPiecesInColumn(col) - 2))
                     {
-                        vector5.Y = ySpace + pieceHeight * (size - (row + 2));
-                        vector6.Y = ySpace + pieceHeight * (size - (row + 1));
-                        vector7.Y = ySpace + pieceHeight * (size - (row + 1));
-                        vector8.Y = ySpace + pieceHeight * (size - (row + 1));
-                        vector9.Y = ySpace + pieceHeight * (size - (row + 2));
-                        vector10.Y = ySpace + pieceHeight * (size - (row + 2));
+                        bottomFront.Y = ySpace + pieceHeight * (size - (row + 2));
+                        topFrontLeft.Y = ySpace + pieceHeight * (size - (row + 1));
+                        topFrontRight.Y = ySpace + pieceHeight * (size - (row + 1));
+                        topBack.Y = ySpace + pieceHeight * (size - (row + 1));
+                        bottomBackLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                        bottomBackRight.Y = ySpace + pieceHeight * (size - (row + 2));
                     }
                     else if ((row == 1 || row == size - 1) && (col == 1 || col == row) && (piece == 1 || piece == GetPiecesInColumn(col) - 2))
                     {
-                        vector5 *= 2;
-                        vector6 *= 2;
-                        vector7 *= 2;
-                        vector8 *= 2;
-                        vector9 *= 2;
-                        vector10 *= 2;
+                        bottomFront *= 2;
+                        topFrontLeft *= 2;
+                        topFrontRight *= 2;
+                        topBack *= 2;
+                        bottomBackLeft *= 2;
+                        bottomBackRight *= 2;
                         if (row == 1)
                         {
-                            vector5.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector6.Y = ySpace + pieceHeight * (size - (row - 1));
-                            vector7.Y = ySpace + pieceHeight * (size - (row - 1));
-                            vector8.Y = ySpace + pieceHeight * (size - (row - 1));
-                            vector9.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector10.Y = ySpace + pieceHeight * (size - (row + 1));
+                            bottomFront.Y = ySpace + pieceHeight * (size - (row + 1));
+                            topFrontLeft.Y = ySpace + pieceHeight * (size - (row - 1));
+                            topFrontRight.Y = ySpace + pieceHeight * (size - (row - 1));
+                            topBack.Y = ySpace + pieceHeight * (size - (row - 1));
+                            bottomBackLeft.Y = ySpace + pieceHeight * (size - (row + 1));
+                            bottomBackRight.Y = ySpace + pieceHeight * (size - (row + 1));
                         }
                         else
                         {
-                            vector5.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector6.Y = ySpace + pieceHeight * (size - row);
-                            vector7.Y = ySpace + pieceHeight * (size - row);
-                            vector8.Y = ySpace + pieceHeight * (size - row);
-                            vector9.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector10.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector5.Z += (row - 2) * zCenter;
-                            vector6.Z += (row - 2) * zCenter;
-                            vector7.Z += (row - 2) * zCenter;
-                            vector8.Z += (row - 2) * zCenter;
-                            vector9.Z += (row - 2) * zCenter;
-                            vector10.Z += (row - 2) * zCenter;
+                            bottomFront.Y = ySpace + pieceHeight * (size - (row + 2));
+                            topFrontLeft.Y = ySpace + pieceHeight * (size - row);
+                            topFrontRight.Y = ySpace + pieceHeight * (size - row);
+                            topBack.Y = ySpace + pieceHeight * (size - row);
+                            bottomBackLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomBackRight.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomFront.Z += (row - 2) * zCenter;
+                            topFrontLeft.Z += (row - 2) * zCenter;
+                            topFrontRight.Z += (row - 2) * zCenter;
+                            topBack.Z += (row - 2) * zCenter;
+                            bottomBackLeft.Z += (row - 2) * zCenter;
+                            bottomBackRight.Z += (row - 2) * zCenter;
                             if (col == 1 && piece == 1)
                             {
-                                vector5.Z -= (row - 2) * zEdge;
-                                vector6.Z -= (row - 2) * zEdge;
-                                vector7.Z -= (row - 2) * zEdge;
-                                vector8.Z -= (row - 2) * zEdge;
-                                vector9.Z -= (row - 2) * zEdge;
-                                vector10.Z -= (row - 2) * zEdge;
+                                bottomFront.Z -= (row - 2) * zEdge;
+                                topFrontLeft.Z -= (row - 2) * zEdge;
+                                topFrontRight.Z -= (row - 2) * zEdge;
+                                topBack.Z -= (row - 2) * zEdge;
+                                bottomBackLeft.Z -= (row - 2) * zEdge;
+                                bottomBackRight.Z -= (row - 2) * zEdge;
                             }
                             else if (col == row && piece == GetPiecesInColumn(col) - 2)
                             {
-                                vector5.X -= (row - 2) * 0.5f;
-                                vector6.X -= (row - 2) * 0.5f;
-                                vector7.X -= (row - 2) * 0.5f;
-                                vector8.X -= (row - 2) * 0.5f;
-                                vector9.X -= (row - 2) * 0.5f;
-                                vector10.X -= (row - 2) * 0.5f;
+                                bottomFront.X -= (row - 2) * 0.5f;
+                                topFrontLeft.X -= (row - 2) * 0.5f;
+                                topFrontRight.X -= (row - 2) * 0.5f;
+                                topBack.X -= (row - 2) * 0.5f;
+                                bottomBackLeft.X -= (row - 2) * 0.5f;
+                                bottomBackRight.X -= (row - 2) * 0.5f;
                             }
                             else if (col == row && piece == 1)
                             {
-                                vector5.X += (row - 2) * 0.5f;
-                                vector6.X += (row - 2) * 0.5f;
-                                vector7.X += (row - 2) * 0.5f;
-                                vector8.X += (row - 2) * 0.5f;
-                                vector9.X += (row - 2) * 0.5f;
-                                vector10.X += (row - 2) * 0.5f;
+                                bottomFront.X += (row - 2) * 0.5f;
+                                topFrontLeft.X += (row - 2) * 0.5f;
+                                topFrontRight.X += (row - 2) * 0.5f;
+                                topBack.X += (row - 2) * 0.5f;
+                                bottomBackLeft.X += (row - 2) * 0.5f;
+                                bottomBackRight.X += (row - 2) * 0.5f;
                             }
                         }
                     }
@@ -728,254 +728,254 @@ namespace CubeXNA
                     {
                         if (row < size - 1)
                         {
-                            vector5 *= 2;
-                            vector6 *= 2;
-                            vector7 *= 2;
-                            vector8 *= 2;
-                            vector9 *= 2;
-                            vector10 *= 2;
-                            vector5.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector6.Y = ySpace + pieceHeight * (size - row);
-                            vector7.Y = ySpace + pieceHeight * (size - row);
-                            vector8.Y = ySpace + pieceHeight * (size - row);
-                            vector9.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector10.Y = ySpace + pieceHeight * (size - (row + 1));
-                            vector6.Z += (row - 2) * zCenter;
-                            vector7.Z += (row - 2) * zCenter;
-                            vector8.Z += (row - 2) * zCenter;
+                            bottomFront *= 2;
+                            topFrontLeft *= 2;
+                            topFrontRight *= 2;
+                            topBack *= 2;
+                            bottomBackLeft *= 2;
+                            bottomBackRight *= 2;
+                            bottomFront.Y = ySpace + pieceHeight * (size - (row + 1));
+                            topFrontLeft.Y = ySpace + pieceHeight * (size - row);
+                            topFrontRight.Y = ySpace + pieceHeight * (size - row);
+                            topBack.Y = ySpace + pieceHeight * (size - row);
+                            bottomBackLeft.Y = ySpace + pieceHeight * (size - (row + 1));
+                            bottomBackRight.Y = ySpace + pieceHeight * (size - (row + 1));
+                            topFrontLeft.Z += (row - 2) * zCenter;
+                            topFrontRight.Z += (row - 2) * zCenter;
+                            topBack.Z += (row - 2) * zCenter;
                             if (col == 1 && piece == 1)
                             {
-                                vector5.Z -= (row - 2) * zEdge - (row - 2) * zCenter;
-                                vector6.Z -= (row - 2) * zEdge;
-                                vector7.Z -= (row - 2) * zEdge;
-                                vector8.Z -= (row - 2) * zEdge;
-                                vector9.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
-                                vector10.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
-                                vector8.Y += pieceHeight * 0.5f;
-                                vector8.Z -= zCenter;
+                                bottomFront.Z -= (row - 2) * zEdge - (row - 2) * zCenter;
+                                topFrontLeft.Z -= (row - 2) * zEdge;
+                                topFrontRight.Z -= (row - 2) * zEdge;
+                                topBack.Z -= (row - 2) * zEdge;
+                                bottomBackLeft.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
+                                bottomBackRight.Z -= (row - 1) * zEdge - (row - 1) * zCenter;
+                                topBack.Y += pieceHeight * 0.5f;
+                                topBack.Z -= zCenter;
                             }
                             else if (col == row && piece == GetPiecesInColumn(col) - 2)
                             {
-                                vector5.X -= (row - 1) * 0.5f;
-                                vector6.X -= (row - 2) * 0.5f;
-                                vector7.X -= (row - 2) * 0.5f;
-                                vector8.X -= (row - 2) * 0.5f;
-                                vector9.X -= (row - 2) * 0.5f;
-                                vector10.X -= (row - 1) * 0.5f;
-                                vector5.Z += (row - 1) * zCenter;
-                                vector9.Z += (row - 2) * zCenter;
-                                vector10.Z += (row - 1) * zCenter;
-                                vector7.X -= 0.25f;
-                                vector7.Y += pieceHeight * 0.5f;
-                                vector7.Z += zCenter * 0.5f;
+                                bottomFront.X -= (row - 1) * 0.5f;
+                                topFrontLeft.X -= (row - 2) * 0.5f;
+                                topFrontRight.X -= (row - 2) * 0.5f;
+                                topBack.X -= (row - 2) * 0.5f;
+                                bottomBackLeft.X -= (row - 2) * 0.5f;
+                                bottomBackRight.X -= (row - 1) * 0.5f;
+                                bottomFront.Z += (row - 1) * zCenter;
+                                bottomBackLeft.Z += (row - 2) * zCenter;
+                                bottomBackRight.Z += (row - 1) * zCenter;
+                                topFrontRight.X -= 0.25f;
+                                topFrontRight.Y += pieceHeight * 0.5f;
+                                topFrontRight.Z += zCenter * 0.5f;
                             }
                             else if (col == row && piece == 1)
                             {
-                                vector5.X += (row - 1) * 0.5f;
-                                vector6.X += (row - 2) * 0.5f;
-                                vector7.X += (row - 2) * 0.5f;
-                                vector8.X += (row - 2) * 0.5f;
-                                vector9.X += (row - 1) * 0.5f;
-                                vector10.X += (row - 2) * 0.5f;
-                                vector5.Z += (row - 1) * zCenter;
-                                vector9.Z += (row - 1) * zCenter;
-                                vector10.Z += (row - 2) * zCenter;
-                                vector6.X += 0.25f;
-                                vector6.Y += pieceHeight * 0.5f;
-                                vector6.Z += zCenter * 0.5f;
+                                bottomFront.X += (row - 1) * 0.5f;
+                                topFrontLeft.X += (row - 2) * 0.5f;
+                                topFrontRight.X += (row - 2) * 0.5f;
+                                topBack.X += (row - 2) * 0.5f;
+                                bottomBackLeft.X += (row - 1) * 0.5f;
+                                bottomBackRight.X += (row - 2) * 0.5f;
+                                bottomFront.Z += (row - 1) * zCenter;
+                                bottomBackLeft.Z += (row - 1) * zCenter;
+                                bottomBackRight.Z += (row - 2) * zCenter;
+                                topFrontLeft.X += 0.25f;
+                                topFrontLeft.Y += pieceHeight * 0.5f;
+                                topFrontLeft.Z += zCenter * 0.5f;
                             }
                         }
                         else
                         {
-                            vector5.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector6.Y = ySpace + pieceHeight * (size - row);
-                            vector7.Y = ySpace + pieceHeight * (size - row);
-                            vector8.Y = ySpace + pieceHeight * (size - row);
-                            vector9.Y = ySpace + pieceHeight * (size - (row + 2));
-                            vector10.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomFront.Y = ySpace + pieceHeight * (size - (row + 2));
+                            topFrontLeft.Y = ySpace + pieceHeight * (size - row);
+                            topFrontRight.Y = ySpace + pieceHeight * (size - row);
+                            topBack.Y = ySpace + pieceHeight * (size - row);
+                            bottomBackLeft.Y = ySpace + pieceHeight * (size - (row + 2));
+                            bottomBackRight.Y = ySpace + pieceHeight * (size - (row + 2));
                             if (col > 1 && col < row)
                             {
-                                vector8.Z += zCenter;
+                                topBack.Z += zCenter;
                                 if (piece == GetPiecesInColumn(col) - 2)
                                 {
-                                    vector7.X += 0.5f;
-                                    vector7.Z += zCenter;
-                                    vector8.X += 0.5f;
-                                    vector10.X += 0.75f;
-                                    vector10.Z += 1.5f * zCenter;
+                                    topFrontRight.X += 0.5f;
+                                    topFrontRight.Z += zCenter;
+                                    topBack.X += 0.5f;
+                                    bottomBackRight.X += 0.75f;
+                                    bottomBackRight.Z += 1.5f * zCenter;
                                 }
                                 else if (piece == 1)
                                 {
-                                    vector6.X -= 0.5f;
-                                    vector6.Z += zCenter;
-                                    vector8.X -= 0.5f;
-                                    vector9.X -= 0.75f;
-                                    vector9.Z += 1.5f * zCenter;
+                                    topFrontLeft.X -= 0.5f;
+                                    topFrontLeft.Z += zCenter;
+                                    topBack.X -= 0.5f;
+                                    bottomBackLeft.X -= 0.75f;
+                                    bottomBackLeft.Z += 1.5f * zCenter;
                                 }
                             }
                             else if (col == row && piece > 1 && piece < GetPiecesInColumn(col) - 2)
                             {
-                                vector5.Z -= 3 * zCenter;
-                                vector6.Z -= 2 * zCenter;
-                                vector7.Z -= 2 * zCenter;
+                                bottomFront.Z -= 3 * zCenter;
+                                topFrontLeft.Z -= 2 * zCenter;
+                                topFrontRight.Z -= 2 * zCenter;
                             }
                         }
                     }
-                    vector5.Y += pieceHeight / 4;
-                    vector6.Y += pieceHeight / 4;
-                    vector7.Y += pieceHeight / 4;
-                    vector8.Y += pieceHeight / 4;
-                    vector9.Y += pieceHeight / 4;
-                    vector10.Y += pieceHeight / 4;
+                    bottomFront.Y += pieceHeight / 4;
+                    topFrontLeft.Y += pieceHeight / 4;
+                    topFrontRight.Y += pieceHeight / 4;
+                    topBack.Y += pieceHeight / 4;
+                    bottomBackLeft.Y += pieceHeight / 4;
+                    bottomBackRight.Y += pieceHeight / 4;
                 }
-                initialVertexPos[v] = vector5;
-                initialVertexPos[v + 1] = vector6;
-                initialVertexPos[v + 2] = vector7;
-                initialVertexPos[v + 3] = initialVertexPos[v + 2];
-                initialVertexPos[v + 4] = vector8;
-                initialVertexPos[v + 5] = vector10;
-                initialVertexPos[v + 6] = initialVertexPos[v + 1];
-                initialVertexPos[v + 7] = initialVertexPos[v + 4];
-                initialVertexPos[v + 8] = vector9;
-                initialVertexPos[v + 9] = initialVertexPos[v];
-                initialVertexPos[v + 10] = initialVertexPos[v + 8];
-                initialVertexPos[v + 11] = initialVertexPos[v + 5];
-                initialVertexPos[v + 12] = initialVertexPos[v + 1];
-                initialVertexPos[v + 13] = initialVertexPos[v];
-                initialVertexPos[v + 14] = initialVertexPos[v + 8];
-                initialVertexPos[v + 15] = initialVertexPos[v];
-                initialVertexPos[v + 16] = initialVertexPos[v + 2];
-                initialVertexPos[v + 17] = initialVertexPos[v + 5];
-                initialVertexPos[v + 18] = initialVertexPos[v + 4];
-                initialVertexPos[v + 19] = initialVertexPos[v + 8];
-                initialVertexPos[v + 20] = initialVertexPos[v + 5];
-                initialVertexPos[v + 21] = initialVertexPos[v + 4];
-                initialVertexPos[v + 22] = initialVertexPos[v + 1];
-                initialVertexPos[v + 23] = initialVertexPos[v + 2];
+                initialVertexPos[firstVertex] = bottomFront;
+                initialVertexPos[firstVertex + 1] = topFrontLeft;
+                initialVertexPos[firstVertex + 2] = topFrontRight;
+                initialVertexPos[firstVertex + 3] = initialVertexPos[firstVertex + 2];
+                initialVertexPos[firstVertex + 4] = topBack;
+                initialVertexPos[firstVertex + 5] = bottomBackRight;
+                initialVertexPos[firstVertex + 6] = initialVertexPos[firstVertex + 1];
+                initialVertexPos[firstVertex + 7] = initialVertexPos[firstVertex + 4];
+                initialVertexPos[firstVertex + 8] = bottomBackLeft;
+                initialVertexPos[firstVertex + 9] = initialVertexPos[firstVertex];
+                initialVertexPos[firstVertex + 10] = initialVertexPos[firstVertex + 8];
+                initialVertexPos[firstVertex + 11] = initialVertexPos[firstVertex + 5];
+                initialVertexPos[firstVertex + 12] = initialVertexPos[firstVertex + 1];
+                initialVertexPos[firstVertex + 13] = initialVertexPos[firstVertex];
+                initialVertexPos[firstVertex + 14] = initialVertexPos[firstVertex + 8];
+                initialVertexPos[firstVertex + 15] = initialVertexPos[firstVertex];
+                initialVertexPos[firstVertex + 16] = initialVertexPos[firstVertex + 2];
+                initialVertexPos[firstVertex + 17] = initialVertexPos[firstVertex + 5];
+                initialVertexPos[firstVertex + 18] = initialVertexPos[firstVertex + 4];
+                initialVertexPos[firstVertex + 19] = initialVertexPos[firstVertex + 8];
+                initialVertexPos[firstVertex + 20] = initialVertexPos[firstVertex + 5];
+                initialVertexPos[firstVertex + 21] = initialVertexPos[firstVertex + 4];
+                initialVertexPos[firstVertex + 22] = initialVertexPos[firstVertex + 1];
+                initialVertexPos[firstVertex + 23] = initialVertexPos[firstVertex + 2];
                 if (octaOffsets == null)
                 {
                     octaOffsets = new Vector3[24];
                     for (int k = 0; k < 8; k++)
                     {
-                        octaOffsets[k * 3] = Helper.GetDeltaVector(initialVertexPos[v + k * 3], initialVertexPos[v + k * 3 + 1], initialVertexPos[v + k * 3 + 2], delta);
-                        octaOffsets[k * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[v + k * 3 + 1], initialVertexPos[v + k * 3 + 2], initialVertexPos[v + k * 3], delta);
-                        octaOffsets[k * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[v + k * 3 + 2], initialVertexPos[v + k * 3], initialVertexPos[v + k * 3 + 1], delta);
+                        octaOffsets[k * 3] = Helper.GetDeltaVector(initialVertexPos[firstVertex + k * 3], initialVertexPos[firstVertex + k * 3 + 1], initialVertexPos[firstVertex + k * 3 + 2], delta);
+                        octaOffsets[k * 3 + 1] = Helper.GetDeltaVector(initialVertexPos[firstVertex + k * 3 + 1], initialVertexPos[firstVertex + k * 3 + 2], initialVertexPos[firstVertex + k * 3], delta);
+                        octaOffsets[k * 3 + 2] = Helper.GetDeltaVector(initialVertexPos[firstVertex + k * 3 + 2], initialVertexPos[firstVertex + k * 3], initialVertexPos[firstVertex + k * 3 + 1], delta);
                     }
                 }
                 for (int l = 0; l < 24; l++)
                 {
-                    initialVertexPos[v + l] += octaOffsets[l];
-                    indices[v + l] = v + l;
-                    pointList[num + l].Color = Color.Black;
+                    initialVertexPos[firstVertex + l] += octaOffsets[l];
+                    indices[firstVertex + l] = firstVertex + l;
+                    pointList[firstBevelVertex + l].Color = Color.Black;
                 }
-                indices[v2] = num;
-                indices[v2 + 1] = num + 1;
-                indices[v2 + 2] = num + 2;
-                indices[v2 + 3] = num;
-                indices[v2 + 4] = num + 1;
-                indices[v2 + 5] = num + 3;
-                indices[v2 + 6] = num + 4;
-                indices[v2 + 7] = num + 5;
-                indices[v2 + 8] = num + 6;
-                indices[v2 + 9] = num + 4;
-                indices[v2 + 10] = num + 5;
-                indices[v2 + 11] = num + 7;
-                indices[v2 + 12] = num + 8;
-                indices[v2 + 13] = num + 9;
-                indices[v2 + 14] = num + 10;
-                indices[v2 + 15] = num + 8;
-                indices[v2 + 16] = num + 9;
-                indices[v2 + 17] = num + 11;
-                indices[v2 + 18] = num + 12;
-                indices[v2 + 19] = num + 13;
-                indices[v2 + 20] = num + 14;
-                indices[v2 + 21] = num + 12;
-                indices[v2 + 22] = num + 13;
-                indices[v2 + 23] = num + 15;
-                indices[v2 + 24] = num + 16;
-                indices[v2 + 25] = num + 17;
-                indices[v2 + 26] = num + 18;
-                indices[v2 + 27] = num + 16;
-                indices[v2 + 28] = num + 17;
-                indices[v2 + 29] = num + 19;
-                indices[v2 + 30] = num + 20;
-                indices[v2 + 31] = num + 21;
-                indices[v2 + 32] = num + 22;
-                indices[v2 + 33] = num + 20;
-                indices[v2 + 34] = num + 21;
-                indices[v2 + 35] = num + 23;
-                indices[v2 + 36] = num + 16;
-                indices[v2 + 37] = num + 12;
-                indices[v2 + 38] = num + 14;
-                indices[v2 + 39] = num + 16;
-                indices[v2 + 40] = num + 14;
-                indices[v2 + 41] = num + 18;
-                indices[v2 + 42] = num + 20;
-                indices[v2 + 43] = num + 12;
-                indices[v2 + 44] = num + 15;
-                indices[v2 + 45] = num + 20;
-                indices[v2 + 46] = num + 15;
-                indices[v2 + 47] = num + 23;
-                indices[v2 + 48] = num + 20;
-                indices[v2 + 49] = num + 16;
-                indices[v2 + 50] = num + 19;
-                indices[v2 + 51] = num + 20;
-                indices[v2 + 52] = num + 19;
-                indices[v2 + 53] = num + 22;
-                indices[v2 + 54] = num + 23;
-                indices[v2 + 55] = num + 11;
-                indices[v2 + 56] = num + 9;
-                indices[v2 + 57] = num + 23;
-                indices[v2 + 58] = num + 9;
-                indices[v2 + 59] = num + 21;
-                indices[v2 + 60] = num + 15;
-                indices[v2 + 61] = num + 11;
-                indices[v2 + 62] = num + 8;
-                indices[v2 + 63] = num + 15;
-                indices[v2 + 64] = num + 8;
-                indices[v2 + 65] = num + 13;
-                indices[v2 + 66] = num + 13;
-                indices[v2 + 67] = num + 6;
-                indices[v2 + 68] = num + 4;
-                indices[v2 + 69] = num + 13;
-                indices[v2 + 70] = num + 4;
-                indices[v2 + 71] = num + 14;
-                indices[v2 + 72] = num + 18;
-                indices[v2 + 73] = num + 4;
-                indices[v2 + 74] = num + 7;
-                indices[v2 + 75] = num + 18;
-                indices[v2 + 76] = num + 7;
-                indices[v2 + 77] = num + 17;
-                indices[v2 + 78] = num + 7;
-                indices[v2 + 79] = num;
-                indices[v2 + 80] = num + 3;
-                indices[v2 + 81] = num + 7;
-                indices[v2 + 82] = num + 3;
-                indices[v2 + 83] = num + 5;
-                indices[v2 + 84] = num + 8;
-                indices[v2 + 85] = num + 6;
-                indices[v2 + 86] = num + 5;
-                indices[v2 + 87] = num + 8;
-                indices[v2 + 88] = num + 5;
-                indices[v2 + 89] = num + 10;
-                indices[v2 + 90] = num + 19;
-                indices[v2 + 91] = num + 2;
-                indices[v2 + 92] = num;
-                indices[v2 + 93] = num + 19;
-                indices[v2 + 94] = num;
-                indices[v2 + 95] = num + 17;
-                indices[v2 + 96] = num + 21;
-                indices[v2 + 97] = num + 1;
-                indices[v2 + 98] = num + 2;
-                indices[v2 + 99] = num + 21;
-                indices[v2 + 100] = num + 2;
-                indices[v2 + 101] = num + 22;
-                indices[v2 + 102] = num + 9;
-                indices[v2 + 103] = num + 1;
-                indices[v2 + 104] = num + 3;
-                indices[v2 + 105] = num + 9;
-                indices[v2 + 106] = num + 3;
-                indices[v2 + 107] = num + 10;
+                indices[firstBevelIndex] = firstBevelVertex;
+                indices[firstBevelIndex + 1] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 2] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 3] = firstBevelVertex;
+                indices[firstBevelIndex + 4] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 5] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 6] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 7] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 8] = firstBevelVertex + 6;
+                indices[firstBevelIndex + 9] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 10] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 11] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 12] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 13] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 14] = firstBevelVertex + 10;
+                indices[firstBevelIndex + 15] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 16] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 17] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 18] = firstBevelVertex + 12;
+                indices[firstBevelIndex + 19] = firstBevelVertex + 13;
+                indices[firstBevelIndex + 20] = firstBevelVertex + 14;
+                indices[firstBevelIndex + 21] = firstBevelVertex + 12;
+                indices[firstBevelIndex + 22] = firstBevelVertex + 13;
+                indices[firstBevelIndex + 23] = firstBevelVertex + 15;
+                indices[firstBevelIndex + 24] = firstBevelVertex + 16;
+                indices[firstBevelIndex + 25] = firstBevelVertex + 17;
+                indices[firstBevelIndex + 26] = firstBevelVertex + 18;
+                indices[firstBevelIndex + 27] = firstBevelVertex + 16;
+                indices[firstBevelIndex + 28] = firstBevelVertex + 17;
+                indices[firstBevelIndex + 29] = firstBevelVertex + 19;
+                indices[firstBevelIndex + 30] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 31] = firstBevelVertex + 21;
+                indices[firstBevelIndex + 32] = firstBevelVertex + 22;
+                indices[firstBevelIndex + 33] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 34] = firstBevelVertex + 21;
+                indices[firstBevelIndex + 35] = firstBevelVertex + 23;
+                indices[firstBevelIndex + 36] = firstBevelVertex + 16;
+                indices[firstBevelIndex + 37] = firstBevelVertex + 12;
+                indices[firstBevelIndex + 38] = firstBevelVertex + 14;
+                indices[firstBevelIndex + 39] = firstBevelVertex + 16;
+                indices[firstBevelIndex + 40] = firstBevelVertex + 14;
+                indices[firstBevelIndex + 41] = firstBevelVertex + 18;
+                indices[firstBevelIndex + 42] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 43] = firstBevelVertex + 12;
+                indices[firstBevelIndex + 44] = firstBevelVertex + 15;
+                indices[firstBevelIndex + 45] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 46] = firstBevelVertex + 15;
+                indices[firstBevelIndex + 47] = firstBevelVertex + 23;
+                indices[firstBevelIndex + 48] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 49] = firstBevelVertex + 16;
+                indices[firstBevelIndex + 50] = firstBevelVertex + 19;
+                indices[firstBevelIndex + 51] = firstBevelVertex + 20;
+                indices[firstBevelIndex + 52] = firstBevelVertex + 19;
+                indices[firstBevelIndex + 53] = firstBevelVertex + 22;
+                indices[firstBevelIndex + 54] = firstBevelVertex + 23;
+                indices[firstBevelIndex + 55] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 56] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 57] = firstBevelVertex + 23;
+                indices[firstBevelIndex + 58] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 59] = firstBevelVertex + 21;
+                indices[firstBevelIndex + 60] = firstBevelVertex + 15;
+                indices[firstBevelIndex + 61] = firstBevelVertex + 11;
+                indices[firstBevelIndex + 62] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 63] = firstBevelVertex + 15;
+                indices[firstBevelIndex + 64] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 65] = firstBevelVertex + 13;
+                indices[firstBevelIndex + 66] = firstBevelVertex + 13;
+                indices[firstBevelIndex + 67] = firstBevelVertex + 6;
+                indices[firstBevelIndex + 68] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 69] = firstBevelVertex + 13;
+                indices[firstBevelIndex + 70] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 71] = firstBevelVertex + 14;
+                indices[firstBevelIndex + 72] = firstBevelVertex + 18;
+                indices[firstBevelIndex + 73] = firstBevelVertex + 4;
+                indices[firstBevelIndex + 74] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 75] = firstBevelVertex + 18;
+                indices[firstBevelIndex + 76] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 77] = firstBevelVertex + 17;
+                indices[firstBevelIndex + 78] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 79] = firstBevelVertex;
+                indices[firstBevelIndex + 80] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 81] = firstBevelVertex + 7;
+                indices[firstBevelIndex + 82] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 83] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 84] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 85] = firstBevelVertex + 6;
+                indices[firstBevelIndex + 86] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 87] = firstBevelVertex + 8;
+                indices[firstBevelIndex + 88] = firstBevelVertex + 5;
+                indices[firstBevelIndex + 89] = firstBevelVertex + 10;
+                indices[firstBevelIndex + 90] = firstBevelVertex + 19;
+                indices[firstBevelIndex + 91] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 92] = firstBevelVertex;
+                indices[firstBevelIndex + 93] = firstBevelVertex + 19;
+                indices[firstBevelIndex + 94] = firstBevelVertex;
+                indices[firstBevelIndex + 95] = firstBevelVertex + 17;
+                indices[firstBevelIndex + 96] = firstBevelVertex + 21;
+                indices[firstBevelIndex + 97] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 98] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 99] = firstBevelVertex + 21;
+                indices[firstBevelIndex + 100] = firstBevelVertex + 2;
+                indices[firstBevelIndex + 101] = firstBevelVertex + 22;
+                indices[firstBevelIndex + 102] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 103] = firstBevelVertex + 1;
+                indices[firstBevelIndex + 104] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 105] = firstBevelVertex + 9;
+                indices[firstBevelIndex + 106] = firstBevelVertex + 3;
+                indices[firstBevelIndex + 107] = firstBevelVertex + 10;
             }
             ResetPiecePos(row, col, piece);
         }
