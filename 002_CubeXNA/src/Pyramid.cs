@@ -982,60 +982,60 @@ namespace CubeXNA
 
         public void ResetPiecePos(int row, int col, int piece)
         {
-            int v = firstVertexIndexes[row][col][piece];
-            int arg = GetPolygonCount(piece) * 3;
-            for (int i = 0; i < arg; i++)
+            int firstVertex = firstVertexIndexes[row][col][piece];
+            int vertexCount = GetPolygonCount(piece) * 3;
+            for (int i = 0; i < vertexCount; i++)
             {
-                pointList[v + i].Position = initialVertexPos[v + i];
-                pointList[v + i].Color = piecesSides[row][col][piece][i / 3];
+                pointList[firstVertex + i].Position = initialVertexPos[firstVertex + i];
+                pointList[firstVertex + i].Color = piecesSides[row][col][piece][i / 3];
             }
             ResetBevelPos(row, col, piece);
         }
 
         public void ResetBevelPos(int row, int col, int piece)
         {
-            int v = firstVertexIndexes[row][col][piece];
-            int num = firstBevelVertexIndexes[row][col][piece];
+            int firstVertex = firstVertexIndexes[row][col][piece];
+            int firstBevelVertex = firstBevelVertexIndexes[row][col][piece];
             if (GetPolygonCount(piece) == 4)
             {
-                pointList[num].Position = pointList[v].Position;
-                pointList[num + 1].Position = pointList[v + 7].Position;
-                pointList[num + 2].Position = pointList[v + 9].Position;
-                pointList[num + 3].Position = pointList[v + 1].Position;
-                pointList[num + 4].Position = pointList[v + 3].Position;
-                pointList[num + 5].Position = pointList[v + 10].Position;
-                pointList[num + 6].Position = pointList[v + 2].Position;
-                pointList[num + 7].Position = pointList[v + 5].Position;
-                pointList[num + 8].Position = pointList[v + 8].Position;
-                pointList[num + 9].Position = pointList[v + 4].Position;
-                pointList[num + 10].Position = pointList[v + 6].Position;
-                pointList[num + 11].Position = pointList[v + 11].Position;
+                pointList[firstBevelVertex].Position = pointList[firstVertex].Position;
+                pointList[firstBevelVertex + 1].Position = pointList[firstVertex + 7].Position;
+                pointList[firstBevelVertex + 2].Position = pointList[firstVertex + 9].Position;
+                pointList[firstBevelVertex + 3].Position = pointList[firstVertex + 1].Position;
+                pointList[firstBevelVertex + 4].Position = pointList[firstVertex + 3].Position;
+                pointList[firstBevelVertex + 5].Position = pointList[firstVertex + 10].Position;
+                pointList[firstBevelVertex + 6].Position = pointList[firstVertex + 2].Position;
+                pointList[firstBevelVertex + 7].Position = pointList[firstVertex + 5].Position;
+                pointList[firstBevelVertex + 8].Position = pointList[firstVertex + 8].Position;
+                pointList[firstBevelVertex + 9].Position = pointList[firstVertex + 4].Position;
+                pointList[firstBevelVertex + 10].Position = pointList[firstVertex + 6].Position;
+                pointList[firstBevelVertex + 11].Position = pointList[firstVertex + 11].Position;
                 return;
             }
-            pointList[num].Position = pointList[v + 8].Position;
-            pointList[num + 1].Position = pointList[v + 10].Position;
-            pointList[num + 2].Position = pointList[v + 14].Position;
-            pointList[num + 3].Position = pointList[v + 19].Position;
-            pointList[num + 4].Position = pointList[v + 21].Position;
-            pointList[num + 5].Position = pointList[v + 18].Position;
-            pointList[num + 6].Position = pointList[v + 4].Position;
-            pointList[num + 7].Position = pointList[v + 7].Position;
-            pointList[num + 8].Position = pointList[v + 5].Position;
-            pointList[num + 9].Position = pointList[v + 11].Position;
-            pointList[num + 10].Position = pointList[v + 20].Position;
-            pointList[num + 11].Position = pointList[v + 17].Position;
-            pointList[num + 12].Position = pointList[v + 2].Position;
-            pointList[num + 13].Position = pointList[v + 3].Position;
-            pointList[num + 14].Position = pointList[v + 23].Position;
-            pointList[num + 15].Position = pointList[v + 16].Position;
-            pointList[num + 16].Position = pointList[v + 1].Position;
-            pointList[num + 17].Position = pointList[v + 6].Position;
-            pointList[num + 18].Position = pointList[v + 22].Position;
-            pointList[num + 19].Position = pointList[v + 12].Position;
-            pointList[num + 20].Position = pointList[v].Position;
-            pointList[num + 21].Position = pointList[v + 9].Position;
-            pointList[num + 22].Position = pointList[v + 13].Position;
-            pointList[num + 23].Position = pointList[v + 15].Position;
+            pointList[firstBevelVertex].Position = pointList[firstVertex + 8].Position;
+            pointList[firstBevelVertex + 1].Position = pointList[firstVertex + 10].Position;
+            pointList[firstBevelVertex + 2].Position = pointList[firstVertex + 14].Position;
+            pointList[firstBevelVertex + 3].Position = pointList[firstVertex + 19].Position;
+            pointList[firstBevelVertex + 4].Position = pointList[firstVertex + 21].Position;
+            pointList[firstBevelVertex + 5].Position = pointList[firstVertex + 18].Position;
+            pointList[firstBevelVertex + 6].Position = pointList[firstVertex + 4].Position;
+            pointList[firstBevelVertex + 7].Position = pointList[firstVertex + 7].Position;
+            pointList[firstBevelVertex + 8].Position = pointList[firstVertex + 5].Position;
+            pointList[firstBevelVertex + 9].Position = pointList[firstVertex + 11].Position;
+            pointList[firstBevelVertex + 10].Position = pointList[firstVertex + 20].Position;
+            pointList[firstBevelVertex + 11].Position = pointList[firstVertex + 17].Position;
+            pointList[firstBevelVertex + 12].Position = pointList[firstVertex + 2].Position;
+            pointList[firstBevelVertex + 13].Position = pointList[firstVertex + 3].Position;
+            pointList[firstBevelVertex + 14].Position = pointList[firstVertex + 23].Position;
+            pointList[firstBevelVertex + 15].Position = pointList[firstVertex + 16].Position;
+            pointList[firstBevelVertex + 16].Position = pointList[firstVertex + 1].Position;
+            pointList[firstBevelVertex + 17].Position = pointList[firstVertex + 6].Position;
+            pointList[firstBevelVertex + 18].Position = pointList[firstVertex + 22].Position;
+            pointList[firstBevelVertex + 19].Position = pointList[firstVertex + 12].Position;
+            pointList[firstBevelVertex + 20].Position = pointList[firstVertex].Position;
+            pointList[firstBevelVertex + 21].Position = pointList[firstVertex + 9].Position;
+            pointList[firstBevelVertex + 22].Position = pointList[firstVertex + 13].Position;
+            pointList[firstBevelVertex + 23].Position = pointList[firstVertex + 15].Position;
         }
 
         public override void Reset()
@@ -1361,12 +1361,12 @@ namespace CubeXNA
 
         private void RotatePiece(int i, int j, int k)
         {
-            int num = firstVertexIndexes[i][j][k];
-            int num2 = piecesSides[i][j][k].Length * 3;
-            for (int l = 0; l < num2; l++)
+            int firstVertex = firstVertexIndexes[i][j][k];
+            int vertexCount = piecesSides[i][j][k].Length * 3;
+            for (int l = 0; l < vertexCount; l++)
             {
-                int num3 = num + l;
-                pointList[num3].Position = Vector3.Transform(pointList[num3].Position, rotateMatrix);
+                int vertex = firstVertex + l;
+                pointList[vertex].Position = Vector3.Transform(pointList[vertex].Position, rotateMatrix);
             }
             ResetBevelPos(i, j, k);
         }
