@@ -1057,46 +1057,46 @@ namespace CubeXNA
         public override void FinishRotate()
         {
             base.FinishRotate();
-            Color[] array = null;
-            Color[] array2 = null;
+            Color[] sides = null;
+            Color[] prevSides = null;
             switch (rAxis)
             {
                 case 0:
                     {
-                        int num = piecesSides[rBlock].Length;
-                        for (int j = 0; j < num; j++)
+                        int columnCount = piecesSides[rBlock].Length;
+                        for (int j = 0; j < columnCount; j++)
                         {
-                            int num2 = piecesSides[rBlock][j].Length;
-                            for (int k = 0; k < num2; k++)
+                            int pieceCount = piecesSides[rBlock][j].Length;
+                            for (int k = 0; k < pieceCount; k++)
                             {
-                                int num3 = num - 1 - k / 2;
-                                int num4 = num2 - 1 - k;
+                                int otherColumn = columnCount - 1 - k / 2;
+                                int otherPiece = pieceCount - 1 - k;
                                 if (rDirection)
                                 {
-                                    array = piecesSides[rBlock][j][k];
-                                    array2 = prevPiecesSides[rBlock][num3][num4];
-                                    array[0] = array2[1];
-                                    array[1] = array2[2];
-                                    array[2] = array2[0];
+                                    sides = piecesSides[rBlock][j][k];
+                                    prevSides = prevPiecesSides[rBlock][otherColumn][otherPiece];
+                                    sides[0] = prevSides[1];
+                                    sides[1] = prevSides[2];
+                                    sides[2] = prevSides[0];
                                 }
                                 else
                                 {
-                                    array = piecesSides[rBlock][num3][num4];
-                                    array2 = prevPiecesSides[rBlock][j][k];
-                                    array[1] = array2[0];
-                                    array[2] = array2[1];
-                                    array[0] = array2[2];
+                                    sides = piecesSides[rBlock][otherColumn][otherPiece];
+                                    prevSides = prevPiecesSides[rBlock][j][k];
+                                    sides[1] = prevSides[0];
+                                    sides[2] = prevSides[1];
+                                    sides[0] = prevSides[2];
                                 }
-                                array[3] = array2[3];
+                                sides[3] = prevSides[3];
                             }
                         }
-                        for (int l = 0; l < num; l++)
+                        for (int l = 0; l < columnCount; l++)
                         {
-                            int num5 = piecesSides[rBlock][l].Length;
-                            for (int m = 0; m < num5; m++)
+                            int piecesInColumn = piecesSides[rBlock][l].Length;
+                            for (int m = 0; m < piecesInColumn; m++)
                             {
-                                int num6 = piecesSides[rBlock][l][m].Length;
-                                for (int n = 0; n < num6; n++)
+                                int polygonCount = piecesSides[rBlock][l][m].Length;
+                                for (int n = 0; n < polygonCount; n++)
                                 {
                                     prevPiecesSides[rBlock][l][m][n] = piecesSides[rBlock][l][m][n];
                                 }
@@ -1106,106 +1106,106 @@ namespace CubeXNA
                         return;
                     }
                 case 1:
-                    for (int num7 = rBlock; num7 < size; num7++)
+                    for (int row = rBlock; row < size; row++)
                     {
-                        int num8 = piecesSides[num7].Length;
-                        for (int num9 = rBlock; num9 < num8; num9++)
+                        int columnCount = piecesSides[row].Length;
+                        for (int column = rBlock; column < columnCount; column++)
                         {
-                            for (int num10 = 0; num10 < 2; num10++)
+                            for (int pairIndex = 0; pairIndex < 2; pairIndex++)
                             {
-                                int num11 = size - 1 - num9 + rBlock + num10;
-                                int num12 = num8 - 1 - num9 + rBlock + num10;
-                                int num13 = rBlock * 2 + num10;
+                                int otherRow = size - 1 - column + rBlock + pairIndex;
+                                int otherColumn = columnCount - 1 - column + rBlock + pairIndex;
+                                int piece = rBlock * 2 + pairIndex;
                                 if (rDirection)
                                 {
-                                    array = piecesSides[num7][num9][num13];
-                                    array2 = prevPiecesSides[num11][num12][num13];
-                                    array[0] = array2[1];
-                                    array[1] = array2[3];
-                                    array[3] = array2[0];
+                                    sides = piecesSides[row][column][piece];
+                                    prevSides = prevPiecesSides[otherRow][otherColumn][piece];
+                                    sides[0] = prevSides[1];
+                                    sides[1] = prevSides[3];
+                                    sides[3] = prevSides[0];
                                 }
                                 else
                                 {
-                                    array = piecesSides[num11][num12][num13];
-                                    array2 = prevPiecesSides[num7][num9][num13];
-                                    array[1] = array2[0];
-                                    array[3] = array2[1];
-                                    array[0] = array2[3];
+                                    sides = piecesSides[otherRow][otherColumn][piece];
+                                    prevSides = prevPiecesSides[row][column][piece];
+                                    sides[1] = prevSides[0];
+                                    sides[3] = prevSides[1];
+                                    sides[0] = prevSides[3];
                                 }
-                                array[2] = array2[2];
-                                if (rBlock >= num9)
+                                sides[2] = prevSides[2];
+                                if (rBlock >= column)
                                     break;
                             }
                         }
                     }
-                    for (int num14 = rBlock; num14 < size; num14++)
+                    for (int row = rBlock; row < size; row++)
                     {
-                        int num15 = piecesSides[num14].Length;
-                        for (int num16 = rBlock; num16 < num15; num16++)
+                        int columnCount = piecesSides[row].Length;
+                        for (int column = rBlock; column < columnCount; column++)
                         {
-                            for (int num17 = 0; num17 < 2; num17++)
+                            for (int pairIndex = 0; pairIndex < 2; pairIndex++)
                             {
-                                int num18 = piecesSides[num14][num16][rBlock * 2 + num17].Length;
-                                for (int num19 = 0; num19 < num18; num19++)
+                                int polygonCount = piecesSides[row][column][rBlock * 2 + pairIndex].Length;
+                                for (int polygon = 0; polygon < polygonCount; polygon++)
                                 {
-                                    prevPiecesSides[num14][num16][rBlock * 2 + num17][num19] = piecesSides[num14][num16][rBlock * 2 + num17][num19];
+                                    prevPiecesSides[row][column][rBlock * 2 + pairIndex][polygon] = piecesSides[row][column][rBlock * 2 + pairIndex][polygon];
                                 }
-                                ResetPiecePos(num14, num16, rBlock * 2 + num17);
-                                if (rBlock >= num16)
+                                ResetPiecePos(row, column, rBlock * 2 + pairIndex);
+                                if (rBlock >= column)
                                     break;
                             }
                         }
                     }
                     return;
                 case 2:
-                    for (int num20 = rBlock; num20 < size; num20++)
+                    for (int row = rBlock; row < size; row++)
                     {
-                        int num21 = piecesSides[num20].Length;
-                        for (int num22 = rBlock; num22 < num21; num22++)
+                        int columnCount = piecesSides[row].Length;
+                        for (int column = rBlock; column < columnCount; column++)
                         {
-                            for (int num23 = 0; num23 < 2; num23++)
+                            for (int pairIndex = 0; pairIndex < 2; pairIndex++)
                             {
-                                int num24 = (num22 - rBlock) * 2 - num23;
-                                int num25 = (num21 - 1 - rBlock) * 2 - num24;
-                                int num26 = size - 1 - num22 + rBlock + num23;
-                                int num27 = num21 - 1 - num22 + rBlock + num23;
+                                int piece = (column - rBlock) * 2 - pairIndex;
+                                int otherPiece = (columnCount - 1 - rBlock) * 2 - piece;
+                                int otherRow = size - 1 - column + rBlock + pairIndex;
+                                int otherColumn = columnCount - 1 - column + rBlock + pairIndex;
                                 if (rDirection)
                                 {
-                                    array = piecesSides[num20][num22][num24];
-                                    array2 = prevPiecesSides[num26][num27][num25];
-                                    array[0] = array2[2];
-                                    array[2] = array2[3];
-                                    array[3] = array2[0];
+                                    sides = piecesSides[row][column][piece];
+                                    prevSides = prevPiecesSides[otherRow][otherColumn][otherPiece];
+                                    sides[0] = prevSides[2];
+                                    sides[2] = prevSides[3];
+                                    sides[3] = prevSides[0];
                                 }
                                 else
                                 {
-                                    array = piecesSides[num26][num27][num25];
-                                    array2 = prevPiecesSides[num20][num22][num24];
-                                    array[2] = array2[0];
-                                    array[3] = array2[2];
-                                    array[0] = array2[3];
+                                    sides = piecesSides[otherRow][otherColumn][otherPiece];
+                                    prevSides = prevPiecesSides[row][column][piece];
+                                    sides[2] = prevSides[0];
+                                    sides[3] = prevSides[2];
+                                    sides[0] = prevSides[3];
                                 }
-                                array[1] = array2[1];
-                                if (num24 <= 0)
+                                sides[1] = prevSides[1];
+                                if (piece <= 0)
                                     break;
                             }
                         }
                     }
-                    for (int num28 = rBlock; num28 < size; num28++)
+                    for (int row = rBlock; row < size; row++)
                     {
-                        int num29 = piecesSides[num28].Length;
-                        for (int num30 = rBlock; num30 < num29; num30++)
+                        int columnCount = piecesSides[row].Length;
+                        for (int column = rBlock; column < columnCount; column++)
                         {
-                            for (int num31 = 0; num31 < 2; num31++)
+                            for (int pairIndex = 0; pairIndex < 2; pairIndex++)
                             {
-                                int num32 = (num30 - rBlock) * 2 - num31;
-                                int num33 = piecesSides[num28][num30][num32].Length;
-                                for (int num34 = 0; num34 < num33; num34++)
+                                int piece = (column - rBlock) * 2 - pairIndex;
+                                int polygonCount = piecesSides[row][column][piece].Length;
+                                for (int polygon = 0; polygon < polygonCount; polygon++)
                                 {
-                                    prevPiecesSides[num28][num30][num32][num34] = piecesSides[num28][num30][num32][num34];
+                                    prevPiecesSides[row][column][piece][polygon] = piecesSides[row][column][piece][polygon];
                                 }
-                                ResetPiecePos(num28, num30, num32);
-                                if (num32 <= 0)
+                                ResetPiecePos(row, column, piece);
+                                if (piece <= 0)
                                     break;
                             }
                         }
@@ -1213,46 +1213,46 @@ namespace CubeXNA
                     return;
                 case 3:
                     {
-                        for (int num35 = rBlock; num35 < size; num35++)
+                        for (int row = rBlock; row < size; row++)
                         {
-                            int num36 = num35 - rBlock;
-                            int num2 = piecesSides[num35][num36].Length;
-                            for (int num37 = 0; num37 < num2; num37++)
+                            int column = row - rBlock;
+                            int pieceCount = piecesSides[row][column].Length;
+                            for (int piece = 0; piece < pieceCount; piece++)
                             {
-                                int num38 = num2 - 1 - num37;
-                                int num39 = size - 1 - num37 / 2;
-                                int num40 = num39 - rBlock;
+                                int otherPiece = pieceCount - 1 - piece;
+                                int otherRow = size - 1 - piece / 2;
+                                int otherColumn = otherRow - rBlock;
                                 if (rDirection)
                                 {
-                                    array = piecesSides[num35][num36][num37];
-                                    array2 = prevPiecesSides[num39][num40][num38];
-                                    array[1] = array2[2];
-                                    array[2] = array2[3];
-                                    array[3] = array2[1];
+                                    sides = piecesSides[row][column][piece];
+                                    prevSides = prevPiecesSides[otherRow][otherColumn][otherPiece];
+                                    sides[1] = prevSides[2];
+                                    sides[2] = prevSides[3];
+                                    sides[3] = prevSides[1];
                                 }
                                 else
                                 {
-                                    array = piecesSides[num39][num40][num38];
-                                    array2 = prevPiecesSides[num35][num36][num37];
-                                    array[2] = array2[1];
-                                    array[3] = array2[2];
-                                    array[1] = array2[3];
+                                    sides = piecesSides[otherRow][otherColumn][otherPiece];
+                                    prevSides = prevPiecesSides[row][column][piece];
+                                    sides[2] = prevSides[1];
+                                    sides[3] = prevSides[2];
+                                    sides[1] = prevSides[3];
                                 }
-                                array[0] = array2[0];
+                                sides[0] = prevSides[0];
                             }
                         }
-                        for (int num41 = rBlock; num41 < size; num41++)
+                        for (int row = rBlock; row < size; row++)
                         {
-                            int num42 = num41 - rBlock;
-                            int num5 = piecesSides[num41][num42].Length;
-                            for (int num43 = 0; num43 < num5; num43++)
+                            int column = row - rBlock;
+                            int piecesInColumn = piecesSides[row][column].Length;
+                            for (int piece = 0; piece < piecesInColumn; piece++)
                             {
-                                int num6 = piecesSides[num41][num42][num43].Length;
-                                for (int num44 = 0; num44 < num6; num44++)
+                                int polygonCount = piecesSides[row][column][piece].Length;
+                                for (int polygon = 0; polygon < polygonCount; polygon++)
                                 {
-                                    prevPiecesSides[num41][num42][num43][num44] = piecesSides[num41][num42][num43][num44];
+                                    prevPiecesSides[row][column][piece][polygon] = piecesSides[row][column][piece][polygon];
                                 }
-                                ResetPiecePos(num41, num42, num43);
+                                ResetPiecePos(row, column, piece);
                             }
                         }
                         return;
@@ -1267,17 +1267,17 @@ namespace CubeXNA
             {
                 case 0:
                     {
-                        int num = piecesSides[rBlock].Length;
-                        for (int i = 0; i < num; i++)
+                        int columnCount = piecesSides[rBlock].Length;
+                        for (int i = 0; i < columnCount; i++)
                         {
-                            int num2 = piecesSides[rBlock][i].Length;
-                            for (int j = 0; j < num2; j++)
+                            int pieceCount = piecesSides[rBlock][i].Length;
+                            for (int j = 0; j < pieceCount; j++)
                             {
                                 RotatePiece(rBlock, i, j);
                             }
                         }
-                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][num - 1][0] + 2].Position;
-                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[rBlock][num - 1][GetPiecesInColumn(num - 1) - 1] + 2].Position;
+                        pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][columnCount - 1][0] + 2].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[rBlock][columnCount - 1][GetPiecesInColumn(columnCount - 1) - 1] + 2].Position;
                         pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[rBlock][0][0] + 2].Position;
                         for (int k = 1; k < 4; k++)
                         {
@@ -1289,8 +1289,8 @@ namespace CubeXNA
                     {
                         for (int l = rBlock; l < size; l++)
                         {
-                            int num3 = piecesSides[l].Length;
-                            for (int m = rBlock; m < num3; m++)
+                            int columnCount = piecesSides[l].Length;
+                            for (int m = rBlock; m < columnCount; m++)
                             {
                                 for (int n = 0; n < 2; n++)
                                 {
@@ -1300,59 +1300,59 @@ namespace CubeXNA
                                 }
                             }
                         }
-                        int num4 = piecesSides[rBlock].Length - 1;
+                        int lastColumn = piecesSides[rBlock].Length - 1;
                         pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][rBlock][rBlock * 2] + 1].Position;
-                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][num4][rBlock * 2] + 1].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][lastColumn][rBlock * 2] + 1].Position;
                         pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1][rBlock * 2] + 1].Position;
-                        for (int num5 = 1; num5 < 4; num5++)
+                        for (int k = 1; k < 4; k++)
                         {
-                            pointList[pointList.Length - num5].Position += rotationAxis[1] * pieceHeight * 0.5f;
+                            pointList[pointList.Length - k].Position += rotationAxis[1] * pieceHeight * 0.5f;
                         }
                         break;
                     }
                 case 2:
                     {
-                        for (int num6 = rBlock; num6 < size; num6++)
+                        for (int row = rBlock; row < size; row++)
                         {
-                            int num7 = piecesSides[num6].Length;
-                            for (int num8 = rBlock; num8 < num7; num8++)
+                            int columnCount = piecesSides[row].Length;
+                            for (int column = rBlock; column < columnCount; column++)
                             {
-                                for (int num9 = 0; num9 < 2; num9++)
+                                for (int pairIndex = 0; pairIndex < 2; pairIndex++)
                                 {
-                                    int num10 = (num8 - rBlock) * 2 - num9;
-                                    RotatePiece(num6, num8, num10);
-                                    if (num10 <= 0)
+                                    int piece = (column - rBlock) * 2 - pairIndex;
+                                    RotatePiece(row, column, piece);
+                                    if (piece <= 0)
                                         break;
                                 }
                             }
                         }
-                        int num11 = piecesSides[rBlock].Length - 1;
+                        int lastColumn = piecesSides[rBlock].Length - 1;
                         pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][rBlock][0]].Position;
-                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][num11][(num11 - rBlock) * 2]].Position;
+                        pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][lastColumn][(lastColumn - rBlock) * 2]].Position;
                         pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1][(size - 1 - rBlock) * 2]].Position;
-                        for (int num12 = 1; num12 < 4; num12++)
+                        for (int k = 1; k < 4; k++)
                         {
-                            pointList[pointList.Length - num12].Position -= rotationAxis[2] * pieceHeight * 0.5f;
+                            pointList[pointList.Length - k].Position -= rotationAxis[2] * pieceHeight * 0.5f;
                         }
                         break;
                     }
                 case 3:
                     {
-                        for (int num13 = rBlock; num13 < size; num13++)
+                        for (int row = rBlock; row < size; row++)
                         {
-                            int num14 = num13 - rBlock;
-                            int num15 = piecesSides[num13][num14].Length;
-                            for (int num16 = 0; num16 < num15; num16++)
+                            int column = row - rBlock;
+                            int pieceCount = piecesSides[row][column].Length;
+                            for (int piece = 0; piece < pieceCount; piece++)
                             {
-                                RotatePiece(num13, num14, num16);
+                                RotatePiece(row, column, piece);
                             }
                         }
                         pointList[pointList.Length - 1].Position = pointList[firstVertexIndexes[rBlock][0][0] + 4].Position;
                         pointList[pointList.Length - 2].Position = pointList[firstVertexIndexes[size - 1][size - 1 - rBlock][0] + 4].Position;
                         pointList[pointList.Length - 3].Position = pointList[firstVertexIndexes[size - 1][size - 1 - rBlock][GetPiecesInColumn(size - 1 - rBlock) - 1] + 4].Position;
-                        for (int num17 = 1; num17 < 4; num17++)
+                        for (int k = 1; k < 4; k++)
                         {
-                            pointList[pointList.Length - num17].Position += rotationAxis[3] * pieceHeight * 0.5f;
+                            pointList[pointList.Length - k].Position += rotationAxis[3] * pieceHeight * 0.5f;
                         }
                         break;
                     }
