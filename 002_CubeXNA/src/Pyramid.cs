@@ -1378,64 +1378,64 @@ namespace CubeXNA
 
         protected override bool GetIJRotationParameters(int iBlock, int jBlock, int kBlock)
         {
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            bool rowDirection = false;
+            bool columnDirection = false;
+            bool diagonalDirection = false;
+            int rowAxis = 0;
+            int columnAxis = 0;
+            int diagonalAxis = 0;
             switch (kBlock)
             {
                 case 0:
-                    num = 0;
-                    num2 = 1;
-                    num3 = 2;
-                    flag = false;
-                    flag2 = true;
-                    flag3 = true;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
+                    rowDirection = false;
+                    columnDirection = true;
+                    diagonalDirection = true;
                     break;
                 case 1:
-                    num = 0;
-                    num2 = 1;
-                    num3 = 3;
-                    flag = true;
-                    flag2 = false;
-                    flag3 = true;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 3;
+                    rowDirection = true;
+                    columnDirection = false;
+                    diagonalDirection = true;
                     break;
                 case 2:
-                    num = 0;
-                    num2 = 2;
-                    num3 = 3;
-                    flag = false;
-                    flag2 = false;
-                    flag3 = false;
+                    rowAxis = 0;
+                    columnAxis = 2;
+                    diagonalAxis = 3;
+                    rowDirection = false;
+                    columnDirection = false;
+                    diagonalDirection = false;
                     break;
                 case 3:
-                    num = 3;
-                    num2 = 1;
-                    num3 = 2;
-                    flag = false;
-                    flag2 = false;
-                    flag3 = false;
+                    rowAxis = 3;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
+                    rowDirection = false;
+                    columnDirection = false;
+                    diagonalDirection = false;
                     break;
             }
             if (jBlock != jBlock0 && jBlock % 2 == jBlock0 % 2 && iBlock == iBlock0)
             {
-                rAxis = num;
+                rAxis = rowAxis;
                 rBlock = (kBlock == 3) ? (size - 1 - iBlock0) : iBlock0;
-                rDirection = (jBlock > jBlock0) == flag;
+                rDirection = (jBlock > jBlock0) == rowDirection;
                 return true;
             }
             if (iBlock != iBlock0 && jBlock == jBlock0)
             {
-                rAxis = num2;
+                rAxis = columnAxis;
                 rBlock = jBlock0 / 2;
-                rDirection = (iBlock > iBlock0) == flag2;
+                rDirection = (iBlock > iBlock0) == columnDirection;
                 return true;
             }
             if (jBlock != jBlock0 && jBlock % 2 == jBlock0 % 2 && iBlock != iBlock0)
             {
-                rAxis = num3;
+                rAxis = diagonalAxis;
                 rBlock = iBlock;
                 for (int i = jBlock; i > 0; i -= 2)
                 {
@@ -1445,7 +1445,7 @@ namespace CubeXNA
                     }
                     rBlock--;
                 }
-                rDirection = (jBlock > jBlock0) == flag3;
+                rDirection = (jBlock > jBlock0) == diagonalDirection;
                 return true;
             }
             return false;
@@ -1536,19 +1536,19 @@ namespace CubeXNA
                     if ((jBlock0 % 2 == 0) ^ jBlock0 > jBlock)
                     {
                         rAxis = 1;
-                        int num = 0;
-                        int num2 = 0;
+                        int iBlockRef = 0;
+                        int jBlockRef = 0;
                         if (iBlock < iBlock0)
                         {
-                            num = iBlock;
-                            num2 = jBlock;
+                            iBlockRef = iBlock;
+                            jBlockRef = jBlock;
                         }
                         else
                         {
-                            num = iBlock0;
-                            num2 = ((iBlock == iBlock0) ? Math.Max(jBlock, jBlock0) : jBlock0);
+                            iBlockRef = iBlock0;
+                            jBlockRef = ((iBlock == iBlock0) ? Math.Max(jBlock, jBlock0) : jBlock0);
                         }
-                        rBlock = ((num2 % 2 > 0) ? (num - 1) : num);
+                        rBlock = ((jBlockRef % 2 > 0) ? (iBlockRef - 1) : iBlockRef);
                         rDirection = (kBlocks[0] == 3);
                     }
                     else
@@ -1562,27 +1562,27 @@ namespace CubeXNA
             }
             if (kBlocks.Contains(2) && kBlocks.Contains(3))
             {
-                int num3 = 0;
-                int num4 = 0;
+                int iBlockRef = 0;
+                int jBlockRef = 0;
                 if (iBlock0 == size - 1)
                 {
-                    num3 = iBlock;
-                    num4 = ((iBlock0 == iBlock) ? Math.Max(jBlock, jBlock0) : jBlock0);
+                    iBlockRef = iBlock;
+                    jBlockRef = ((iBlock0 == iBlock) ? Math.Max(jBlock, jBlock0) : jBlock0);
                 }
                 else
                 {
-                    num3 = iBlock0;
-                    num4 = jBlock;
+                    iBlockRef = iBlock0;
+                    jBlockRef = jBlock;
                 }
-                if (num3 == (num4 + 1) / 2)
+                if (iBlockRef == (jBlockRef + 1) / 2)
                 {
                     rAxis = 3;
-                    rBlock = size - 1 - num3;
+                    rBlock = size - 1 - iBlockRef;
                 }
                 else
                 {
                     rAxis = 2;
-                    rBlock = num4 / 2;
+                    rBlock = jBlockRef / 2;
                 }
                 rDirection = (kBlocks[0] == 3);
                 return true;
@@ -1596,145 +1596,145 @@ namespace CubeXNA
             {
                 return false;
             }
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int rowAxis = 0;
+            int columnAxis = 0;
+            int diagonalAxis = 0;
             switch (kBlock0)
             {
                 case 0:
-                    num = 0;
-                    num2 = 1;
-                    num3 = 2;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
                     break;
                 case 1:
-                    num = 0;
-                    num2 = 1;
-                    num3 = 3;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 3;
                     break;
                 case 2:
-                    num = 0;
-                    num2 = 2;
-                    num3 = 3;
+                    rowAxis = 0;
+                    columnAxis = 2;
+                    diagonalAxis = 3;
                     break;
                 case 3:
-                    num = 3;
-                    num2 = 1;
-                    num3 = 2;
+                    rowAxis = 3;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
                     break;
             }
             if (iBlock0 == jBlock0)
             {
-                rAxis = num;
+                rAxis = rowAxis;
                 rBlock = ((kBlock0 == 3) ? (size - 1) : 0);
             }
             if (iBlock0 < jBlock0)
             {
-                rAxis = num2;
+                rAxis = columnAxis;
                 rBlock = size - 1;
             }
             if (iBlock0 > jBlock0)
             {
-                rAxis = num3;
+                rAxis = diagonalAxis;
                 rBlock = size - 1;
             }
-            Vector3 v = rotationAxis[rAxis];
-            float num4 = Game1.AngleBetweenRayAndVector(pickRay, v);
-            rDirection = (num4 < 0f);
+            Vector3 axisDirection = rotationAxis[rAxis];
+            float rayAngle = Game1.AngleBetweenRayAndVector(pickRay, axisDirection);
+            rDirection = (rayAngle < 0f);
             return true;
         }
 
         protected override bool GetRayRotationParameters(Ray pickRay)
         {
-            int axis = 0;
-            int axis2 = 0;
-            int axis3 = 0;
+            int rowAxis = 0;
+            int columnAxis = 0;
+            int diagonalAxis = 0;
             Triangle triangle = bb[kBlock0, iBlock0][jBlock0];
-            Vector3 vector = triangle.vertex1 - triangle.vertex3;
-            Vector3 vector2 = triangle.vertex3 - triangle.vertex2;
-            Vector3 vector3 = triangle.vertex1 - triangle.vertex2;
+            Vector3 edge3To1 = triangle.vertex1 - triangle.vertex3;
+            Vector3 edge2To3 = triangle.vertex3 - triangle.vertex2;
+            Vector3 edge2To1 = triangle.vertex1 - triangle.vertex2;
             switch (kBlock0)
             {
                 case 0:
-                    axis = 0;
-                    axis2 = 1;
-                    axis3 = 2;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
                     if (jBlock0 % 2 == 0)
                     {
-                        vectors[0] = -vector;
-                        vectors[1] = -vector3;
-                        vectors[2] = -vector2;
+                        vectors[0] = -edge3To1;
+                        vectors[1] = -edge2To1;
+                        vectors[2] = -edge2To3;
                     }
                     else
                     {
-                        vectors[0] = vector2;
-                        vectors[1] = -vector;
-                        vectors[2] = -vector3;
+                        vectors[0] = edge2To3;
+                        vectors[1] = -edge3To1;
+                        vectors[2] = -edge2To1;
                     }
                     break;
                 case 1:
-                    axis = 0;
-                    axis2 = 1;
-                    axis3 = 3;
+                    rowAxis = 0;
+                    columnAxis = 1;
+                    diagonalAxis = 3;
                     if (jBlock0 % 2 == 0)
                     {
-                        vectors[0] = -vector;
-                        vectors[1] = vector2;
-                        vectors[2] = -vector3;
+                        vectors[0] = -edge3To1;
+                        vectors[1] = edge2To3;
+                        vectors[2] = -edge2To1;
                     }
                     else
                     {
-                        vectors[0] = -vector3;
-                        vectors[1] = -vector;
-                        vectors[2] = -vector2;
+                        vectors[0] = -edge2To1;
+                        vectors[1] = -edge3To1;
+                        vectors[2] = -edge2To3;
                     }
                     break;
                 case 2:
-                    axis = 0;
-                    axis2 = 2;
-                    axis3 = 3;
+                    rowAxis = 0;
+                    columnAxis = 2;
+                    diagonalAxis = 3;
                     if (jBlock0 % 2 == 0)
                     {
-                        vectors[0] = vector;
-                        vectors[1] = vector2;
-                        vectors[2] = vector3;
+                        vectors[0] = edge3To1;
+                        vectors[1] = edge2To3;
+                        vectors[2] = edge2To1;
                     }
                     else
                     {
-                        vectors[0] = vector3;
-                        vectors[1] = -vector;
-                        vectors[2] = vector2;
+                        vectors[0] = edge2To1;
+                        vectors[1] = -edge3To1;
+                        vectors[2] = edge2To3;
                     }
                     break;
                 case 3:
-                    axis = 3;
-                    axis2 = 1;
-                    axis3 = 2;
+                    rowAxis = 3;
+                    columnAxis = 1;
+                    diagonalAxis = 2;
                     if (jBlock0 % 2 == 0)
                     {
-                        vectors[0] = -vector3;
-                        vectors[1] = vector;
-                        vectors[2] = -vector2;
+                        vectors[0] = -edge2To1;
+                        vectors[1] = edge3To1;
+                        vectors[2] = -edge2To3;
                     }
                     else
                     {
-                        vectors[0] = -vector2;
-                        vectors[1] = vector3;
-                        vectors[2] = vector;
+                        vectors[0] = -edge2To3;
+                        vectors[1] = edge2To1;
+                        vectors[2] = edge3To1;
                     }
                     break;
             }
             switch (GetClosestAxisToRay(vectors, pickRay, out rDirection))
             {
                 case 0:
-                    rAxis = axis;
+                    rAxis = rowAxis;
                     rBlock = ((kBlock0 == 3) ? (size - 1 - iBlock0) : iBlock0);
                     break;
                 case 1:
-                    rAxis = axis2;
+                    rAxis = columnAxis;
                     rBlock = jBlock0 / 2;
                     break;
                 case 2:
-                    rAxis = axis3;
+                    rAxis = diagonalAxis;
                     rBlock = iBlock0;
                     for (int i = jBlock0; i > 0; i -= 2)
                     {
