@@ -1761,13 +1761,13 @@ namespace CubeXNA
                 int piecesInColumn = GetPiecesInColumn(i);
                 for (int j = 0; j < piecesInColumn; j++)
                 {
-                    int num = j / 2;
-                    if (num >= i + 1)
+                    int column = j / 2;
+                    if (column >= i + 1)
                         break;
-                    int num2 = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    int octaShift = (GetPolygonCount(j) == 4) ? 0 : 1;
                     if (piecesSides[i][i][j][0] != tetra0 || 
-                        piecesSides[i][num + num2][GetPiecesInColumn(num + num2) - 1 - num2][1] != tetra1 || 
-                        piecesSides[i][num + num2][num2][2] != tetra2 || 
+                        piecesSides[i][column + octaShift][GetPiecesInColumn(column + octaShift) - 1 - octaShift][1] != tetra1 || 
+                        piecesSides[i][column + octaShift][octaShift][2] != tetra2 || 
                         piecesSides[size - 1][i][j][3] != tetra3)
                         return false;
                 }
@@ -1777,30 +1777,30 @@ namespace CubeXNA
 
         public override void generateColorArray()
         {
-            int num = size - 1;
+            int lastRow = size - 1;
             for (int i = 0; i < size; i++)
             {
                 int piecesInColumn = GetPiecesInColumn(i);
                 for (int j = 0; j < piecesInColumn; j++)
                 {
-                    int num2 = j / 2;
-                    if (num2 >= i + 1)
+                    int column = j / 2;
+                    if (column >= i + 1)
                         break;
-                    int num3 = (GetPolygonCount(j) == 4) ? 0 : 1;
-                    int index = num2 + num3;
-                    int index2 = GetPiecesInColumn(num2 + num3) - 1 - num3;
+                    int octaShift = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    int sideColumn = column + octaShift;
+                    int side1Piece = GetPiecesInColumn(column + octaShift) - 1 - octaShift;
                     colorArray.SetValue(piecesSides[i][i][j][0].R, new int[] { 0, i, j, 0 });
                     colorArray.SetValue(piecesSides[i][i][j][0].G, new int[] { 0, i, j, 1 });
                     colorArray.SetValue(piecesSides[i][i][j][0].B, new int[] { 0, i, j, 2 });
-                    colorArray.SetValue(piecesSides[i][index][index2][1].R, new int[] { 1, i, j, 0 });
-                    colorArray.SetValue(piecesSides[i][index][index2][1].G, new int[] { 1, i, j, 1 });
-                    colorArray.SetValue(piecesSides[i][index][index2][1].B, new int[] { 1, i, j, 2 });
-                    colorArray.SetValue(piecesSides[i][index][num3][2].R, new int[] { 2, i, j, 0 });
-                    colorArray.SetValue(piecesSides[i][index][num3][2].G, new int[] { 2, i, j, 1 });
-                    colorArray.SetValue(piecesSides[i][index][num3][2].B, new int[] { 2, i, j, 2 });
-                    colorArray.SetValue(piecesSides[num][i][j][3].R, new int[] { 3, i, j, 0 });
-                    colorArray.SetValue(piecesSides[num][i][j][3].G, new int[] { 3, i, j, 1 });
-                    colorArray.SetValue(piecesSides[num][i][j][3].B, new int[] { 3, i, j, 2 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][side1Piece][1].R, new int[] { 1, i, j, 0 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][side1Piece][1].G, new int[] { 1, i, j, 1 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][side1Piece][1].B, new int[] { 1, i, j, 2 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][octaShift][2].R, new int[] { 2, i, j, 0 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][octaShift][2].G, new int[] { 2, i, j, 1 });
+                    colorArray.SetValue(piecesSides[i][sideColumn][octaShift][2].B, new int[] { 2, i, j, 2 });
+                    colorArray.SetValue(piecesSides[lastRow][i][j][3].R, new int[] { 3, i, j, 0 });
+                    colorArray.SetValue(piecesSides[lastRow][i][j][3].G, new int[] { 3, i, j, 1 });
+                    colorArray.SetValue(piecesSides[lastRow][i][j][3].B, new int[] { 3, i, j, 2 });
                 }
             }
             base.generateColorArray();
@@ -1809,38 +1809,38 @@ namespace CubeXNA
         public override void deserializePieces()
         {
             base.deserializePieces();
-            int num = size - 1;
+            int lastRow = size - 1;
             for (int i = 0; i < size; i++)
             {
                 int piecesInColumn = GetPiecesInColumn(i);
                 for (int j = 0; j < piecesInColumn; j++)
                 {
-                    int num2 = j / 2;
-                    if (num2 >= i + 1)
+                    int column = j / 2;
+                    if (column >= i + 1)
                         break;
-                    int num3 = (GetPolygonCount(j) == 4) ? 0 : 1;
-                    int index = num2 + num3;
-                    int index2 = GetPiecesInColumn(num2 + num3) - 1 - num3;
+                    int octaShift = (GetPolygonCount(j) == 4) ? 0 : 1;
+                    int sideColumn = column + octaShift;
+                    int side1Piece = GetPiecesInColumn(column + octaShift) - 1 - octaShift;
                     piecesSides[i][i][j][0].R = (byte)colorArray.GetValue(new int[] { 0, i, j, 0 });
                     piecesSides[i][i][j][0].G = (byte)colorArray.GetValue(new int[] { 0, i, j, 1 });
                     piecesSides[i][i][j][0].B = (byte)colorArray.GetValue(new int[] { 0, i, j, 2 });
                     piecesSides[i][i][j][0].A = 255;
                     prevPiecesSides[i][i][j][0] = piecesSides[i][i][j][0];
-                    piecesSides[i][index][index2][1].R = (byte)colorArray.GetValue(new int[] { 1, i, j, 0 });
-                    piecesSides[i][index][index2][1].G = (byte)colorArray.GetValue(new int[] { 1, i, j, 1 });
-                    piecesSides[i][index][index2][1].B = (byte)colorArray.GetValue(new int[] { 1, i, j, 2 });
-                    piecesSides[i][index][index2][1].A = 255;
-                    prevPiecesSides[i][index][index2][1] = piecesSides[i][index][index2][1];
-                    piecesSides[i][index][num3][2].R = (byte)colorArray.GetValue(new int[] { 2, i, j, 0 });
-                    piecesSides[i][index][num3][2].G = (byte)colorArray.GetValue(new int[] { 2, i, j, 1 });
-                    piecesSides[i][index][num3][2].B = (byte)colorArray.GetValue(new int[] { 2, i, j, 2 });
-                    piecesSides[i][index][num3][2].A = 255;
-                    prevPiecesSides[i][index][num3][2] = piecesSides[i][index][num3][2];
-                    piecesSides[num][i][j][3].R = (byte)colorArray.GetValue(new int[] { 3, i, j, 0 });
-                    piecesSides[num][i][j][3].G = (byte)colorArray.GetValue(new int[] { 3, i, j, 1 });
-                    piecesSides[num][i][j][3].B = (byte)colorArray.GetValue(new int[] { 3, i, j, 2 });
-                    piecesSides[num][i][j][3].A = 255;
-                    prevPiecesSides[num][i][j][3] = piecesSides[num][i][j][3];
+                    piecesSides[i][sideColumn][side1Piece][1].R = (byte)colorArray.GetValue(new int[] { 1, i, j, 0 });
+                    piecesSides[i][sideColumn][side1Piece][1].G = (byte)colorArray.GetValue(new int[] { 1, i, j, 1 });
+                    piecesSides[i][sideColumn][side1Piece][1].B = (byte)colorArray.GetValue(new int[] { 1, i, j, 2 });
+                    piecesSides[i][sideColumn][side1Piece][1].A = 255;
+                    prevPiecesSides[i][sideColumn][side1Piece][1] = piecesSides[i][sideColumn][side1Piece][1];
+                    piecesSides[i][sideColumn][octaShift][2].R = (byte)colorArray.GetValue(new int[] { 2, i, j, 0 });
+                    piecesSides[i][sideColumn][octaShift][2].G = (byte)colorArray.GetValue(new int[] { 2, i, j, 1 });
+                    piecesSides[i][sideColumn][octaShift][2].B = (byte)colorArray.GetValue(new int[] { 2, i, j, 2 });
+                    piecesSides[i][sideColumn][octaShift][2].A = 255;
+                    prevPiecesSides[i][sideColumn][octaShift][2] = piecesSides[i][sideColumn][octaShift][2];
+                    piecesSides[lastRow][i][j][3].R = (byte)colorArray.GetValue(new int[] { 3, i, j, 0 });
+                    piecesSides[lastRow][i][j][3].G = (byte)colorArray.GetValue(new int[] { 3, i, j, 1 });
+                    piecesSides[lastRow][i][j][3].B = (byte)colorArray.GetValue(new int[] { 3, i, j, 2 });
+                    piecesSides[lastRow][i][j][3].A = 255;
+                    prevPiecesSides[lastRow][i][j][3] = piecesSides[lastRow][i][j][3];
                 }
             }
         }
