@@ -1150,8 +1150,8 @@ namespace CubeXNA
         private void HidePiece(int side, int segment, int i, int j, int k)
         {
             int firstIndex = firstVertexIndexes[side, segment, i, j, k];
-            int num = segment < sideSegments - 1 ? 8 : 5;
-            for (int i1 = 0; i1 < num; i1++)
+            int pieceVertexCount = segment < sideSegments - 1 ? 8 : 5;
+            for (int i1 = 0; i1 < pieceVertexCount; i1++)
                 pointList[firstIndex + i1].Position = Vector3.Zero;
         }
         private void RotatePiece(int side, int segment, int i, int j, int k)
@@ -1159,10 +1159,10 @@ namespace CubeXNA
             if (!IsDrawable(i, j, k))
                 return;
             int firstIndex = firstVertexIndexes[side, segment, i, j, k];
-            int num = segment < sideSegments - 1 ? 8 : 5;
-            for (int i1 = 0; i1 < num; i1++)
+            int pieceVertexCount = segment < sideSegments - 1 ? 8 : 5;
+            for (int i1 = 0; i1 < pieceVertexCount; i1++)
                 pointList[firstIndex + i1].Position = Vector3.Transform(pointList[firstIndex + i1].Position, rotateMatrix);
-            AddIndexToVertexBuffer(firstIndex, num);
+            AddIndexToVertexBuffer(firstIndex, pieceVertexCount);
         }
         private void ResetBevelPos(int side, int segment, int i, int j, int k)
         {
@@ -1308,8 +1308,8 @@ namespace CubeXNA
             var dd = DistanceToNonRotatablePart(Game1.ProjectRay((int)startMove.X, (int)startMove.Y));
             if (dd.HasValue && dd.Value < result0.Value) return false;
             var tr = bb[kBlock0, iBlock0, jBlock0, 1];
-            var v1 = tr.vertex1 - tr.vertex3;
-            var v2 = tr.vertex1 - tr.vertex2;
+            var edge3To1 = tr.vertex1 - tr.vertex3;
+            var edge2To1 = tr.vertex1 - tr.vertex2;
             int cols = ColsInSegment(0);
             var x = jBlock0 / cols;
             var x1 = jBlock0 - (x) * cols;
@@ -1322,13 +1322,13 @@ namespace CubeXNA
             var prevSide = sides[nextLocSide];
             if (x1 == 0)
             {
-                vectors[0] = v1;
+                vectors[0] = edge3To1;
                 vectors[1] = rotationAxis[nextSide];
             }
             else
             {
-                vectors[0] = v1;
-                vectors[1] = v2;
+                vectors[0] = edge3To1;
+                vectors[1] = edge2To1;
             }
             int index = GetClosestAxisToRay(vectors, pickRay, out rDirection);
             switch (index)
