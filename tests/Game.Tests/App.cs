@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -105,8 +106,9 @@ public sealed class App : IDisposable
         while (!steps.Done.Task.Wait(200))
         {
             Assert.True(DateTime.UtcNow < until, "timed out\n" + Printed.Substring(Math.Max(0, Printed.Length - 3000)));
-            // A full-screen ad that came on its own (after a shuffle, a win...) covers the game: closed as a user would.
-            if (!Activity1.activityVisible && Printed.TrimEnd().EndsWith("back: close"))
+            // A full-screen ad that came on its own (after a shuffle, a win...) covers the game: closed as a user would,
+            // also when lines came after it (the device's alarms, typed in a test that failed under the ad).
+            if (!Activity1.activityVisible && Regex.Match(Printed, @"back: close|\[ad\] \S+ closed", RegexOptions.RightToLeft).Value == "back: close")
                 Type("back");
         }
         Device.Post(() => Game.Components.Remove(steps));
