@@ -35,6 +35,8 @@ public class NotificationTests
         ((HashSet<string>)typeof(Device).GetField("granted", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         App.Type("alarms");
         App.Frames(f => !App.Field<bool>("rot") && App.Field<int>("shuf") == App.Field<int>("maxShufCount"));
+        // No interstitial covers the game (its alarms would then be posted) while the permission is answered.
+        App.OnGame(AdManager.ResetCooldown);
         App.OnGame(() => App.Game.OnNewGame(null, null));
         string asked = ShareTests.PrintedBy(() => Array.ForEach(["0", "1", "negative", "alarms"], App.Type));
         string allowed = ShareTests.PrintedBy(() => Array.ForEach(["positive", "alarms"], App.Type));
