@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -27,31 +26,14 @@ public class AchievementsTests
         return App.Printed.Substring(from);
     }
 
-    // Waits for turns and shuffles to end and answers what is left on the console: a permission
-    // question is denied, an ad or a dialog is backed out of.
-    static void Settle()
-    {
-        var screens = (IList)typeof(Device).GetField("screens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        for (int quiet = 0; quiet < 3;)
-        {
-            App.Frames(f => f > 2 && !App.Field<bool>("rot") && !Game1.IsShuffling());
-            object top;
-            lock (screens)
-                top = screens.Count > 0 ? screens[screens.Count - 1] : null;
-            quiet = top == null ? quiet + 1 : 0;
-            if (top != null)
-                App.Type(top.GetType().Name == "Question" ? "negative" : "back");
-        }
-    }
-
     // The new-game button with the dialogs answered; "negative" last picks Practice (a solved puzzle).
     static void NewPuzzle(params string[] answers)
     {
-        Settle();
+        MenuAndSolverTests.Settle();
         App.OnGame(() => App.Game.OnNewGame(null, null));
         foreach (var answer in answers)
             App.Type(answer);
-        Settle();
+        MenuAndSolverTests.Settle();
     }
 
     // A practice puzzle made a timed game, then turned once and back through its own turn API: the
@@ -95,7 +77,7 @@ public class AchievementsTests
     [Fact]
     public void ASolvedCubeUnlocksItsAchievementsKeepsThemAndTheCupShowsThem()
     {
-        Settle();
+        MenuAndSolverTests.Settle();
         int steps = SpinSteps();
         App.OnGame(() => Game1.achieveManager.Reset());
         SolveNew("0", "1", "negative");
@@ -144,7 +126,7 @@ public class AchievementsTests
         finally
         {
             Device.HasPlayServices = true;
-            Settle();
+            MenuAndSolverTests.Settle();
         }
     }
 
@@ -201,7 +183,7 @@ public class AchievementsTests
     [Fact]
     public void WithoutPlayServicesTheCupMenuOpensNoScreen()
     {
-        Settle();
+        MenuAndSolverTests.Settle();
         App.Game.reviewTimerShort = false;
         Device.HasPlayServices = false;
         try
@@ -217,7 +199,7 @@ public class AchievementsTests
     [Fact]
     public void ReviewCountsItsAsksAcrossDialogsAndRestarts()
     {
-        Settle();
+        MenuAndSolverTests.Settle();
         App.Game.reviewTimerShort = false;
         Review restarted = null;
         // What the game's start does with the review: read back from the preferences, then due.
@@ -258,7 +240,7 @@ public class AchievementsTests
         {
             Device.HasPlayServices = true;
             App.OnGame(() => Game1.Pause = 0);
-            Settle();
+            MenuAndSolverTests.Settle();
         }
     }
 }

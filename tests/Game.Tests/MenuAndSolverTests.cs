@@ -32,15 +32,15 @@ public class MenuAndSolverTests
         return App.Printed.Substring(from);
     }
 
-    // Waits until no turn runs and no ad is about to show, then answers what is left on the console: a permission
-    // question is denied, an ad or dialog is backed out of.
-    static void Settle()
+    // Waits a few frames until no turn runs and no ad is about to show, then answers what is left on the console: a
+    // permission question is denied, an ad or dialog is backed out of.
+    internal static void Settle()
     {
         var screens = (IList)typeof(Device).GetField("screens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         for (int quiet = 0, tries = 0; quiet < 5; tries++)
         {
             Assert.True(tries < 50, "a screen stays open");
-            App.Frames(f => !App.Field<bool>("rot") && !Game1.IsShuffling() && !App.Field<CameraRotator>("cameraRotator").IsActive && !AdManager.needShow);
+            App.Frames(f => f > 2 && !App.Field<bool>("rot") && !Game1.IsShuffling() && !App.Field<CameraRotator>("cameraRotator").IsActive && !AdManager.needShow);
             object top;
             lock (screens)
                 top = screens.Count > 0 ? screens[screens.Count - 1] : null;
